@@ -19,7 +19,7 @@ namespace CineFrameCatcher
     /// stored value is empty, then writes the value back to the project store and saves it once at
     /// the end. Returns noBaseDir, so true means the caller has no usable base directory yet.
     /// </summary>
-    private bool InitializeProjFields( string aBaseDir, INIProjParms projParms, string aProjId )
+    private bool InitializeProjFields( string aBaseDir, INIProjParms projParms, string aProjId, bool aVersionChanged )
     {
       projId = aProjId;
       Console.WriteLine("IPF 556 aBasDir = " + aBaseDir );
@@ -187,9 +187,7 @@ namespace CineFrameCatcher
         actImgHeightS = "0";
       }
       actImgHeightI = Convert.ToInt32(actImgHeightS, invC);
-      // The value is read from "imgHeightR" but written to "imgHeigthR", so these are two separate
-      // keys in the store.
-      projParms.SetProjParmS("imgHeigthR", actImgHeightS);
+      projParms.SetProjParmS("imgHeightR", actImgHeightS);
       if( loggingEnabled ) LogFile.WriteLogRecordCont( langValues.GetL( 7 ) + actImgHeightS );
 
       objInError = "imgRot";
@@ -299,16 +297,6 @@ namespace CineFrameCatcher
 
       projParms.SetProjParmS("jpgQuality", jpgQuality );
       if (loggingEnabled) LogFile.WriteLogRecordCont(langValues.GetL(12) + jpgQuality);
-
-      objInError = "sharpenImg";
-      sharpenImg = projParms.GetProjParmB("sharpenImg");
-      CbxSOnOff.Checked = sharpenImg;
-      if( loggingEnabled ) LogFile.WriteLogRecordCont(langValues.GetL(13) + sharpenImg.ToString());
-
-      objInError = "gaussianSharp";
-      gaussianSharp = projParms.GetProjParmB("sharpenGaus");
-      CBXGaussianSharp.Checked = gaussianSharp;
-      if( loggingEnabled ) LogFile.WriteLogRecordCont(langValues.GetL(13) + gaussianSharp.ToString());
 
       try
       {
@@ -425,7 +413,7 @@ namespace CineFrameCatcher
       {
         stepsRevolutionS = "200";
       }
-      TbxStepsRevol.Text = stepsRevolutionS;
+      CBXStepRev.Text = stepsRevolutionS;
       stepsRevolutionI = Convert.ToInt32(stepsRevolutionS);
       projParms.SetProjParmS("stepsRevolution", stepsRevolutionS );
        if( loggingEnabled ) LogFile.WriteLogRecordCont( langValues.GetL( 22 ) + stepsRevolutionS );
@@ -439,10 +427,8 @@ namespace CineFrameCatcher
         msPerFS = "256";
         msPerFI = 256;
       }
-      tbxNoMSPerFS.Text = msPerFS;
+      CBXNoMSPerFS.Text = msPerFS;
       msPerFI = Convert.ToInt32(msPerFS);
-      // This stores under "noMSperFS", while the text handler stores under "noMSPerFS". Whether
-      // the store treats keys case-insensitively decides whether these are one setting or two.
       projParms.SetProjParmS("noMSperFS", msPerFS );
       if( loggingEnabled ) LogFile.WriteLogRecordCont( langValues.GetL( 18 ) + msPerFS );
 
@@ -960,9 +946,9 @@ namespace CineFrameCatcher
       }
     }
 
-    private void TbxStepsRevol_TextChanged(Object sender, EventArgs e)
+    private void CBXStepRev_SelectedIndexChanged(Object sender, EventArgs e)
     {
-      stepsRevolutionS = TbxStepsRevol.Text.Trim();
+      stepsRevolutionS = CBXStepRev.Text.Trim();
       try
       {
         stepsRevolutionI = Convert.ToInt32(stepsRevolutionS);
@@ -976,15 +962,15 @@ namespace CineFrameCatcher
       }
     }
 
-    private void tbxNoMSPerFS_TextChanged(Object sender, EventArgs e)
+    private void CBXNoMSPerFS_SelectedIndexChanged(Object sender, EventArgs e)
     {
-      msPerFS = tbxNoMSPerFS.Text.Trim();
+      msPerFS = CBXNoMSPerFS.Text.Trim();
       try
       {
         msPerFI = Convert.ToInt32(msPerFS);
-        SetText(langValues.GetC(133) + " noMSPerFS " + msPerFS);
+        SetText(langValues.GetC(133) + " noMSperFS " + msPerFS);
 
-        theProjParms.SetProjParmS("noMSPerFS", msPerFS);
+        theProjParms.SetProjParmS("noMSperFS", msPerFS);
       }
       catch (Exception)
       {

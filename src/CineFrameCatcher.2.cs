@@ -1081,7 +1081,6 @@ namespace CineFrameCatcher
 		} // end of ShowMessageBox
 
 		// Delegate - function pointer - short version
-		private delegate void SetTextDelegate(string aString);
 
 		/// <summary>
 		///  fast messaging routine - used for fast change of messages to minimize use of resources
@@ -1112,7 +1111,6 @@ namespace CineFrameCatcher
 
 
 		//   other invocation routine when a line label is to be updated
-		private delegate void SetLabelStabilDelegate(string aLBLText);
 
 
 		public void SetLabelStabil(string aLBLText)
@@ -1136,7 +1134,6 @@ namespace CineFrameCatcher
 			}
 		}
 
-		private delegate void SetTransportStatusDelegate(bool aTransStatus);
 
 		public void SetTransportStatus(bool aTransStatus)
 		{

@@ -10,7 +10,6 @@ using Accord.Video;
 using Accord.Video.VFW;
 using Accord.Video.DirectShow;
 using CineFrameCatcher;
-using MC_MessageBox;
 
 namespace CineFrameCatcher
 {

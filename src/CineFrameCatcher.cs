@@ -37,6 +37,7 @@ namespace CineFrameCatcher
 		public static string helpURL;
 		public static SelectLangDialog theSelLangDialog;
 		public static AboutDialog theAboutDialog;
+		public static HelpWindow theHelpWindow;
 		public static FrameDefiner theFrameDefiner;
 		public static Language langValues;
 		public static string actLang;

@@ -2,7 +2,6 @@ using Accord.Imaging;
 using Accord.Imaging.Filters;
 using Accord.Video;
 using Accord.Video.DirectShow;
-using Solid.Arduino;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -13,8 +12,11 @@ namespace CineFrameCatcher {
     /// Receives camera frames on the capture thread and keeps only the latest one in
     /// actGrabbedBitmap. Callers get their own clones.
     /// </summary>
-    public class VideoGrabber : IDisposable {
-        public static VideoGrabber actInstance;
+    public class FrameGrabber : IDisposable {
+        public static FrameGrabber actInstance;
+        public static VideoCaptureDevice actVideoCaptureDevice;
+        public static bool allowGrabbing = true;
+        public static int aCount1 = 0;
         public static int captureCount = 0;
         public static bool readError = false;
         private static object aBMPLock = new object(); 
@@ -61,7 +63,9 @@ namespace CineFrameCatcher {
         /// Registers itself as actInstance. aDelayThird is a third of rotSpeedRPM, e.g. "60" gives
         /// 20; a non-numeric value throws FormatException here.
         /// </summary>
-        public VideoGrabber(VideoCaptureDevice videoSource, bool flipImg ) {
+        public FrameGrabber() : this(actVideoCaptureDevice, CineFrameCatcher.flipImg) {
+        }
+        public FrameGrabber(VideoCaptureDevice videoSource, bool flipImg ) {
             Program.actModule = " VideoGrabber 69 ";
             flipImage = flipImg;
             grabbedImgSaved = false;
@@ -84,7 +88,7 @@ namespace CineFrameCatcher {
         protected virtual void Dispose(bool disposing) {
             Program.actModule = " VideoGrabber Dispose ";
         }
-        ~VideoGrabber() {
+        ~FrameGrabber() {
                 Dispose(false);
         }
 
@@ -120,8 +124,16 @@ namespace CineFrameCatcher {
             }
             return false;
         }
-        public VideoFrames GetSnapshotFrame() {
+        public CineFilmFrame GetSnapshotFrame() {
             return null;
+        }
+        /// <summary>
+        /// The latest frame of the running grabber; waits up to a second for the camera's first frame.
+        /// </summary>
+        public static Bitmap GetGrabbedVideoFrame() {
+            if (actInstance == null) { return null; }
+            for (int i = 0; i < 50 && aCount1 < 1; i++) { System.Threading.Thread.Sleep(20); }
+            return actInstance.GetGrabbedFrame();
         }
         /// <summary>
         /// Clones under aBMPLock so the capture thread can replace actGrabbedBitmap while the
@@ -146,7 +158,7 @@ namespace CineFrameCatcher {
             }
         }
         private Bitmap ResizeFlipBitmap(ref Bitmap aBitmap) {
-            Bitmap rBitmap = null;
+            Bitmap rBitmap = aBitmap;
             try {
                 if (aBitmap != null) {
                     if (aBitmap.Width < CineFrameCatcher.captureSize.Width) {      // Resizes to camera res (gives errors)
@@ -172,6 +184,7 @@ namespace CineFrameCatcher {
                 lock (aVILock) {
                     actGrabbedBitmap = (Bitmap)bitmap.Clone();
                 }
+                aCount1++;
             } catch (Exception) {
                 actGrabbedBitmap = null;
             }
