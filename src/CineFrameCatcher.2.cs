@@ -931,6 +931,7 @@ namespace CineFrameCatcher
 			{
 				msgText = langValues.GetM(20) + updStatus;
 			}
+			if (updStatus == "not available") { msgText = Program.theMessage; }
 			SetText(msgText);
 		}
 

@@ -208,7 +208,10 @@ namespace CineFrameCatcher
         {
             char NewLine = '\u000A';
             System.Net.WebClient wc = new System.Net.WebClient();
-            string url = @" https://updates.example//home//produkte//Version.txt ";
+            // The address comes from the setting "updateURL" of INIFile.txt; the default is stored there when it is missing.
+            string url = CineFrameCatcher.theINIParms.GetINIParmS("updateURL");
+            if (url.Length < 1) { url = @" https://updates.example//home//produkte//Version.txt "; }
+            CineFrameCatcher.theINIParms.SetINIParmS("updateURL", url.Trim());
             int keyWordStarts, keyWordEnds;
             string verionID = "";
             try
@@ -228,7 +231,7 @@ namespace CineFrameCatcher
                 verionID = VersionBarcode.Substring(keyWordStarts, keyWordEnds - keyWordStarts - 1);
 
                 // The comparison is textual, not numeric: "1.10" sorts before "1.9".
-                if (verionID.Trim().CompareTo(CineFrameCatcher.theVersion.Trim()) < 0)
+                if (verionID.Trim().CompareTo(CineFrameCatcher.theVersion.Trim()) > 0)
                 {
                     theMessage = @"A new version of CineFrameCatcher is available in the internet " + NewLine +
                           "( Version is "+ verionID+" )";
