@@ -26,9 +26,9 @@ namespace CineFrameCatcher
       // objInError is set before each setting so that, if a conversion throws, the caller can tell
       // which setting was being read.
       objInError = "aBaseDir";
-      // A non-empty aBaseDir sets noBaseDir to true and moves focus to the find-base-directory
-      // button. An empty one sets it to false and moves focus to the project combo box.
-      if( aBaseDir.Length > 0 )
+      // An empty aBaseDir sets noBaseDir to true and moves focus to the find-base-directory
+      // button. A non-empty one sets it to false and moves focus to the project combo box.
+      if( aBaseDir.Length < 1 )
       {
         SetText(langValues.GetM(2));
         noBaseDir = true;
@@ -676,8 +676,7 @@ namespace CineFrameCatcher
       if (e.KeyChar == (char)Keys.Return)
       {
         subDir = "0";
-        // This writes the key "subdir" in lower case, while loading reads "subDir".
-        theProjParms.SetProjParmS("subdir", subDir);
+        theProjParms.SetProjParmS("subDir", subDir);
         CreateNewProject(TBXNewPID.Text.Trim());
         LBLNewPID.Visible = false;
         TBXNewPID.Visible = false;

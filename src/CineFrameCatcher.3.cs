@@ -335,6 +335,7 @@ namespace CineFrameCatcher
         private void FillTargetResolutions()
         {
             int noRes = targetRes.Length;
+            CbxTargetRes.Items.Clear();
             for (int i = 0; i < noRes; i++)
             {
                 CbxTargetRes.Items.Add(targetRes[i]);

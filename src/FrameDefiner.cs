@@ -197,7 +197,7 @@ public FrameDefiner(Size picBoxSize, string movieType, Point locPoint)
                 cornerBRset = false;
                 CineFilmFrame.SetDefinitionBoxSize(aPicBoxSize, CineFrameCatcher.captureSize);
                 definitionRect = CineFrameCatcher.theProjParms.GetProjParmR("definRect");
-                extractionRect = CineFrameCatcher.theProjParms.GetProjParmR("extractRect");
+                extractionRect = CineFrameCatcher.theProjParms.GetProjParmR("extrRect");
                 // Capture pixels per picture-box pixel, based on width only. Example: capture 1600
                 // wide, box 799 wide gives 1600 / 799 ≈ 2.0025. A box x of 100 then maps to
                 // capture x ≈ 200. The same ratio is also used for Y, so vertical mapping holds
