@@ -854,7 +854,8 @@ namespace CineFrameCatcher
 				}
 				else
 				{
-					imgFileName = actFileList[startFrameI - 1];
+					// Mono on Linux joins the entry name with '/', so that separator is made a backslash.
+					imgFileName = actFileList[startFrameI - 1].Replace("/", bSl);
 					SetText(imgFileName);
 					ptrFrom = imgFileName.LastIndexOf(bSl);
 					len = imgFileName.Length;

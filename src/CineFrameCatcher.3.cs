@@ -21,17 +21,18 @@ namespace CineFrameCatcher
         private void CbxPID_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Both values are read before projId changes. A newly chosen project without its own
-            // INI file therefore starts from the previous project's parameters.
+            // INI file therefore starts from the previous project's parameters; one with its own
+            // file reads it.
             string initProjId = theINIParms.GetINIParmS("projId");
             string actProjParms = theProjParms.GetProjParmString();
 
             projId = CbxPID.Text;
             iniFileProj = baseDir + bSl + projId + bSl + "INIProjFile.txt";
 
+            theProjParms = new INIProjParms();
+            theProjParms.ReadProjParms();
             if (!File.Exists(iniFileProj))
             {
-                theProjParms = new INIProjParms();
-                theProjParms.ReadProjParms();
                 if (projId != initProjId)
                     theProjParms.SetProjParmString(actProjParms);
             }
@@ -55,6 +56,8 @@ namespace CineFrameCatcher
             if (Directory.Exists(baseDir))
             {
                 directories = Directory.GetDirectories(baseDir);
+                // Mono on Linux joins the entry name with '/', so that separator is made a backslash.
+                directories = Array.ConvertAll(directories, d => d.Replace("/", bSl));
 
                 sbL = directories.Length;
                 p = 0; i = 0;

@@ -1,0 +1,249 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace CineFrameCatcher.Tests
+{
+    /// <summary>The main window's menus, settings and folders (jobs 2 to 9, 14).</summary>
+    public class MainWindowTests
+    {
+        private static CineFrameCatcher Main { get { return Ui.Main; } }
+
+        private static T Control<T>(string name) { return Ui.Field<T>(Main, name); }
+
+        private static void Click(string menuOrButton)
+        {
+            Ui.Run(() =>
+            {
+                object item = Ui.Field<object>(Main, menuOrButton);
+                if (item is ToolStripItem) { ((ToolStripItem)item).PerformClick(); }
+                else { ((Button)item).PerformClick(); }
+            });
+        }
+
+        private static string ProjectDir { get { return Path.Combine(Ui.BaseDir, CineFrameCatcher.projId); } }
+
+        [Fact]
+        public void SelectLanguageSwitchesTheTexts()
+        {
+            try
+            {
+                Click("SelectLanguageTSMI");
+                Assert.NotNull(CineFrameCatcher.theSelLangDialog);
+                Ui.Run(() =>
+                {
+                    Ui.Call(Ui.Field<CheckBox>(CineFrameCatcher.theSelLangDialog, "cBxGerman"), "OnClick", EventArgs.Empty);
+                    Ui.Field<Button>(CineFrameCatcher.theSelLangDialog, "btnReturn").PerformClick();
+                });
+                Assert.Equal("DE", CineFrameCatcher.selLang);
+                Assert.Equal("Datei", Ui.Run(() => Control<ToolStripMenuItem>("FileToolStripMenuItem").Text.Replace("&", "")));
+            }
+            finally
+            {
+                Ui.Run(() =>
+                {
+                    CineFrameCatcher.selLang = "EN";
+                    Main.InitializeConstants();
+                });
+            }
+            Assert.Equal("File", Ui.Run(() => Control<ToolStripMenuItem>("FileToolStripMenuItem").Text.Replace("&", "")));
+        }
+
+        [Fact]
+        public void CreateNewProjectMakesItsFolders()
+        {
+            string name = "P" + DateTime.Now.ToString("HHmmssfff").Substring(0, 3);
+            Click("CreateNewProjectTSMI");
+            Ui.Run(() =>
+            {
+                TextBox box = Control<TextBox>("TBXNewPID");
+                Assert.True(box.Visible && box.Enabled);
+                box.Text = name;
+                Ui.Call(Main, "TBXNewPID_KeyPress", box, new KeyPressEventArgs('\r'));
+            });
+            string dir = Path.Combine(Ui.BaseDir, name);
+            Assert.True(Directory.Exists(Path.Combine(dir, "FRAMES", "0")));
+            Assert.True(Directory.Exists(Path.Combine(dir, "VIDEOS")));
+            Assert.Contains(name, Ui.Run(() => Control<ComboBox>("CbxPID").Items.Cast<object>().Select(o => o.ToString()).ToList()));
+            try
+            {
+                Ui.Run(() => Control<ComboBox>("CbxPID").SelectedItem = name);
+                Assert.Equal(name, CineFrameCatcher.projId);
+                Assert.True(File.Exists(Path.Combine(dir, "INIProjFile.txt")));
+            }
+            finally
+            {
+                Ui.Run(() => Control<ComboBox>("CbxPID").SelectedItem = "TEST");
+            }
+        }
+
+        [Fact]
+        public void NewSubdirectoryFollowsTheSelectedOne()
+        {
+            Ui.Run(() => Control<ComboBox>("CbxPID").Text = "TEST");
+            CineFrameCatcher.projId = "TEST";
+            string frames = Path.Combine(Ui.BaseDir, "TEST", "FRAMES");
+            foreach (string d in Directory.GetDirectories(frames).Where(d => Path.GetFileName(d) != "0")) { Directory.Delete(d, true); }
+            CineFrameCatcher.subDirPath = CineFrameCatcher.baseDir + "\\TEST\\FRAMES\\0";
+            Click("BtnNewSD");
+            Assert.True(Directory.Exists(Path.Combine(frames, "1")));
+            Assert.Contains("1", Ui.Run(() => Control<ComboBox>("CbxSubdirs").Items.Cast<object>().Select(o => o.ToString()).ToList()));
+        }
+
+        [Theory]
+        [InlineData("TbxJPGQuality", "75", "jpgQuality")]
+        [InlineData("TbxSpeed", "1500", "transSpeed")]
+        [InlineData("TbxAccel", "1000", "transAcceleration")]
+        [InlineData("TbxRotSpeed", "60", "rotSpeedRPM")]
+        [InlineData("TbxTransportDelay", "250", "transDelay")]
+        [InlineData("TbxGCFreq", "15", "freqGC")]
+        [InlineData("TbxStartFrameNo", "7", "startFrame")]
+        [InlineData("TbxFrameCount", "12", "frameCount")]
+        [InlineData("TbxNFrames", "3", "moveCount")]
+        public void TypedSettingsAreStored(string box, string value, string key)
+        {
+            Ui.Run(() => Control<TextBox>(box).Text = value);
+            Assert.Equal(value, CineFrameCatcher.theProjParms.GetProjParmS(key));
+        }
+
+        [Theory]
+        [InlineData("TbxJPGQuality", "jpgQuality")]
+        [InlineData("TbxSpeed", "transSpeed")]
+        [InlineData("TbxRotSpeed", "rotSpeedRPM")]
+        [InlineData("TbxFrameCount", "frameCount")]
+        public void ABadValueGivesAMessageAndIsNotStored(string box, string key)
+        {
+            string before = CineFrameCatcher.theProjParms.GetProjParmS(key);
+            Ui.Run(() => Control<TextBox>(box).Text = "x9");
+            Assert.Contains("x9", Ui.Message);
+            Assert.Equal(before, CineFrameCatcher.theProjParms.GetProjParmS(key));
+            Ui.Run(() => Control<TextBox>(box).Text = before);
+        }
+
+        [Fact]
+        public void ChosenStepsAndMicrostepsAreStoredAndUsed()
+        {
+            Ui.Run(() =>
+            {
+                Control<ComboBox>("CBXStepRev").SelectedItem = "400";
+                Control<ComboBox>("CBXNoMSPerFS").SelectedItem = "16";
+            });
+            Assert.Equal("400", CineFrameCatcher.theProjParms.GetProjParmS("stepsRevolution"));
+            Assert.Equal("16", CineFrameCatcher.theProjParms.GetProjParmS("noMSperFS"));
+            Assert.Equal(400, CineFrameCatcher.stepsRevolutionI);
+            Assert.Equal(16, CineFrameCatcher.msPerFI);
+            Ui.Run(() =>
+            {
+                Control<ComboBox>("CBXStepRev").SelectedItem = "200";
+                Control<ComboBox>("CBXNoMSPerFS").SelectedItem = "256";
+            });
+        }
+
+        [Fact]
+        public void TickedChoicesAreStored()
+        {
+            Ui.Run(() =>
+            {
+                Control<CheckBox>("Cbx16").Checked = true;
+                Control<CheckBox>("CbxPNG").Checked = true;
+                Control<CheckBox>("CbxForward").Checked = true;
+                Control<CheckBox>("CbxHalfstep").Checked = true;
+                Control<CheckBox>("CbxFlipImg").Checked = true;
+                Control<ComboBox>("CbxNoSprockets").SelectedItem = "8";
+                Control<ComboBox>("CbxTargetRes").SelectedIndex = 3;
+            });
+            var p = CineFrameCatcher.theProjParms;
+            Assert.Equal("16", p.GetProjParmS("movieType"));
+            Assert.Equal("PNG", p.GetProjParmS("imgType"));
+            Assert.StartsWith("f", p.GetProjParmS("moveType"));
+            Assert.Equal("halfstep", CineFrameCatcher.stepTypeS);
+            Assert.True(p.GetProjParmB("flipImage"));
+            Assert.Equal("8", p.GetProjParmS("noSprockets"));
+            Assert.Equal(new System.Drawing.Size(1440, 1080), CineFrameCatcher.actTargetSize);
+            Ui.Run(() =>
+            {
+                Control<CheckBox>("CbxS8").Checked = true;
+                Control<CheckBox>("CbxJPG").Checked = true;
+                Control<CheckBox>("CbxBackward").Checked = true;
+                Control<CheckBox>("CbxFullstep").Checked = true;
+                Control<CheckBox>("CbxFlipImg").Checked = false;
+                Control<ComboBox>("CbxNoSprockets").SelectedItem = "1";
+                Control<ComboBox>("CbxTargetRes").SelectedIndex = 2;
+            });
+            Assert.False(p.GetProjParmB("flipImage"));
+        }
+
+        [Fact]
+        public void AvsFileNamesTheImageSequence()
+        {
+            CineFrameCatcher.subDirPath = "";
+            CineFrameCatcher.subDir = "0";
+            Click("GenerateAVSFileForVirtualDubTSMI");
+            string avs = Path.Combine(ProjectDir, "VIDEOS", CineFrameCatcher.projId + "_0.avs");
+            Assert.True(File.Exists(avs));
+            string text = File.ReadAllText(avs);
+            Assert.StartsWith("ImageSource(\"", text);
+            Assert.Contains(CineFrameCatcher.projId + "0%06d." + CineFrameCatcher.actImgType.ToUpper() + "\", start = 0, end = ", text);
+        }
+
+        [Fact]
+        public void ShowActualParametersListsBothStores()
+        {
+            Ui.ClearBoxes();
+            Click("ShowActualParametersTSMI");
+            Assert.True(Ui.WaitFor(() => Ui.LastBox.Length > 0));
+            Assert.Contains("projId=", Ui.LastBox);
+            Assert.Contains("jpgQuality=", Ui.LastBox);
+        }
+
+        [Fact]
+        public void EraseAllImagesEmptiesTheSubdirectory()
+        {
+            string dir = Path.Combine(ProjectDir, "FRAMES", "0");
+            CineFrameCatcher.subDir = "0";
+            File.WriteAllText(Path.Combine(dir, "x.JPG"), "x");
+            Click("EraseAllImagesInTheImageSubdirectoryTSMI");
+            Assert.Empty(Directory.GetFiles(dir));
+        }
+
+        [Fact]
+        public void LoggingCanBeSwitchedShownAndCleared()
+        {
+            string log = Path.Combine(Ui.WorkDir, "LOGFile.txt");
+            Click("disableLoggingTSMI");
+            Assert.False(CineFrameCatcher.loggingEnabled);
+            long size = new FileInfo(log).Length;
+            Ui.Run(() => Main.SetText("not logged"));
+            Assert.Equal(size, new FileInfo(log).Length);
+            Click("enableLoggingTSMI");
+            Assert.True(CineFrameCatcher.loggingEnabled);
+            Ui.Run(() => Main.SetText("logged line"));
+            Assert.Contains("logged line", File.ReadAllText(log));
+
+            Click("ShowLogfileContentTSMI");
+            LogfileWindow window = Ui.Run(() => Application.OpenForms.OfType<LogfileWindow>().Last());
+            Assert.Contains("logged line", Ui.Run(() => Ui.Field<TextBox>(window, "TbxLogfileContent").Text));
+            Ui.Run(() => Ui.Field<Button>(window, "BtnReturn").PerformClick());
+
+            Click("clearLogfileTSMI");
+            Assert.DoesNotContain("logged line", File.ReadAllText(log));
+        }
+
+        [Fact]
+        public void FindStartFrameGivesTheNextNumber()
+        {
+            string id = CineFrameCatcher.projId;
+            string dir = Path.Combine(ProjectDir, "FRAMES", "0");
+            foreach (string f in Directory.GetFiles(dir)) { File.Delete(f); }
+            File.WriteAllText(Path.Combine(dir, id + "0000009.JPG"), "x");
+            File.WriteAllText(Path.Combine(dir, id + "0000010.JPG"), "x");
+            Ui.Run(() => Control<ComboBox>("CbxSubdirs").Text = "0");
+            Click("BtnFindStartFrame");
+            Assert.Equal("11", Ui.Run(() => Control<TextBox>("TbxStartFrameNo").Text));
+            Assert.Equal("11", CineFrameCatcher.theProjParms.GetProjParmS("startFrame"));
+            foreach (string f in Directory.GetFiles(dir)) { File.Delete(f); }
+        }
+    }
+}
