@@ -10,8 +10,9 @@
 # checksum = sum of the first 8 bytes mod 256) gets a 9-byte reply (reply address 2,
 # module, status, command, 4-byte value, checksum). Status 100 = ok, 1 = wrong
 # checksum, 2 = unknown command, 3 = wrong type, 4 = wrong motor.
-# The motor moves at once: MVP sets target and actual position, and replies with
-# the new target position. GAP 0/1 returns target/actual position, SAP stores.
+# A move takes MOVE_SECONDS: MVP sets the target position and replies with it; the
+# actual position (GAP 1) reaches the target when that time is over. GAP 0 returns
+# the target, other GAP types and SAP the stored parameters.
 # Arduino: a line starting with a letter, e.g. "FF0000250040120\n" (step type F/H/M,
 # direction F/B, 6-digit step count, 4-digit rpm, 2-digit delay, torque flag),
 # is answered with "OK <command>\r\n" (or "ERR <command>\r\n" if it does not parse).
@@ -19,12 +20,22 @@
 import os
 import select
 import struct
+import time
 
 STATE_FILE = os.environ.get("CFC_MOTOR_STATE", "/tmp/cfc_motor_state")
 
 state = {"position": 0, "target": 0, "arduino_command": "",
          "arduino_moves": 0, "arduino_steps": 0}
 params = {}
+MOVE_SECONDS = 0.2
+move_ends = 0.0
+
+
+def actual_position():
+    if time.time() >= move_ends and state["position"] != state["target"]:
+        state["position"] = state["target"]
+        write_state()
+    return state["position"]
 
 
 def write_state():
@@ -42,6 +53,7 @@ def tmcl_reply(module, command, status, value):
 
 
 def tmcl(frame):
+    global move_ends
     module, command, ctype, motor = frame[0], frame[1], frame[2], frame[3]
     value = struct.unpack(">i", frame[4:8])[0]
     if sum(frame[:8]) % 256 != frame[8]:
@@ -54,10 +66,10 @@ def tmcl(frame):
         if ctype == 0:
             state["target"] = value
         elif ctype == 1:
-            state["target"] = state["position"] + value
+            state["target"] = state["target"] + value
         else:
             return tmcl_reply(module, command, 3, 0)
-        state["position"] = state["target"]
+        move_ends = time.time() + MOVE_SECONDS
         write_state()
         return tmcl_reply(module, command, 100, state["target"])
     if command == 5:                      # SAP
@@ -72,7 +84,7 @@ def tmcl(frame):
     if ctype == 0:                        # GAP
         return tmcl_reply(module, command, 100, state["target"])
     if ctype == 1:
-        return tmcl_reply(module, command, 100, state["position"])
+        return tmcl_reply(module, command, 100, actual_position())
     return tmcl_reply(module, command, 100, params.get(ctype, 0))
 
 

@@ -12,7 +12,7 @@
 # CFC_MOTOR_STATE: state file with position and last Arduino command (default /tmp/cfc_motor_state).
 PORT=${CFC_MOTOR_PORT:-/dev/ttyUSB0}
 STATE=${CFC_MOTOR_STATE:-/tmp/cfc_motor_state}
-PIDFILE=/tmp/cfc_motor_standin.pid
+PIDFILE=/tmp/cfc_motor_standin_$(basename "$PORT").pid
 DIR=$(cd "$(dirname "$0")" && pwd)
 
 case "$1" in

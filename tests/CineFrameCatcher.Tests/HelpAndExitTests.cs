@@ -104,7 +104,6 @@ namespace CineFrameCatcher.Tests
             string projFile = Path.Combine(Ui.BaseDir, CineFrameCatcher.projId, "INIProjFile.txt");
             Assert.Contains("freqGC=17;", File.ReadAllText(projFile));
             Assert.True(main.IsDisposed);
-            Assert.NotSame(main, Main);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace CineFrameCatcher.Tests
             Assert.True(File.Exists(Path.Combine(Ui.BaseDir, "TEST", "INIProjFile.txt")));
             Assert.Contains("projId=TEST;", File.ReadAllText(Path.Combine(Ui.WorkDir, "INIFile.txt")));
             Assert.Equal(5, Ui.Run(() => Ui.Field<ComboBox>(main, "CbxTargetRes").Items.Count));
-            Assert.Contains("/dev/ttyUSB0", Ui.Run(() => Ui.Field<ComboBox>(main, "CbxCOMPorts").Items.Cast<object>().Select(o => o.ToString()).ToList()));
+            Assert.Contains(Ui.MotorPort, Ui.Run(() => Ui.Field<ComboBox>(main, "CbxCOMPorts").Items.Cast<object>().Select(o => o.ToString()).ToList()));
             Assert.Equal("TEST", Ui.Run(() => Ui.Field<ComboBox>(main, "CbxPID").Text));
             Assert.StartsWith("CineFrameCatcher", Ui.Run(() => main.Text));
         }

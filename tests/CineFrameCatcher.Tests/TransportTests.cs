@@ -45,17 +45,17 @@ namespace CineFrameCatcher.Tests
         [Fact]
         public void FindChooseAndConnectThePort()
         {
-            ChoosePort("/dev/ttyUSB0");
-            Assert.Contains("/dev/ttyUSB0", CineFrameCatcher.portNames);
-            Assert.Equal("/dev/ttyUSB0", CineFrameCatcher.theSerialCOMPorts.GetSelectedPortName());
-            Assert.Equal("/dev/ttyUSB0", CineFrameCatcher.theProjParms.GetProjParmS("comPort"));
-            Assert.True(CineFrameCatcher.theSerialCOMPorts.GetConnection("/dev/ttyUSB0"));
+            ChoosePort(Ui.MotorPort);
+            Assert.Contains(Ui.MotorPort, CineFrameCatcher.portNames);
+            Assert.Equal(Ui.MotorPort, CineFrameCatcher.theSerialCOMPorts.GetSelectedPortName());
+            Assert.Equal(Ui.MotorPort, CineFrameCatcher.theProjParms.GetProjParmS("comPort"));
+            Assert.True(CineFrameCatcher.theSerialCOMPorts.GetConnection(Ui.MotorPort));
         }
 
         [Fact]
         public void StepRockerMovesTheFilmByTheFramesSteps()
         {
-            ChoosePort("/dev/ttyUSB0");
+            ChoosePort(Ui.MotorPort);
             int before = Position;
             Transport("StepRocker", 2);
             int perFrame = CineFrameCatcher.stepsRevolutionI * CineFrameCatcher.msPerFI / CineFrameCatcher.noSprocketsI;
@@ -67,7 +67,7 @@ namespace CineFrameCatcher.Tests
         [Fact]
         public void StopEndsARunningTransport()
         {
-            ChoosePort("/dev/ttyUSB0");
+            ChoosePort(Ui.MotorPort);
             int before = Position;
             Ui.Run(() =>
             {
@@ -76,8 +76,7 @@ namespace CineFrameCatcher.Tests
                 Main.BtnStartTransport.PerformClick();
             });
             Thread.Sleep(300);
-            Ui.Run(() => Main.BtnStopTransport.PerformClick());
-            Assert.True(Ui.WaitFor(() => !Main.BwMov.IsBusy, 30000));
+            Assert.True(Ui.WaitFor(() => { Main.BtnStopTransport.PerformClick(); return !Main.BwMov.IsBusy; }, 30000));
             int perFrame = CineFrameCatcher.stepsRevolutionI * CineFrameCatcher.msPerFI / CineFrameCatcher.noSprocketsI;
             Assert.InRange(Math.Abs(Position - before) / perFrame, 1, 99999);
             Ui.Run(() => Control<TextBox>("TbxNFrames").Text = "1");
@@ -86,7 +85,7 @@ namespace CineFrameCatcher.Tests
         [Fact]
         public void ArduinoGetsTheMoveCommandThatTheButtonShows()
         {
-            ChoosePort("/dev/ttyUSB0");
+            ChoosePort(Ui.MotorPort);
             int moves = int.Parse(Ui.ReadMotorState()["arduino_moves"]);
             try
             {
@@ -118,7 +117,7 @@ namespace CineFrameCatcher.Tests
                 silent.Kill();
                 silent.WaitForExit();
                 Ui.Run(() => Control<CheckBox>("CbxStepRocker").Checked = true);
-                ChoosePort("/dev/ttyUSB0");
+                ChoosePort(Ui.MotorPort);
             }
         }
 

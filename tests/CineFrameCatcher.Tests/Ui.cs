@@ -23,6 +23,7 @@ namespace CineFrameCatcher.Tests
         public static readonly string BaseDir = Path.Combine(WorkDir, "base");
         public static readonly string FramesDir = Path.Combine(WorkDir, "camera");
         public static readonly string MotorState = Environment.GetEnvironmentVariable("CFC_MOTOR_STATE") ?? "/tmp/cfc_motor_state";
+        public static readonly string MotorPort = Environment.GetEnvironmentVariable("CFC_MOTOR_PORT") ?? "/dev/ttyUSB0";
         public static readonly List<string> Messages = new List<string>();
         public static Func<Form, bool> OnDialog;
         public static string[] StartArguments = { BaseDir, "en", "1" };
@@ -35,7 +36,11 @@ namespace CineFrameCatcher.Tests
             {
                 lock (startLock)
                 {
-                    if (uiThread == null || !uiThread.IsAlive) { Start(); }
+                    if (uiThread == null || !uiThread.IsAlive || CineFrameCatcher.actInstance.IsDisposed)
+                    {
+                        if (uiThread != null) { uiThread.Join(20000); }
+                        Start();
+                    }
                 }
                 return CineFrameCatcher.actInstance;
             }
