@@ -171,6 +171,7 @@ namespace CineFrameCatcher
         public static ImgRetParm GetVideoFrame(string filmType, bool doDarkTesting, bool allowGrabbing)
         {
             rawBitmap = FrameGrabber.GetGrabbedVideoFrame();
+            lastGrabbedFrame = rawBitmap;
             ImgRetParm aImgRetParm = new ImgRetParm(rawBitmap, -1);
             if (rawBitmap != null)
             {
@@ -907,7 +908,7 @@ namespace CineFrameCatcher
         public static void GetImageValues()
         {
             rotangleS = CineFrameCatcher.theProjParms.GetProjParmS("rotValue").Trim();
-            rotangle = Convert.ToDouble(rotangleS);
+            rotangle = double.Parse(rotangleS.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             deltaRedS = CineFrameCatcher.theProjParms.GetProjParmS("deltaRed").Trim();
             deltaRedI = Convert.ToInt32(deltaRedS);
             deltaGreenS = CineFrameCatcher.theProjParms.GetProjParmS("deltaGreen").Trim();

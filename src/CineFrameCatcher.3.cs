@@ -29,11 +29,11 @@ namespace CineFrameCatcher
             projId = CbxPID.Text;
             iniFileProj = baseDir + bSl + projId + bSl + "INIProjFile.txt";
 
-            theProjParms = new INIProjParms();
-            theProjParms.ReadProjParms();
-            if (!File.Exists(iniFileProj))
+            if (projId != initProjId)
             {
-                if (projId != initProjId)
+                theProjParms = new INIProjParms();
+                theProjParms.ReadProjParms();
+                if (!File.Exists(iniFileProj))
                     theProjParms.SetProjParmString(actProjParms);
             }
             theINIParms.SetINIParmS("projId", projId);

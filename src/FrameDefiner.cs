@@ -1225,7 +1225,6 @@ private void Cbx4to3_CheckedChanged(object sender, System.EventArgs e)
     if (Cbx4to3.Checked)
     {
         newHeight = (extrImgHeightI * 4) / 3;
-        newHeight = Convert.ToInt32(NUDWidthModification.Value);
         ChangeImgWidth(newHeight);
     }
 }

@@ -206,6 +206,7 @@ namespace CineFrameCatcher
         {
             // Reads the stored values and writes them straight back, so the project file holds
             // every key once this window has opened.
+            if (CineFrameCatcher.theProjParms.GetProjParmS("rotValue").Length < 1) { SetDefaultImageValues(); }
             GetImageValues();
             SaveImageValues();
         }
@@ -221,6 +222,7 @@ namespace CineFrameCatcher
             FrameDefiner.actInstance.BTNSetStartSize.Enabled = true;
             FrameDefiner.actInstance.BTNSetStartSize.Select();
             theParent.Show();
+            theParent.theFrameSettings = null;
             // Disposes this window after showing the parent, so this instance must not be used
             // afterwards.
             Dispose();
@@ -265,7 +267,7 @@ namespace CineFrameCatcher
         {
             CineFilmFrame.rotangleS = CineFrameCatcher.theProjParms.GetProjParmS("rotValue").Trim();
             TBXRotAngle.Text = CineFilmFrame.rotangleS;
-            CineFilmFrame.rotangle = Convert.ToDouble(CineFilmFrame.rotangleS);
+            CineFilmFrame.rotangle = double.Parse(CineFilmFrame.rotangleS.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             CineFilmFrame.deltaRedS = CineFrameCatcher.theProjParms.GetProjParmS("deltaRed").Trim();
             TBXRedCorrVal.Text = CineFilmFrame.deltaRedS;
             CineFilmFrame.deltaRedI = Convert.ToInt32(CineFilmFrame.deltaRedS);
@@ -286,6 +288,7 @@ namespace CineFrameCatcher
             CineFilmFrame.gammaS = CineFrameCatcher.theProjParms.GetProjParmS("gammaCorr").Trim();
             TBXGamma.Text = CineFilmFrame.gammaS;
             CineFilmFrame.gammaF = (float)Convert.ToDouble(CineFilmFrame.gammaS);
+            CineFilmFrame.gammaI = (int)Math.Round(CineFilmFrame.gammaF * 100.0);
             CineFilmFrame.radiusS = CineFrameCatcher.theProjParms.GetProjParmS("shRadius").Trim();
             TBXRadius.Text = CineFilmFrame.radiusS;
             // Radius is stored in tenths: "30" gives 3.0.
