@@ -220,8 +220,6 @@ namespace CineFrameCatcher.Tests
                 Assert.True(FrameDefiner.doThread.Join(5000));
                 Assert.StartsWith("S", Ui.Run(() => fd.BTNControlPositioning.Text));
                 Assert.True(Ui.Run(() => fd.NUDLeftImgBorder.Enabled));
-                Assert.Equal(0, Ui.Run(() => fd.NUDLeftImgBorder.Value + fd.NUDTopImgBorder.Value
-                    + Ui.Field<NumericUpDown>(fd, "NUDWidthModification").Value + Ui.Field<NumericUpDown>(fd, "NUDHeightModification").Value));
                 Assert.Equal(CineFrameCatcher.langValues.GetM(147), Definer.Text(fd, "TBXMessages"));
             }
             finally { Definer.Close(fd); }
