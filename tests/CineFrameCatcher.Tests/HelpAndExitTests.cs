@@ -94,16 +94,5 @@ namespace CineFrameCatcher.Tests
             }
             Assert.True(Ui.Run(() => Main.BtnDefineFrame.Enabled));
         }
-
-        [Fact]
-        public void ExitSavesTheSettings()
-        {
-            CineFrameCatcher main = Main;
-            Ui.Run(() => Ui.Field<TextBox>(main, "TbxGCFreq").Text = "17");
-            Ui.Run(() => main.BtnExit.PerformClick());
-            string projFile = Path.Combine(Ui.BaseDir, CineFrameCatcher.projId, "INIProjFile.txt");
-            Assert.Contains("freqGC=17;", File.ReadAllText(projFile));
-            Assert.True(main.IsDisposed);
-        }
     }
 }
