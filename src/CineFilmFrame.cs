@@ -870,6 +870,8 @@ namespace CineFrameCatcher
         /// </summary>
         public static bool PrepareImage(Bitmap aRotBitmap, string aURL, string aImageName, Rectangle aRect, bool doGC)
         {
+            // GDI+ opens the file itself, outside Mono's path mapping, so the path gets the system's separator.
+            aURL = aURL.Replace(CineFrameCatcher.bSl, System.IO.Path.DirectorySeparatorChar.ToString());
             adjustedBitmap = AuxiliaryFunctions.ResizeBitmap(aRotBitmap, CineFrameCatcher.actTargetSize.Width, CineFrameCatcher.actTargetSize.Height);
             Bitmap appBitmap = PrepareAppearence(adjustedBitmap, doGC);
             saveComplete = false;
@@ -882,7 +884,6 @@ namespace CineFrameCatcher
             if (CineFrameCatcher.actImgType.ToLower() == "png")
             {
                 appBitmap.Save(aURL);
-                targetBMP.Save(aURL);
                 saveComplete = true;
                 FrameCatcher.saveComplete = true;
             }
