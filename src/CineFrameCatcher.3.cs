@@ -683,11 +683,11 @@ namespace CineFrameCatcher
             if (noSprocketsI == 12)
             {
                 individualMoveCommand = cmdStep + cmdMove + noSteps + rotSpeed + maxEs + torque;
+                individualMoveCommandC12 = cmdStep + cmdMove + noStepsSpec + rotSpeed + maxEs + torque;
             }
             else
             {
                 individualMoveCommand = cmdStep + cmdMove + noSteps + rotSpeed + maxEs + torque;
-                individualMoveCommandC12 = cmdStep + cmdMove + noStepsSpec + rotSpeed + maxEs + torque;
             }
             // The command text is shown only when it differs from the one already held in
             // moveCommand, so repeated calls with unchanged settings stay quiet. On every path
