@@ -1068,7 +1068,7 @@ namespace CineFrameCatcher
                                 {
                                     CineFilmFrame.stabilisationRect.X = CineFilmFrame.stabilisationRect.X - xDiff;
                                 }
-                                if (Math.Abs(xDiff) > 5)
+                                if (Math.Abs(yDiff) > 5)
                                 {
                                     CineFilmFrame.stabilisationRect.Y = CineFilmFrame.stabilisationRect.Y - yDiff;
                                 }
@@ -1217,14 +1217,14 @@ namespace CineFrameCatcher
                             }
                         }
                     }
-                    //  handle shutdown checking
-                    //  it will wait again 5 secs before shut down 
-                    if (shutdownSet)
-                    {
-                        LogFile.WriteLogRecord(" Shutdown of computer requested !");
-                        Process.Start("shutdown", "/s /t 5");
-                    }
                 }
+            }
+            //  handle shutdown checking
+            //  it will wait again 5 secs before shut down 
+            if (shutdownSet)
+            {
+                LogFile.WriteLogRecord(" Shutdown of computer requested !");
+                Process.Start("shutdown", "/s /t 5");
             }
         }
 
@@ -1837,6 +1837,7 @@ namespace CineFrameCatcher
             this.BtnToDefiner.TabIndex = 56;
             this.BtnToDefiner.Text = "to define window";
             this.BtnToDefiner.UseVisualStyleBackColor = true;
+            this.BtnToDefiner.Click += new System.EventHandler(this.BtnToDefiner_Click);
             // 
             // LBLAdjustBorders
             // 
