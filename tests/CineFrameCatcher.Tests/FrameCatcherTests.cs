@@ -1,0 +1,316 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Accord.Video.DirectShow;
+using Xunit;
+
+namespace CineFrameCatcher.Tests
+{
+    public class FrameCatcherTests
+    {
+        private static CineFrameCatcher cameraOn;
+
+        /// <summary>
+        /// The way a person gets to the catcher: camera chosen on the main window (device dialog
+        /// confirmed), film type, target resolution, image type and frame count set, the frame
+        /// definer opened and "start grabbing" pressed there. The image subdirectory is emptied
+        /// and the frame area and image values are stored as the definer and the frame settings
+        /// window store them.
+        /// </summary>
+        private static FrameCatcher OpenCatcher(int targetIndex, bool png, int frames)
+        {
+            CineFrameCatcher main = Ui.Main;
+            if (cameraOn != main || FrameGrabber.actInstance == null)
+            {
+                Func<Form, bool> previous = Ui.OnDialog;
+                Ui.OnDialog = f =>
+                {
+                    if (f is VideoCaptureDeviceForm) { ((Button)f.AcceptButton).PerformClick(); return true; }
+                    return previous != null && previous(f);
+                };
+                try { Ui.Run(() => Ui.Field<Button>(main, "BtnSelectDevice").PerformClick()); }
+                finally { Ui.OnDialog = previous; }
+                cameraOn = main;
+            }
+            Ui.Run(() =>
+            {
+                Ui.Field<CheckBox>(main, "CbxS8").Checked = false;
+                Ui.Field<CheckBox>(main, "CbxS8").Checked = true;
+                Ui.Field<ComboBox>(main, "CbxTargetRes").SelectedIndex = targetIndex;
+                Ui.Field<CheckBox>(main, png ? "CbxPNG" : "CbxJPG").Checked = true;
+                Ui.Field<TextBox>(main, "TbxFrameCount").Text = frames.ToString();
+                main.BtnFindStartFrame_Click(main, null);
+                foreach (string f in Directory.GetFiles(CineFrameCatcher.subDirPath)) { File.Delete(f); }
+                foreach (string kv in new[] { "rotValue=0", "deltaRed=0", "deltaGreen=0", "deltaBlue=0", "brightness=100",
+                    "deltaContr=0", "gammaCorr=1.0", "shRadius=30", "shStrength=55", "shTreshold=3" })
+                {
+                    string[] p = kv.Split('=');
+                    if (CineFrameCatcher.theProjParms.GetProjParmS(p[0]).Length == 0) { CineFrameCatcher.theProjParms.SetProjParmS(p[0], p[1]); }
+                }
+                main.BtnDefineFrame.PerformClick();
+                Size c = CineFrameCatcher.captureSize;
+                CineFrameCatcher.theProjParms.SetProjParmR("extrRect", new Rectangle(c.Width * 3 / 16, c.Height / 12, c.Width * 3 / 4, c.Height * 3 / 4));
+                Ui.Call(FrameDefiner.actInstance, "BtnStartGrabbing_Click", null, EventArgs.Empty);
+                main.SetText("");
+            });
+            Assert.False(FrameCatcher.actInstance == null || FrameCatcher.actInstance.IsDisposed, Ui.Message);
+            return FrameCatcher.actInstance;
+        }
+
+        private static void CloseCatcher(FrameCatcher catcher)
+        {
+            Ui.WaitFor(() => !Busy(catcher), 60000);
+            Ui.Run(() =>
+            {
+                Ui.Field<Button>(catcher, "BtnTerminate").PerformClick();
+                FrameDefiner.actInstance.BtnQuit.PerformClick();
+            });
+        }
+
+        private static bool Busy(FrameCatcher catcher)
+        {
+            return Ui.Field<BackgroundWorker>(catcher, "bwFC").IsBusy;
+        }
+
+        private static string Text(Control owner, string name)
+        {
+            return Ui.Run(() => Ui.Field<Control>(owner, name).Text);
+        }
+
+        private static string[] Images()
+        {
+            return Directory.GetFiles(CineFrameCatcher.subDirPath).Select(Path.GetFileName).OrderBy(n => n).ToArray();
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void CatchSavesNumberedFramesOfTheTargetSizeAndMovesTheFilm(bool png)
+        {
+            Ui.Run(() => Ui.Field<CheckBox>(Ui.Main, "CbxStepRocker").Checked = true);
+            FrameCatcher catcher = OpenCatcher(1, png, 3);
+            try
+            {
+                int before = int.Parse(Ui.ReadMotorState()["position"]);
+                Ui.Run(() => catcher.BTNControlGrabbing.PerformClick());
+                Assert.True(Ui.WaitFor(() => !Busy(catcher), 60000));
+
+                string type = png ? "PNG" : "JPG";
+                string[] names = { "TEST0000000." + type, "TEST0000001." + type, "TEST0000002." + type };
+                Assert.Equal(names, Images());
+                foreach (string name in names)
+                {
+                    using (var image = Image.FromStream(new MemoryStream(File.ReadAllBytes(Path.Combine(CineFrameCatcher.subDirPath, name)))))
+                    {
+                        Assert.Equal(new Size(768, 576), image.Size);
+                        Assert.Equal(png ? System.Drawing.Imaging.ImageFormat.Png : System.Drawing.Imaging.ImageFormat.Jpeg, image.RawFormat);
+                    }
+                }
+                int frame = CineFrameCatcher.stepsRevolutionI * CineFrameCatcher.msPerFI / CineFrameCatcher.noSprocketsI;
+                Assert.Equal(3 * frame, Math.Abs(int.Parse(Ui.ReadMotorState()["position"]) - before));
+                Assert.Equal(names[2], Text(catcher, "theImageNumber"));
+                Assert.Equal(names[2], Text(catcher, "lblPperCent"));
+                Assert.Equal(CineFrameCatcher.langValues.GetC(152), Text(catcher, "lblStatus"));
+                Assert.Contains(CineFrameCatcher.langValues.GetM(44), Ui.Message);
+            }
+            finally
+            {
+                CloseCatcher(catcher);
+            }
+        }
+
+        [Fact]
+        public void PauseEndsARunningCatchThatContinuesTheNumberingAndLeadsBackToTheDefiner()
+        {
+            Ui.Run(() => Ui.Field<CheckBox>(Ui.Main, "CbxStepRocker").Checked = true);
+            FrameCatcher catcher = OpenCatcher(0, false, 200);
+            try
+            {
+                File.WriteAllBytes(Path.Combine(CineFrameCatcher.subDirPath, "TEST0000041.JPG"), new byte[0]);
+                Ui.Run(() => catcher.BTNControlGrabbing.PerformClick());
+                Assert.True(Ui.WaitFor(() => Images().Length >= 3, 60000), "running");
+                Ui.Run(() => catcher.BTNControlGrabbing.PerformClick());
+                Assert.True(Ui.WaitFor(() => !Busy(catcher), 30000), "paused");
+
+                string[] names = Images();
+                Assert.InRange(names.Length, 3, 12);
+                Assert.Equal(Enumerable.Range(41, names.Length).Select(n => "TEST0" + n.ToString("D6") + ".JPG"), names);
+                Assert.Equal(CineFrameCatcher.langValues.GetC(150), Text(catcher, "lblStatus"));
+                Assert.Equal(CineFrameCatcher.langValues.GetC(148), catcher.BTNControlGrabbing.Text);
+
+                Ui.Run(() => FrameDefiner.actInstance.BtnQuit.PerformClick());
+                Assert.True(Ui.Run(() => Ui.Field<Button>(catcher, "BtnToDefiner").Enabled), "to definer enabled");
+                Ui.Run(() => Ui.Field<Button>(catcher, "BtnToDefiner").PerformClick());
+                Assert.True(Ui.Run(() => FrameDefiner.actInstance.Visible));
+                Assert.False(Ui.Run(() => Ui.Field<Button>(catcher, "BtnToDefiner").Enabled));
+            }
+            finally
+            {
+                CloseCatcher(catcher);
+            }
+        }
+
+        /// <summary>
+        /// Twelve sprockets: the revolution's remainder is spread over the twelve moves, one step
+        /// more on some of them, so that a revolution adds up exactly.
+        /// </summary>
+        [Theory]
+        [InlineData(200)]
+        [InlineData(196)]
+        public void TwelveSteprockerMovesMakeOneRevolution(int stepsRevolution)
+        {
+            int steps = CineFrameCatcher.stepsRevolutionI, ms = CineFrameCatcher.msPerFI, sprockets = CineFrameCatcher.noSprocketsI;
+            try
+            {
+                CineFrameCatcher.stepsRevolutionI = stepsRevolution;
+                CineFrameCatcher.msPerFI = 16;
+                CineFrameCatcher.noSprocketsI = 12;
+                int[] moves = Enumerable.Range(0, 12).Select(i => FrameCatcher.setStepCorrectionS(i, 12)).ToArray();
+                Assert.Equal(stepsRevolution * 16, moves.Sum());
+                Assert.All(moves, m => Assert.InRange(m, stepsRevolution / 12 * 16, (stepsRevolution / 12 + 1) * 16));
+            }
+            finally
+            {
+                CineFrameCatcher.stepsRevolutionI = steps;
+                CineFrameCatcher.msPerFI = ms;
+                CineFrameCatcher.noSprocketsI = sprockets;
+            }
+        }
+
+        /// <summary>
+        /// The Arduino twin: twelve frames caught with twelve sprockets send the standard and the
+        /// corrected move command so that the board turns one revolution.
+        /// </summary>
+        [Fact]
+        public void TwelveArduinoFramesMakeOneRevolution()
+        {
+            Assert.NotNull(Ui.Main);
+            int steps = CineFrameCatcher.stepsRevolutionI, sprockets = CineFrameCatcher.noSprocketsI;
+            string stepType = CineFrameCatcher.stepTypeS;
+            FrameCatcher catcher = null;
+            try
+            {
+                Ui.Run(() => Ui.Field<CheckBox>(Ui.Main, "CbxArduino").Checked = true);
+                CineFrameCatcher.stepsRevolutionI = 196;
+                CineFrameCatcher.noSprocketsI = 12;
+                CineFrameCatcher.stepTypeS = "fullstep";
+                catcher = OpenCatcher(0, false, 12);
+                var before = Ui.ReadMotorState();
+                Ui.Run(() => catcher.BTNControlGrabbing.PerformClick());
+                Assert.True(Ui.WaitFor(() => !Busy(catcher), 60000));
+                var after = Ui.ReadMotorState();
+                Assert.Equal(12, Images().Length);
+                Assert.Equal(12, int.Parse(after["arduino_moves"]) - int.Parse(before["arduino_moves"]));
+                Assert.Equal(196, Math.Abs(int.Parse(after["arduino_steps"]) - int.Parse(before["arduino_steps"])));
+            }
+            finally
+            {
+                if (catcher != null) { CloseCatcher(catcher); }
+                CineFrameCatcher.stepsRevolutionI = steps;
+                CineFrameCatcher.noSprocketsI = sprockets;
+                CineFrameCatcher.stepTypeS = stepType;
+                Ui.Run(() => Ui.Field<CheckBox>(Ui.Main, "CbxStepRocker").Checked = true);
+            }
+        }
+
+        /// <summary>
+        /// A board that does not answer: the catcher is pointed at a pseudo-terminal with nothing
+        /// behind it, made here with socat and removed again.
+        /// </summary>
+        [Fact]
+        public void ArduinoThatDoesNotAnswerGivesTheProgramsMessage()
+        {
+            string link = Path.Combine(Ui.WorkDir, "silent_port");
+            Process socat = Process.Start(new ProcessStartInfo("socat", "PTY,link=" + link + ",raw,echo=0 SYSTEM:\"cat >/dev/null\"") { UseShellExecute = false });
+            string port = CineFrameCatcher.theSerialCOMPorts.GetSelectedPortName();
+            FrameCatcher catcher = null;
+            try
+            {
+                for (int i = 0; i < 50 && !File.Exists(link); i++) { Thread.Sleep(100); }
+                Ui.Run(() => Ui.Field<CheckBox>(Ui.Main, "CbxArduino").Checked = true);
+                catcher = OpenCatcher(0, false, 1);
+                Ui.Run(() => CineFrameCatcher.theSerialCOMPorts.SetSelectedPortbyName(link));
+                Ui.Run(() => catcher.BTNControlGrabbing.PerformClick());
+                Assert.True(Ui.WaitFor(() => !Busy(catcher), 30000));
+                Assert.Contains("ARDUINO: " + CineFrameCatcher.langValues.GetM(51), Ui.Message);
+            }
+            finally
+            {
+                if (catcher != null) { CloseCatcher(catcher); }
+                Ui.Run(() =>
+                {
+                    CineFrameCatcher.theSerialCOMPorts.SetSelectedPortbyName(port);
+                    Ui.Field<CheckBox>(Ui.Main, "CbxStepRocker").Checked = true;
+                });
+                socat.Kill();
+                socat.WaitForExit();
+            }
+        }
+
+        /// <summary>
+        /// Colour and gamma buttons change the stored corrections, the border buttons move the
+        /// cut-out frame area by 3 pixels; the shutdown flag follows its (unticked) box.
+        /// </summary>
+        [Fact]
+        public void CorrectionButtonsChangeColourGammaAndTheCutOutArea()
+        {
+            FrameCatcher catcher = OpenCatcher(0, false, 1);
+            try
+            {
+                Func<string, int> stored = key => int.Parse(CineFrameCatcher.theProjParms.GetProjParmS(key));
+                int red = stored("deltaRed"), green = stored("deltaGreen"), blue = stored("deltaBlue");
+                Ui.Run(() =>
+                {
+                    foreach (string b in new[] { "BTNRP", "BTNRP", "BTNGM", "BTNBP" }) { Ui.Field<Button>(catcher, b).PerformClick(); }
+                });
+                Assert.Equal(new[] { red + 2, green - 1, blue + 1 }, new[] { stored("deltaRed"), stored("deltaGreen"), stored("deltaBlue") });
+                Assert.Equal((red + 2) + " , " + (green - 1) + " , " + (blue + 1), Text(catcher, "LBLColCorVals"));
+
+                Ui.Run(() => Ui.Field<TextBox>(catcher, "TBXGammaCor").Text = "1.0");
+                Ui.Run(() => Ui.Field<Button>(catcher, "BTNP1").PerformClick());
+                Assert.Contains("gammaCorr=1.05;", File.ReadAllText(CineFrameCatcher.iniFileProj));
+                Ui.Run(() => Ui.Field<Button>(catcher, "BTNM1").PerformClick());
+                Assert.Equal(1.0, double.Parse(Text(catcher, "TBXGammaCor"), System.Globalization.CultureInfo.InvariantCulture), 5);
+
+                using (var film = new Bitmap(20, 100))
+                {
+                    using (var g = Graphics.FromImage(film)) { g.Clear(Color.White); g.FillRectangle(Brushes.Black, 0, 50, 20, 1); }
+                    Func<int> line = () =>
+                    {
+                        Bitmap cut = AuxiliaryFunctions.TrimBitmap(film, new Rectangle(0, 40, 20, 20));
+                        return Enumerable.Range(0, cut.Height).First(y => cut.GetPixel(5, y).R < 128);
+                    };
+                    int line0 = line();
+                    Ui.Run(() => Ui.Field<Button>(catcher, "BTNUp").PerformClick());
+                    Assert.Equal(line0 + 3, line());
+                    Ui.Run(() => { Ui.Field<Button>(catcher, "BTNDown").PerformClick(); Ui.Field<Button>(catcher, "BTNDown").PerformClick(); });
+                    Assert.Equal(line0 - 3, line());
+                    Ui.Run(() => Ui.Field<Button>(catcher, "BTNUp").PerformClick());
+                }
+
+                try
+                {
+                    FrameCatcher.shutdownSet = true;
+                    Ui.Run(() => Ui.Call(catcher, "CBxShutdown_CheckedChanged", Ui.Field<CheckBox>(catcher, "CBXShutdown"), EventArgs.Empty));
+                    Assert.False(FrameCatcher.shutdownSet);
+                }
+                finally
+                {
+                    FrameCatcher.shutdownSet = false;
+                }
+            }
+            finally
+            {
+                CineFrameCatcher.theProjParms.SetProjParmS("deltaRed", "0");
+                CineFrameCatcher.theProjParms.SetProjParmS("deltaGreen", "0");
+                CineFrameCatcher.theProjParms.SetProjParmS("deltaBlue", "0");
+                CloseCatcher(catcher);
+            }
+        }
+    }
+}
