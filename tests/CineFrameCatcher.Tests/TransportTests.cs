@@ -53,6 +53,18 @@ namespace CineFrameCatcher.Tests
         }
 
         [Fact]
+        public void ATmclReplyGivesItsValueOrTheStatusThatRefusesIt()
+        {
+            ChoosePort(Ui.MotorPort);
+            SerialCOMPorts ports = CineFrameCatcher.theSerialCOMPorts;
+            string answer = null;
+            Assert.True(Ui.Run(() => ports.OpenPort() && ports.SendTMCMCommand(1, 6, 1, 0, 0, 2000, out answer)));
+            Assert.Equal(Position, ports.GetAnswerValue());
+            Assert.False(Ui.Run(() => ports.SendTMCMCommand(1, 6, 1, 3, 0, 2000, out answer)));
+            Assert.Equal("status 4", answer);
+        }
+
+        [Fact]
         public void StepRockerMovesTheFilmByTheFramesSteps()
         {
             ChoosePort(Ui.MotorPort);

@@ -1,0 +1,29 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace CineFrameCatcher.Tests
+{
+    /// <summary>
+    /// Exit (job 17). tests/run runs this class in a process of its own, as the program ends
+    /// there. Started with two arguments in the other order, test keeps its default.
+    /// </summary>
+    public class ExitTests
+    {
+        [Fact]
+        public void ExitSavesTheSettings()
+        {
+            Ui.StartArguments = new[] { "de", Ui.BaseDir };
+            CineFrameCatcher main = Ui.Main;
+            Assert.Equal("0", Program.test);
+            Assert.Equal("DE", Program.theLang);
+            Assert.Equal(Ui.BaseDir, Program.baseDir);
+
+            Ui.Run(() => Ui.Field<TextBox>(main, "TbxGCFreq").Text = "17");
+            Ui.Run(() => main.BtnExit.PerformClick());
+
+            Assert.True(main.IsDisposed);
+            Assert.Contains("freqGC=17;", File.ReadAllText(Path.Combine(Ui.BaseDir, CineFrameCatcher.projId, "INIProjFile.txt")));
+        }
+    }
+}
