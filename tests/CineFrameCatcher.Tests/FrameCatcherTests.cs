@@ -6,15 +6,12 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Accord.Video.DirectShow;
 using Xunit;
 
 namespace CineFrameCatcher.Tests
 {
     public class FrameCatcherTests
     {
-        private static CineFrameCatcher cameraOn;
-
         /// <summary>
         /// The way a person gets to the catcher: camera chosen on the main window (device dialog
         /// confirmed), film type, target resolution, image type and frame count set, the frame
@@ -24,19 +21,8 @@ namespace CineFrameCatcher.Tests
         /// </summary>
         private static FrameCatcher OpenCatcher(int targetIndex, bool png, int frames)
         {
+            Definer.SelectCamera();
             CineFrameCatcher main = Ui.Main;
-            if (cameraOn != main || FrameGrabber.actInstance == null)
-            {
-                Func<Form, bool> previous = Ui.OnDialog;
-                Ui.OnDialog = f =>
-                {
-                    if (f is VideoCaptureDeviceForm) { ((Button)f.AcceptButton).PerformClick(); return true; }
-                    return previous != null && previous(f);
-                };
-                try { Ui.Run(() => Ui.Field<Button>(main, "BtnSelectDevice").PerformClick()); }
-                finally { Ui.OnDialog = previous; }
-                cameraOn = main;
-            }
             Ui.Run(() =>
             {
                 Ui.Field<CheckBox>(main, "CbxS8").Checked = false;

@@ -9,9 +9,28 @@ using System.Threading;
 using System.Windows.Forms;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Xunit.TestCollectionOrderer("CineFrameCatcher.Tests.ByName", "CineFrameCatcher.Tests")]
+[assembly: Xunit.TestCaseOrderer("CineFrameCatcher.Tests.ByName", "CineFrameCatcher.Tests")]
 
 namespace CineFrameCatcher.Tests
 {
+    /// <summary>
+    /// The tests share one running program, so they run in one order, by name, wherever the
+    /// checkout lies (xunit's own order follows the assembly's path).
+    /// </summary>
+    public class ByName : Xunit.ITestCollectionOrderer, Xunit.Sdk.ITestCaseOrderer
+    {
+        public IEnumerable<Xunit.Abstractions.ITestCollection> OrderTestCollections(IEnumerable<Xunit.Abstractions.ITestCollection> collections)
+        {
+            return collections.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
+        }
+
+        public IEnumerable<T> OrderTestCases<T>(IEnumerable<T> testCases) where T : Xunit.Abstractions.ITestCase
+        {
+            return testCases.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
+        }
+    }
+
     /// <summary>
     /// Starts the program once through Program.Main on a UI thread of its own, in a fresh work
     /// folder, and runs test code on that thread. Message boxes that the program shows are
