@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -20,9 +21,10 @@ namespace CineFrameCatcher.Tests
             Assert.Equal(Ui.BaseDir, Program.baseDir);
 
             Ui.Run(() => Ui.Field<TextBox>(main, "TbxGCFreq").Text = "17");
-            Ui.Run(() => main.BtnExit.PerformClick());
+            // Not waited for on the window's thread: the window goes while it runs.
+            main.BeginInvoke((MethodInvoker)(() => main.BtnExit.PerformClick()));
 
-            Assert.True(main.IsDisposed);
+            Assert.True(SpinWait.SpinUntil(() => main.IsDisposed, 30000));
             Assert.Contains("freqGC=17;", File.ReadAllText(Path.Combine(Ui.BaseDir, CineFrameCatcher.projId, "INIProjFile.txt")));
         }
     }
