@@ -63,11 +63,6 @@ namespace CineFrameCatcher.Tests
             return Ui.Field<BackgroundWorker>(catcher, "bwFC").IsBusy;
         }
 
-        private static string Text(Control owner, string name)
-        {
-            return Ui.Run(() => Ui.Field<Control>(owner, name).Text);
-        }
-
         private static string[] Images()
         {
             return Directory.GetFiles(CineFrameCatcher.subDirPath).Select(Path.GetFileName).OrderBy(n => n).ToArray();
@@ -99,9 +94,9 @@ namespace CineFrameCatcher.Tests
                 }
                 int frame = CineFrameCatcher.stepsRevolutionI * CineFrameCatcher.msPerFI / CineFrameCatcher.noSprocketsI;
                 Assert.Equal(3 * frame, Math.Abs(int.Parse(Ui.ReadMotorState()["position"]) - before));
-                Assert.Equal(names[2], Text(catcher, "theImageNumber"));
-                Assert.Equal(names[2], Text(catcher, "lblPperCent"));
-                Assert.Equal(CineFrameCatcher.langValues.GetC(152), Text(catcher, "lblStatus"));
+                Assert.Equal(names[2], Definer.Text(catcher, "theImageNumber"));
+                Assert.Equal(names[2], Definer.Text(catcher, "lblPperCent"));
+                Assert.Equal(CineFrameCatcher.langValues.GetC(152), Definer.Text(catcher, "lblStatus"));
                 Assert.Contains(CineFrameCatcher.langValues.GetM(44), Ui.Message);
             }
             finally
@@ -126,7 +121,7 @@ namespace CineFrameCatcher.Tests
                 string[] names = Images();
                 Assert.InRange(names.Length, 3, 12);
                 Assert.Equal(Enumerable.Range(41, names.Length).Select(n => "TEST0" + n.ToString("D6") + ".JPG"), names);
-                Assert.Equal(CineFrameCatcher.langValues.GetC(150), Text(catcher, "lblStatus"));
+                Assert.Equal(CineFrameCatcher.langValues.GetC(150), Definer.Text(catcher, "lblStatus"));
                 Assert.Equal(CineFrameCatcher.langValues.GetC(148), catcher.BTNControlGrabbing.Text);
 
                 Ui.Run(() => FrameDefiner.actInstance.BtnQuit.PerformClick());
@@ -255,13 +250,13 @@ namespace CineFrameCatcher.Tests
                     foreach (string b in new[] { "BTNRP", "BTNRP", "BTNGM", "BTNBP" }) { Ui.Field<Button>(catcher, b).PerformClick(); }
                 });
                 Assert.Equal(new[] { red + 2, green - 1, blue + 1 }, new[] { stored("deltaRed"), stored("deltaGreen"), stored("deltaBlue") });
-                Assert.Equal((red + 2) + " , " + (green - 1) + " , " + (blue + 1), Text(catcher, "LBLColCorVals"));
+                Assert.Equal((red + 2) + " , " + (green - 1) + " , " + (blue + 1), Definer.Text(catcher, "LBLColCorVals"));
 
                 Ui.Run(() => Ui.Field<TextBox>(catcher, "TBXGammaCor").Text = "1.0");
                 Ui.Run(() => Ui.Field<Button>(catcher, "BTNP1").PerformClick());
                 Assert.Contains("gammaCorr=1.05;", File.ReadAllText(CineFrameCatcher.iniFileProj));
                 Ui.Run(() => Ui.Field<Button>(catcher, "BTNM1").PerformClick());
-                Assert.Equal(1.0, double.Parse(Text(catcher, "TBXGammaCor"), System.Globalization.CultureInfo.InvariantCulture), 5);
+                Assert.Equal(1.0, double.Parse(Definer.Text(catcher, "TBXGammaCor"), System.Globalization.CultureInfo.InvariantCulture), 5);
 
                 using (var film = new Bitmap(20, 100))
                 {
