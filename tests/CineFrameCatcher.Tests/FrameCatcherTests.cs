@@ -208,7 +208,7 @@ namespace CineFrameCatcher.Tests
         {
             string link = Path.Combine(Ui.WorkDir, "silent_port");
             Process socat = Process.Start(new ProcessStartInfo("socat", "PTY,link=" + link + ",raw,echo=0 SYSTEM:\"cat >/dev/null\"") { UseShellExecute = false });
-            string port = CineFrameCatcher.theSerialCOMPorts.GetSelectedPortName();
+            string port = Ui.Run(() => CineFrameCatcher.theSerialCOMPorts.GetSelectedPortName());
             FrameCatcher catcher = null;
             try
             {

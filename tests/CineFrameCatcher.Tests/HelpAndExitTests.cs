@@ -81,8 +81,8 @@ namespace CineFrameCatcher.Tests
         {
             Ui.OnDialog = form =>
             {
-                if (form is Accord.Video.DirectShow.VideoCaptureDeviceForm) { ((Button)form.AcceptButton).PerformClick(); }
-                return true;
+                if (form is Accord.Video.DirectShow.VideoCaptureDeviceForm) { ((Button)form.AcceptButton).PerformClick(); return true; }
+                return false;
             };
             Ui.Run(() => Ui.Field<Button>(Main, "BtnSelectDevice").PerformClick());
             Assert.True(CineFrameCatcher.cameraStatus);

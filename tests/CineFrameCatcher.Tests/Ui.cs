@@ -34,7 +34,8 @@ namespace CineFrameCatcher.Tests
     /// <summary>
     /// Starts the program once through Program.Main on a UI thread of its own, in a fresh work
     /// folder, and runs test code on that thread. Message boxes that the program shows are
-    /// answered with OK and their texts kept; other modal dialogs go to OnDialog.
+    /// answered with OK and their texts kept; other modal dialogs go to OnDialog, and those it
+    /// does not answer are closed.
     /// </summary>
     public static class Ui
     {
@@ -83,12 +84,23 @@ namespace CineFrameCatcher.Tests
                 if (DateTime.Now > end) { throw new TimeoutException("the main window did not open"); }
                 Thread.Sleep(100);
             }
-            CineFrameCatcher.actInstance.Invoke((MethodInvoker)(() =>
+            CineFrameCatcher main = CineFrameCatcher.actInstance;
+            // The motor stand-in's port, as a user chooses it (the machine may list others first).
+            main.Invoke((MethodInvoker)(() => Field<ComboBox>(main, "CbxCOMPorts").SelectedItem = MotorPort));
+            // Dialogs are looked for through BeginInvoke, which every message loop of the window's
+            // thread serves (Mono's Timer does not tick inside a dialog opened by its own tick, nor
+            // again after a tick threw).
+            var answering = new Thread(() =>
             {
-                var timer = new System.Windows.Forms.Timer { Interval = 100 };
-                timer.Tick += (s, e) => AnswerDialogs();
-                timer.Start();
-            }));
+                while (!main.IsDisposed)
+                {
+                    Thread.Sleep(100);
+                    try { main.BeginInvoke((MethodInvoker)AnswerDialogs); }
+                    catch (Exception) { return; }
+                }
+            });
+            answering.IsBackground = true;
+            answering.Start();
         }
 
         /// <summary>
@@ -180,9 +192,15 @@ namespace CineFrameCatcher.Tests
 
         private static void AnswerDialogs()
         {
+            try { AnswerOpenDialogs(); }
+            catch (Exception ex) { lock (Messages) { Messages.Add(ex.ToString()); } }
+        }
+
+        private static void AnswerOpenDialogs()
+        {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (!form.Visible) { continue; }
+                if (!form.Visible || form.DialogResult != DialogResult.None) { continue; }
                 if (form.GetType().Name == "MessageBoxForm")
                 {
                     string text = string.Join(" ", form.GetType()
@@ -193,9 +211,11 @@ namespace CineFrameCatcher.Tests
                     form.DialogResult = DialogResult.OK;
                     form.Close();
                 }
-                else if (OnDialog != null && form.Modal)
+                else if (form.Modal && (OnDialog == null || !OnDialog(form)))
                 {
-                    OnDialog(form);
+                    // Any other dialog (e.g. Mono's unhandled exception dialog) is kept and closed.
+                    lock (Messages) { Messages.Add(form.GetType().Name + ": " + form.Text); }
+                    form.Close();
                 }
             }
         }
