@@ -128,6 +128,7 @@ namespace CineFrameCatcher.Tests
             {
                 silent.Kill();
                 silent.WaitForExit();
+                System.IO.File.Delete("/dev/ttyUSB9");  // killed, socat leaves its link
                 Ui.Run(() => Control<CheckBox>("CbxStepRocker").Checked = true);
                 ChoosePort(Ui.MotorPort);
             }
