@@ -85,18 +85,10 @@ namespace CineFrameCatcher.Tests
                 Thread.Sleep(100);
             }
             CineFrameCatcher main = CineFrameCatcher.actInstance;
-            main.Invoke((MethodInvoker)(() =>
-            {
-                // The motor stand-in's port, as a user chooses it (the machine may list others first).
-                Field<ComboBox>(main, "CbxCOMPorts").SelectedItem = MotorPort;
-                // The timer answers the box that Program.Main shows when the runner ends and
-                // aborts the program's thread.
-                var timer = new System.Windows.Forms.Timer { Interval = 100 };
-                timer.Tick += (s, e) => AnswerDialogs();
-                timer.Start();
-            }));
-            // Meanwhile dialogs are looked for through BeginInvoke, which every message loop of the
-            // window's thread serves (Mono's Timer at times stopped ticking in the camera chooser).
+            // The motor stand-in's port, as a user chooses it (the machine may list others first).
+            main.Invoke((MethodInvoker)(() => Field<ComboBox>(main, "CbxCOMPorts").SelectedItem = MotorPort));
+            // Dialogs are looked for through BeginInvoke, which every message loop of the window's
+            // thread serves (a WinForms Timer at times stopped ticking in the camera chooser).
             var answering = new Thread(() =>
             {
                 while (!main.IsDisposed)
