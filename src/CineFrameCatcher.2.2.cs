@@ -236,14 +236,14 @@ namespace CineFrameCatcher
         Cbx95.Checked = false;
         Cbx16.Checked = false;
       }
-      else if (movieType.Contains(langValues.GetL(46).Trim()))
+      else if (movieType.Contains(validMovieTypes[2]))
       {
         CbxS8.Checked = false;
         CbxN8.Checked = false;
         Cbx95.Checked = true;
         Cbx16.Checked = false;
       }
-      else if (movieType.Contains(langValues.GetL(47).Trim()))
+      else if (movieType.Contains(validMovieTypes[3]))
       {
         CbxS8.Checked = false;
         CbxN8.Checked = false;
@@ -479,6 +479,7 @@ namespace CineFrameCatcher
       objInError = "transportBlocked";
       transportBlocked = projParms.GetProjParmB("transportBlocked");
       CbxBlock.Checked = transportBlocked;
+      torque = transportBlocked ? "1" : "0";
 
       objInError = "stepType";
       stepTypeS = projParms.GetProjParmS("stepType");
@@ -559,6 +560,7 @@ namespace CineFrameCatcher
         freqGCS = "20";
       }
       freqGCI = Convert.ToInt32(freqGCS.Trim());
+      TbxGCFreq.Text = freqGCS;
       projParms.SetProjParmS("freqGC", freqGCS);
       if( loggingEnabled ) LogFile.WriteLogRecordCont((langValues.GetL(38) + freqGCS).ToString());
 
@@ -908,18 +910,18 @@ namespace CineFrameCatcher
       try
       {
         rotSpeedI = Convert.ToInt32(rotSpeedRPM);
-        // Both branches show the same text, so the 1–255 range is checked but has no effect, and
-        // the value is stored either way.
+        // Out of the range 1-255 the last stored value stays in force.
         if (!(rotSpeedI < 1 || rotSpeedI > 255))
         {
           SetText(langValues.GetC(133) + " rotSpeedRPM " + rotSpeedRPM);
+          theProjParms.SetProjParmS("rotSpeedRPM", rotSpeedRPM);
         }
         else
         {
-          SetText(langValues.GetC(133) + " rotSpeedRPM " + rotSpeedRPM);
+          SetText(dQ + rotSpeedRPM + dQ + langValues.GetC(131));
+          rotSpeedRPM = theProjParms.GetProjParmS("rotSpeedRPM");
+          rotSpeedI = Convert.ToInt32(rotSpeedRPM);
         }
-
-        theProjParms.SetProjParmS("rotSpeedRPM", rotSpeedRPM);
       }
       catch (Exception)
       {

@@ -581,8 +581,7 @@ namespace CineFrameCatcher
 
 		private void CbxMicroSteps_CheckedChanged(object sender, EventArgs e)
 		{
-			// Detached so that unticking the other step types does not run their handlers. Only
-			// this handler stores stepType in the project parameters.
+			// Detached so that unticking the other step types does not run their handlers.
 			CbxFullstep.CheckedChanged -= CbxFullstep_CheckedChanged;
 			CbxHalfstep.CheckedChanged -= CbxHalfstep_CheckedChanged;
 			if (CbxMicroSteps.Checked)
@@ -603,6 +602,7 @@ namespace CineFrameCatcher
 			if (CbxHalfstep.Checked)
 			{
 				stepTypeS = "halfstep";
+				theProjParms.SetProjParmS("stepType", stepTypeS);
 				CbxMicroSteps.Checked = false;
 				CbxFullstep.Checked = false;
 			}
@@ -618,6 +618,7 @@ namespace CineFrameCatcher
 			if (CbxFullstep.Checked)
 			{
 				stepTypeS = "fullstep";
+				theProjParms.SetProjParmS("stepType", stepTypeS);
 				CbxMicroSteps.Checked = false;
 				CbxHalfstep.Checked = false;
 			}

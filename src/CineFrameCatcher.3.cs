@@ -31,12 +31,14 @@ namespace CineFrameCatcher
 
             if (projId != initProjId)
             {
+                theProjParms.SaveProjParms();
                 theProjParms = new INIProjParms();
                 theProjParms.ReadProjParms();
                 if (!File.Exists(iniFileProj))
                     theProjParms.SetProjParmString(actProjParms);
             }
             theINIParms.SetINIParmS("projId", projId);
+            if (projId != initProjId) InitializeProjFields(baseDir, theProjParms, projId, versionChanged);
 
             subDirPath = baseDir + bSl + projId + bSl + "FRAMES" + bSl + subDir;
 
@@ -520,6 +522,7 @@ namespace CineFrameCatcher
 
                 for (int moveStepsNetto = 0; moveStepsNetto < moveCountI; moveStepsNetto++)
                 {
+                    relTransporNumber = moveStepsNetto;
                     try
                     {
                         ok = theSerialCOMPorts.WriteCommandReadResponse(individualMoveCommand);
@@ -537,6 +540,8 @@ namespace CineFrameCatcher
                         }
                     }
                     catch (Exception) { ok = false; }
+                    if (transportCanceled)
+                        moveStepsNetto = moveCountI + 10;
                 }  // moveStepsNetto - loop over count of net film strip movements
 
             }  // boardType == "ARD"

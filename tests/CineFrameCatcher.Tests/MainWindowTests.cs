@@ -80,6 +80,46 @@ namespace CineFrameCatcher.Tests
         }
 
         [Fact]
+        public void ChoosingAProjectSavesTheLeftOneAndShowsTheChosenOnesSettings()
+        {
+            string other = "Q" + DateTime.Now.ToString("HHmmssfff").Substring(0, 3);
+            try
+            {
+                Ui.Run(() =>
+                {
+                    ComboBox pid = Control<ComboBox>("CbxPID");
+                    Action<bool> block = on => { if (Control<CheckBox>("CbxBlock").Checked != on) { Ui.Call(Control<CheckBox>("CbxBlock"), "OnClick", EventArgs.Empty); } };
+                    Main.CreateNewProject(other);
+                    pid.SelectedItem = "TEST";
+                    Control<CheckBox>("Cbx95").Checked = true;
+                    Control<CheckBox>("CbxHalfstep").Checked = true;
+                    Control<TextBox>("TbxGCFreq").Text = "15";
+                    block(false);
+                    pid.SelectedItem = other;
+                    Control<CheckBox>("Cbx16").Checked = true;
+                    Control<CheckBox>("CbxFullstep").Checked = true;
+                    Control<TextBox>("TbxGCFreq").Text = "20";
+                    block(true);
+                    pid.SelectedItem = "TEST";
+                });
+                Assert.True(Ui.Run(() => Control<CheckBox>("Cbx95").Checked && !Control<CheckBox>("Cbx16").Checked));
+                Assert.Equal("95", CineFrameCatcher.movieType);
+                Assert.True(Ui.Run(() => Control<CheckBox>("CbxHalfstep").Checked));
+                Assert.Equal("15", Ui.Run(() => Control<TextBox>("TbxGCFreq").Text));
+                Assert.Equal("0", CineFrameCatcher.torque);
+            }
+            finally
+            {
+                Ui.Run(() =>
+                {
+                    Control<CheckBox>("CbxS8").Checked = true;
+                    Control<CheckBox>("CbxFullstep").Checked = true;
+                    if (!Control<CheckBox>("CbxBlock").Checked) { Ui.Call(Control<CheckBox>("CbxBlock"), "OnClick", EventArgs.Empty); }
+                });
+            }
+        }
+
+        [Fact]
         public void NewSubdirectoryFollowsTheSelectedOne()
         {
             Ui.Run(() => Control<ComboBox>("CbxPID").Text = "TEST");
@@ -115,11 +155,21 @@ namespace CineFrameCatcher.Tests
         [InlineData("TbxFrameCount", "frameCount")]
         public void ABadValueGivesAMessageAndIsNotStored(string box, string key)
         {
-            string before = CineFrameCatcher.theProjParms.GetProjParmS(key);
+            string before = Ui.Run(() => CineFrameCatcher.theProjParms.GetProjParmS(key));
             Ui.Run(() => Control<TextBox>(box).Text = "x9");
             Assert.Contains("x9", Ui.Message);
             Assert.Equal(before, CineFrameCatcher.theProjParms.GetProjParmS(key));
             Ui.Run(() => Control<TextBox>(box).Text = before);
+        }
+
+        [Fact]
+        public void ASpeedOutOfRangeGivesTheMessageAndTheCommandKeepsTheLastSpeed()
+        {
+            Ui.Run(() => Control<TextBox>("TbxRotSpeed").Text = "40");
+            Ui.Run(() => Control<TextBox>("TbxRotSpeed").Text = "0");
+            Assert.Contains("\"0\"", Ui.Message);
+            Assert.Contains("0040", Ui.Run(() => CineFrameCatcher.CreateMoveCommand("")));
+            Ui.Run(() => Control<TextBox>("TbxRotSpeed").Text = "40");
         }
 
         [Fact]

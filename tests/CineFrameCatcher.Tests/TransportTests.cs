@@ -76,22 +76,28 @@ namespace CineFrameCatcher.Tests
             Assert.True(Ui.Run(() => Main.BtnStartTransport.Enabled));
         }
 
-        [Fact]
-        public void StopEndsARunningTransport()
+        [Theory]
+        [InlineData("CbxStepRocker")]
+        [InlineData("CbxArduino")]
+        public void StopEndsARunningTransport(string board)
         {
             ChoosePort(Ui.MotorPort);
-            int before = Position;
+            int before = Position, moves = int.Parse(Ui.ReadMotorState()["arduino_moves"]);
             Ui.Run(() =>
             {
-                Control<CheckBox>("CbxStepRocker").Checked = true;
+                Control<CheckBox>(board).Checked = true;
                 Control<TextBox>("TbxNFrames").Text = "100000";
                 Main.BtnStartTransport.PerformClick();
             });
             Thread.Sleep(300);
             Assert.True(Ui.WaitFor(() => { Main.BtnStopTransport.PerformClick(); return !Main.BwMov.IsBusy; }, 30000));
             int perFrame = CineFrameCatcher.stepsRevolutionI * CineFrameCatcher.msPerFI / CineFrameCatcher.noSprocketsI;
-            Assert.InRange(Math.Abs(Position - before) / perFrame, 1, 99999);
-            Ui.Run(() => Control<TextBox>("TbxNFrames").Text = "1");
+            Assert.InRange(Math.Abs(Position - before) / perFrame + int.Parse(Ui.ReadMotorState()["arduino_moves"]) - moves, 1, 99999);
+            Ui.Run(() =>
+            {
+                Control<TextBox>("TbxNFrames").Text = "1";
+                Control<CheckBox>("CbxStepRocker").Checked = true;
+            });
         }
 
         [Fact]
