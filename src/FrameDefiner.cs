@@ -1413,8 +1413,8 @@ public void ControlPositioningStart()
     pThreadIsAlive = true;
     try
     {
-        // The thread state is captured once, right after Start. ControlPositioningEnd aborts the
-        // thread only if this snapshot reads Running.
+        // The thread state is captured once, right after Start. ControlPositioningEnd waits for
+        // the thread only if this snapshot reads Running.
         aState = doThread.ThreadState;
     }
     catch
@@ -1443,8 +1443,7 @@ public Bitmap ControlPositioningEnd()
     BtnMove.Enabled = false;
     BtnStartGrabbing.Enabled = true;
     BTNApplyChanges.Enabled = true;
-    // Clearing active first lets DoLoop leave its loop by itself during the 20 ms wait, before
-    // Abort is tried.
+    // Clearing active lets DoLoop leave its loop by itself; it is waited for below.
     active = false;
 
     Thread.Sleep(20);
@@ -1455,9 +1454,8 @@ public Bitmap ControlPositioningEnd()
             if (doThread != null)
             {
                 pThreadIsAlive = false;
-                // On .NET Framework, Abort raises ThreadAbortException inside DoLoop. The loop
-                // below polls every 5 ms until the thread reports Stopped.
-                doThread.Abort();
+                // Aborting DoLoop inside a drawing call crashed Mono, so its own end is awaited.
+                doThread.Join();
             }
             else
             {
@@ -1523,9 +1521,9 @@ public void BTNControlPositioning_Click(object sender, EventArgs e)
 }
 
 /// <summary>
-/// Worker-thread loop that draws live frames onto the box while active is true. Each frame is
-/// disposed after drawing. The next one is then read from CineFilmFrame.rawBitmap after
-/// GetVideoFrame returns.
+/// Worker-thread loop that draws live frames onto the box while active is true. The frames are
+/// not disposed, as the first is the box's Image and each is the shared CineFilmFrame.rawBitmap.
+/// The next one is read from CineFilmFrame.rawBitmap after GetVideoFrame returns.
 /// </summary>
 public void DoLoop()
 {
@@ -1552,7 +1550,6 @@ public void DoLoop()
             // Any drawing error ends the loop at its next check.
             active = false;
         }
-        oldBM.Dispose();
         Thread.Sleep(5);
         CineFilmFrame.GetVideoFrame(CineFrameCatcher.movieType, false, true);
         oldBM = CineFilmFrame.rawBitmap;

@@ -214,20 +214,18 @@ namespace CineFrameCatcher.Tests
         }
 
         [Fact]
-        public void PositioningShowsTheLiveImageAndEndingItClearsTheArea()
+        public void PositioningShowsTheLiveImageAndEndingItLeavesTheDefinerWorking()
         {
             FrameDefiner fd = Definer.Open();
             try
             {
-                Definer.Click(fd, MouseButtons.Left, 100, 50);
-                Definer.Click(fd, MouseButtons.Right, 500, 450);
-
                 Ui.Run(() => fd.BTNControlPositioning.PerformClick());
                 Assert.True(FrameDefiner.active);
                 Assert.True(FrameDefiner.doThread.IsAlive);
                 Assert.StartsWith("E", Ui.Run(() => fd.BTNControlPositioning.Text));
                 Assert.True(Ui.Run(() => Ui.Field<Button>(fd, "BtnMove").Enabled));
                 Assert.False(Ui.Run(() => fd.NUDLeftImgBorder.Enabled));
+                System.Threading.Thread.Sleep(2000);
 
                 Ui.Run(() => fd.BTNControlPositioning.PerformClick());
                 Assert.False(FrameDefiner.active);
@@ -235,6 +233,8 @@ namespace CineFrameCatcher.Tests
                 Assert.StartsWith("S", Ui.Run(() => fd.BTNControlPositioning.Text));
                 Assert.True(Ui.Run(() => fd.NUDLeftImgBorder.Enabled));
                 Assert.Equal(CineFrameCatcher.langValues.GetM(147), Definer.Text(fd, "TBXMessages"));
+                // The picture box still repaints the image it showed before positioning.
+                Assert.Equal(CineFrameCatcher.captureSize, Ui.Run(() => { fd.PBXFrame.Refresh(); return fd.PBXFrame.Image.Size; }));
             }
             finally { Definer.Close(fd); }
         }
