@@ -1541,6 +1541,7 @@ public void DoLoop()
             if (newBM != null)
             {
                 gr1.DrawImage(newBM, 0, 0);
+                gr1.Flush();   // under Mono the drawing otherwise waits unsent in the X queue
                 this.Validate();
             }
             this.Validate();
