@@ -361,7 +361,7 @@ public int SetInvocationValues(string movieType)
     CineFilmFrame.strengthF = (float)double.Parse(CineFilmFrame.strengthS.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
 
     st = 290;
-    CineFilmFrame.thresholdS = CineFrameCatcher.theProjParms.GetProjParmS("shThreshold");
+    CineFilmFrame.thresholdS = CineFrameCatcher.theProjParms.GetProjParmS("shTreshold");
     if (CineFilmFrame.thresholdS.Length == 0)
     {
         CineFilmFrame.thresholdS = "3";

@@ -100,9 +100,12 @@ namespace CineFrameCatcher.Tests
         [Fact]
         public void MarkingTheCornersWithTheMouseStoresTheFrameArea()
         {
+            string threshold = Ui.Run(() => CineFrameCatcher.theProjParms.GetProjParmS("shTreshold"));
+            Ui.Run(() => CineFrameCatcher.theProjParms.SetProjParmS("shTreshold", "5"));
             FrameDefiner fd = Definer.Open();
             try
             {
+                Assert.Equal(5, CineFilmFrame.threshold);
                 Size capture = CineFrameCatcher.captureSize;
                 Assert.Equal(capture, Ui.Run(() => fd.PBXFrame.Image.Size));
                 Assert.Contains(capture.Width + " x " + capture.Height, Ui.Run(() => fd.Text));
@@ -120,7 +123,11 @@ namespace CineFrameCatcher.Tests
                 Assert.Equal(area.X, Ui.Run(() => (int)fd.NUDLeftImgBorder.Value));
                 Assert.True(Ui.Run(() => Ui.Field<Button>(fd, "BtnStartGrabbing").Enabled));
             }
-            finally { Definer.Close(fd); }
+            finally
+            {
+                Definer.Close(fd);
+                Ui.Run(() => CineFrameCatcher.theProjParms.SetProjParmS("shTreshold", threshold));
+            }
         }
 
         [Fact]
