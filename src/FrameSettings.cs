@@ -381,9 +381,12 @@ namespace CineFrameCatcher
                 num5 /= 9;
                 num6 /= 9;
                 num7 /= 9;
-                TBXRedCorrVal.Text = Convert.ToString(255 - num5);
-                TBXGreenCorrVal.Text = Convert.ToString(255 - num6);
-                TBXBlueCorrVal.Text = Convert.ToString(255 - num7);
+                CineFilmFrame.deltaRedI = 255 - num5;
+                CineFilmFrame.deltaGreenI = 255 - num6;
+                CineFilmFrame.deltaBlueI = 255 - num7;
+                TBXRedCorrVal.Text = Convert.ToString(CineFilmFrame.deltaRedI);
+                TBXGreenCorrVal.Text = Convert.ToString(CineFilmFrame.deltaGreenI);
+                TBXBlueCorrVal.Text = Convert.ToString(CineFilmFrame.deltaBlueI);
                 TBXMessages.Text = CineFrameCatcher.langValues.GetM(148);
                 FinalTest();
             }

@@ -75,6 +75,11 @@ namespace CineFrameCatcher.Tests
                 Assert.Equal("10", Stored("deltaContr"));
                 Assert.Equal("1.1", Stored("gammaCorr"));
                 Assert.Contains("gammaCorr=1.1;", System.IO.File.ReadAllText(CineFrameCatcher.iniFileProj));
+
+                Color saved = Picture();
+                PictureBox preview = Ui.Field<PictureBox>(fs, "PBXColorVerification");
+                Ui.Run(() => Ui.Call(fs, "PBXColorVerification_MouseClick", preview, new MouseEventArgs(MouseButtons.Left, 1, preview.Width * 3 / 4, preview.Height / 4, 0)));
+                Assert.NotEqual(saved, Picture());
             }
             finally { Definer.Close(fd); }
         }
