@@ -463,7 +463,7 @@ namespace CineFrameCatcher
             SetDefaultImageValues();
             // Replaces startBMP with the colour-change result. TriggerDraw then applies the
             // current gamma to it in place as well.
-            startBMP = AuxiliaryFunctions.ShowColorChangeResult(startBMP, 0, 0, 0, 100f, 5, 1f);
+            startBMP = AuxiliaryFunctions.ShowColorChangeResult(startBMP, 0, 0, 0, 1f, 5, 1f);
             CineFilmFrame.rawBitmap = TriggerDraw(startBMP, CineFrameCatcher.langValues.GetC(223));
         }
 

@@ -80,6 +80,9 @@ namespace CineFrameCatcher.Tests
                 PictureBox preview = Ui.Field<PictureBox>(fs, "PBXColorVerification");
                 Ui.Run(() => Ui.Call(fs, "PBXColorVerification_MouseClick", preview, new MouseEventArgs(MouseButtons.Left, 1, preview.Width * 3 / 4, preview.Height / 4, 0)));
                 Assert.NotEqual(saved, Picture());
+
+                Press(fs, "BTNResetImage");
+                Assert.InRange(CineFilmFrame.rawBitmap.GetPixel(CineFilmFrame.rawBitmap.Width * 3 / 4, CineFilmFrame.rawBitmap.Height / 4).R - plain.R, -20, 20);
             }
             finally { Definer.Close(fd); }
         }
