@@ -781,6 +781,8 @@ public void StartGrabbing()
 
     try
     {
+        // A project whose frame settings window never opened gets the defaults that window's load writes.
+        if (CineFrameCatcher.theProjParms.GetProjParmS("rotValue").Length < 1) { new FrameSettings(this, Location).BTNReturn_Click(this, null); }
         CineFilmFrame.orgExtractRect = CineFrameCatcher.theProjParms.GetProjParmR("extrRect");
         if ((CineFilmFrame.orgExtractRect.Width >= 0) && (CineFilmFrame.orgExtractRect.Height >= 0))
         {

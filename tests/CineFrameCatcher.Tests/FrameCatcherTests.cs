@@ -16,8 +16,7 @@ namespace CineFrameCatcher.Tests
         /// The way a person gets to the catcher: camera chosen on the main window (device dialog
         /// confirmed), film type, target resolution, image type and frame count set, the frame
         /// definer opened and "start grabbing" pressed there. The image subdirectory is emptied
-        /// and the frame area and image values are stored as the definer and the frame settings
-        /// window store them.
+        /// and the frame area is stored as the definer stores it.
         /// </summary>
         private static FrameCatcher OpenCatcher(int targetIndex, bool png, int frames)
         {
@@ -32,12 +31,6 @@ namespace CineFrameCatcher.Tests
                 Ui.Field<TextBox>(main, "TbxFrameCount").Text = frames.ToString();
                 main.BtnFindStartFrame_Click(main, null);
                 foreach (string f in Directory.GetFiles(CineFrameCatcher.subDirPath)) { File.Delete(f); }
-                foreach (string kv in new[] { "rotValue=0", "deltaRed=0", "deltaGreen=0", "deltaBlue=0", "brightness=100",
-                    "deltaContr=0", "gammaCorr=1.0", "shRadius=30", "shStrength=55", "shTreshold=3" })
-                {
-                    string[] p = kv.Split('=');
-                    if (CineFrameCatcher.theProjParms.GetProjParmS(p[0]).Length == 0) { CineFrameCatcher.theProjParms.SetProjParmS(p[0], p[1]); }
-                }
                 main.BtnDefineFrame.PerformClick();
                 Size c = CineFrameCatcher.captureSize;
                 CineFrameCatcher.theProjParms.SetProjParmR("extrRect", new Rectangle(c.Width * 3 / 16, c.Height / 12, c.Width * 3 / 4, c.Height * 3 / 4));
@@ -73,7 +66,15 @@ namespace CineFrameCatcher.Tests
         [InlineData(true)]
         public void CatchSavesNumberedFramesOfTheTargetSizeAndMovesTheFilm(bool png)
         {
-            Ui.Run(() => Ui.Field<CheckBox>(Ui.Main, "CbxStepRocker").Checked = true);
+            Ui.Run(() =>
+            {
+                Ui.Field<CheckBox>(Ui.Main, "CbxStepRocker").Checked = true;
+                // As in a new project: the frame settings window has never stored its values.
+                foreach (string key in new[] { "rotValue", "brightness", "deltaContr", "gammaCorr", "shRadius", "shStrength", "shTreshold" })
+                {
+                    CineFrameCatcher.theProjParms.SetProjParmS(key, "");
+                }
+            });
             FrameCatcher catcher = OpenCatcher(1, png, 3);
             try
             {
