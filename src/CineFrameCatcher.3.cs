@@ -28,6 +28,7 @@ namespace CineFrameCatcher
 
             projId = CbxPID.Text;
             iniFileProj = baseDir + bSl + projId + bSl + "INIProjFile.txt";
+            theINIParms.SetINIParmS("projId", projId);
 
             if (projId != initProjId)
             {
@@ -36,9 +37,8 @@ namespace CineFrameCatcher
                 theProjParms.ReadProjParms();
                 if (!File.Exists(iniFileProj))
                     theProjParms.SetProjParmString(actProjParms);
+                InitializeProjFields(baseDir, theProjParms, projId, versionChanged);
             }
-            theINIParms.SetINIParmS("projId", projId);
-            if (projId != initProjId) InitializeProjFields(baseDir, theProjParms, projId, versionChanged);
 
             subDirPath = baseDir + bSl + projId + bSl + "FRAMES" + bSl + subDir;
 

@@ -83,12 +83,12 @@ namespace CineFrameCatcher.Tests
         public void ChoosingAProjectSavesTheLeftOneAndShowsTheChosenOnesSettings()
         {
             string other = "Q" + DateTime.Now.ToString("HHmmssfff").Substring(0, 3);
+            Action<bool> block = on => { if (Control<CheckBox>("CbxBlock").Checked != on) { Ui.Call(Control<CheckBox>("CbxBlock"), "OnClick", EventArgs.Empty); } };
             try
             {
                 Ui.Run(() =>
                 {
                     ComboBox pid = Control<ComboBox>("CbxPID");
-                    Action<bool> block = on => { if (Control<CheckBox>("CbxBlock").Checked != on) { Ui.Call(Control<CheckBox>("CbxBlock"), "OnClick", EventArgs.Empty); } };
                     Main.CreateNewProject(other);
                     pid.SelectedItem = "TEST";
                     Control<CheckBox>("Cbx95").Checked = true;
@@ -114,7 +114,7 @@ namespace CineFrameCatcher.Tests
                 {
                     Control<CheckBox>("CbxS8").Checked = true;
                     Control<CheckBox>("CbxFullstep").Checked = true;
-                    if (!Control<CheckBox>("CbxBlock").Checked) { Ui.Call(Control<CheckBox>("CbxBlock"), "OnClick", EventArgs.Empty); }
+                    block(true);
                 });
             }
         }

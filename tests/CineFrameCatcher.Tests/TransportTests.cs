@@ -16,6 +16,8 @@ namespace CineFrameCatcher.Tests
 
         private static int Position { get { return int.Parse(Ui.ReadMotorState()["position"]); } }
 
+        private static int ArduinoMoves { get { return int.Parse(Ui.ReadMotorState()["arduino_moves"]); } }
+
         /// <summary>Sets board and frame count and runs a transport to its end.</summary>
         private static void Transport(string board, int frames)
         {
@@ -82,7 +84,7 @@ namespace CineFrameCatcher.Tests
         public void StopEndsARunningTransport(string board)
         {
             ChoosePort(Ui.MotorPort);
-            int before = Position, moves = int.Parse(Ui.ReadMotorState()["arduino_moves"]);
+            int before = Position, moves = ArduinoMoves;
             Ui.Run(() =>
             {
                 Control<CheckBox>(board).Checked = true;
@@ -92,7 +94,7 @@ namespace CineFrameCatcher.Tests
             Thread.Sleep(300);
             Assert.True(Ui.WaitFor(() => { Main.BtnStopTransport.PerformClick(); return !Main.BwMov.IsBusy; }, 30000));
             int perFrame = CineFrameCatcher.stepsRevolutionI * CineFrameCatcher.msPerFI / CineFrameCatcher.noSprocketsI;
-            Assert.InRange(Math.Abs(Position - before) / perFrame + int.Parse(Ui.ReadMotorState()["arduino_moves"]) - moves, 1, 99999);
+            Assert.InRange(Math.Abs(Position - before) / perFrame + ArduinoMoves - moves, 1, 99999);
             Ui.Run(() =>
             {
                 Control<TextBox>("TbxNFrames").Text = "1";
@@ -104,7 +106,7 @@ namespace CineFrameCatcher.Tests
         public void ArduinoGetsTheMoveCommandThatTheButtonShows()
         {
             ChoosePort(Ui.MotorPort);
-            int moves = int.Parse(Ui.ReadMotorState()["arduino_moves"]);
+            int moves = ArduinoMoves;
             try
             {
                 Transport("Arduino", 2);
