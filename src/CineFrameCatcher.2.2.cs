@@ -910,7 +910,7 @@ namespace CineFrameCatcher
       try
       {
         rotSpeedI = Convert.ToInt32(rotSpeedRPM);
-        // Out of the range 1-255 the last stored value stays in force.
+        // Out of the range 1-255, as with a value that is no number, the last stored value stays in force.
         if (!(rotSpeedI < 1 || rotSpeedI > 255))
         {
           SetText(langValues.GetC(133) + " rotSpeedRPM " + rotSpeedRPM);
@@ -926,6 +926,7 @@ namespace CineFrameCatcher
       catch (Exception)
       {
         SetText(dQ + rotSpeedRPM + dQ + langValues.GetC(131));
+        rotSpeedRPM = theProjParms.GetProjParmS("rotSpeedRPM");
       }
     }
 

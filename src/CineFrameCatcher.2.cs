@@ -383,8 +383,9 @@ namespace CineFrameCatcher
 						System.IO.Directory.CreateDirectory(newPathName + bSl + "FRAMES");
 						System.IO.Directory.CreateDirectory(newPathName + bSl + "VIDEOS");
 
-						// A new project starts from freshly read project parameters rather than
-						// those of the previous project.
+						// The current project's changes are saved before its parameters are read
+						// afresh, so none of them is lost.
+						theProjParms.SaveProjParms();
 						theProjParms = new INIProjParms();
 						theProjParms.ReadProjParms();                                 // section
 						SetText(langValues.GetM(58) + " " + newPathName);

@@ -55,6 +55,8 @@ namespace CineFrameCatcher.Tests
         public void CreateNewProjectMakesItsFolders()
         {
             string name = "P" + DateTime.Now.ToString("HHmmssfff").Substring(0, 3);
+            string current = ProjectDir;
+            Ui.Run(() => Control<TextBox>("TbxJPGQuality").Text = "55");
             Click("CreateNewProjectTSMI");
             Ui.Run(() =>
             {
@@ -67,6 +69,7 @@ namespace CineFrameCatcher.Tests
             Assert.True(Directory.Exists(Path.Combine(dir, "FRAMES", "0")));
             Assert.True(Directory.Exists(Path.Combine(dir, "VIDEOS")));
             Assert.Contains(name, Ui.Run(() => Control<ComboBox>("CbxPID").Items.Cast<object>().Select(o => o.ToString()).ToList()));
+            Assert.Contains("jpgQuality=55", File.ReadAllText(Path.Combine(current, "INIProjFile.txt")));
             try
             {
                 Ui.Run(() => Control<ComboBox>("CbxPID").SelectedItem = name);
@@ -75,7 +78,11 @@ namespace CineFrameCatcher.Tests
             }
             finally
             {
-                Ui.Run(() => Control<ComboBox>("CbxPID").SelectedItem = "TEST");
+                Ui.Run(() =>
+                {
+                    Control<ComboBox>("CbxPID").SelectedItem = Path.GetFileName(current);
+                    Control<TextBox>("TbxJPGQuality").Text = "75";
+                });
             }
         }
 
@@ -163,11 +170,13 @@ namespace CineFrameCatcher.Tests
         }
 
         [Fact]
-        public void ASpeedOutOfRangeGivesTheMessageAndTheCommandKeepsTheLastSpeed()
+        public void AWrongSpeedGivesTheMessageAndTheCommandKeepsTheLastSpeed()
         {
             Ui.Run(() => Control<TextBox>("TbxRotSpeed").Text = "40");
             Ui.Run(() => Control<TextBox>("TbxRotSpeed").Text = "0");
             Assert.Contains("\"0\"", Ui.Message);
+            Assert.Contains("0040", Ui.Run(() => CineFrameCatcher.CreateMoveCommand("")));
+            Ui.Run(() => Control<TextBox>("TbxRotSpeed").Text = "abc");
             Assert.Contains("0040", Ui.Run(() => CineFrameCatcher.CreateMoveCommand("")));
             Ui.Run(() => Control<TextBox>("TbxRotSpeed").Text = "40");
         }
