@@ -55,7 +55,7 @@ namespace CineFrameCatcher.Tests
         public void CreateNewProjectMakesItsFolders()
         {
             string name = "P" + DateTime.Now.ToString("HHmmssfff").Substring(0, 3);
-            string current = ProjectDir;
+            string current = ProjectDir, quality = Ui.Run(() => Control<TextBox>("TbxJPGQuality").Text);
             Ui.Run(() => Control<TextBox>("TbxJPGQuality").Text = "55");
             Click("CreateNewProjectTSMI");
             Ui.Run(() =>
@@ -81,7 +81,7 @@ namespace CineFrameCatcher.Tests
                 Ui.Run(() =>
                 {
                     Control<ComboBox>("CbxPID").SelectedItem = Path.GetFileName(current);
-                    Control<TextBox>("TbxJPGQuality").Text = "75";
+                    Control<TextBox>("TbxJPGQuality").Text = quality;
                 });
             }
         }
