@@ -123,16 +123,17 @@ namespace CineFrameCatcher
          new float[] {brightnessF,  0,  0,  0, 0},         // red scaling factor of brightnessF
          new float[] {0,  brightnessF,  0,  0, 0},         // green scaling factor of brightnessF
          new float[] {0,  0,  brightnessF,  0, 0},         // blue scaling factor of brightnessF
-         new float[] {0,  0,  0,  brightnessF, 0},         // alpha scaling factor of brightnessF
+         new float[] {0,  0,  0,  1, 0},                   // alpha unchanged, so nothing turns transparent
          new float[] {deltaFR, deltaFG, deltaFB, 0, 1}};   // three translations of R, G and B
 
       // change brightness and color settings
       changedBitmap = AdjustContrast(changedBitmap, contrast);
+      img = (Image)changedBitmap.Clone();   // the contrast-adjusted image is drawn through the matrix
       attributes.ClearColorMatrix();
       colorMatrix = new ColorMatrix(colorMatrixElements);
       attributes.SetGamma(aGamma);
-      // SkipGrays leaves pixels with equal red, green and blue out of the matrix.
-      attributes.SetColorMatrix(colorMatrix, ColorMatrixFlag.SkipGrays, ColorAdjustType.Bitmap);
+      // Default takes grey pixels (black-and-white film) into the matrix as well.
+      attributes.SetColorMatrix(colorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
 
       Graphics g = Graphics.FromImage(changedBitmap);
       g.DrawImage(img, new Rectangle(0, 0, width, height), 0, 0, width, height, GraphicsUnit.Pixel, attributes);

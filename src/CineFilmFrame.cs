@@ -187,8 +187,8 @@ namespace CineFrameCatcher
                     yHoleCenter = 0;
                     hasHole = false;
                     isDark = -1;
-                    // Only the colour deltas are passed; the trailing arguments are 0, 0 and 1.
-                    changedBitmap = AuxiliaryFunctions.ShowColorChangeResult(rawBitmap, deltaRedI, deltaGreenI, deltaBlueI, 0f, 0, 1f);
+                    // Only the colour deltas are applied: brightness factor 1, contrast 0, gamma 1.
+                    changedBitmap = AuxiliaryFunctions.ShowColorChangeResult(rawBitmap, deltaRedI, deltaGreenI, deltaBlueI, 1f, 0, 1f);
                     if (changedBitmap != null)
                     {
                         rawBitmap = changedBitmap;
@@ -216,7 +216,8 @@ namespace CineFrameCatcher
                 {
                     if (existColCorParms())
                     {
-                        int redT = 0;
+                        // Brightness factor 1 and contrast 0: only the colour deltas are applied.
+                        int redT = 1;
                         int greenT = 0;
                         changedBitmap = AuxiliaryFunctions.ShowColorChangeResult(rawBitmap, deltaRedI, deltaGreenI, deltaBlueI, redT, greenT, 1f);
                     }

@@ -61,7 +61,19 @@ namespace CineFrameCatcher.Tests
                 Assert.InRange(Picture().R - plain.R, 10, 12);
                 Assert.Equal(plain.G, Picture().G);
 
-                Press(fs, "BTNBrm10", "BTNCp10", "BTNGap10", "BTNBM10");
+                // Contrast 10 (factor 1.1²) is kept; brightness 50 % halves colour and grey (the
+                // white hole) alike, and nothing turns transparent.
+                Press(fs, "BTNCp10");
+                int c = (int)(((plain.G / 255.0 - 0.5) * 1.21 + 0.5) * 255.0);
+                Assert.InRange(Picture().G, c - 1, c + 1);
+                Ui.Run(() => Ui.Field<TextBox>(fs, "TBXBrightness").Text = "60");
+                Press(fs, "BTNBrm10");
+                Assert.InRange(Picture().G, c / 2 - 1, c / 2 + 1);
+                Bitmap t = CineFilmFrame.fullyTestedImage;
+                Assert.InRange(t.GetPixel(t.Width * 3 / 64, t.Height / 2).G, 126, 129);
+
+                Ui.Run(() => Ui.Field<TextBox>(fs, "TBXBrightness").Text = "100");
+                Press(fs, "BTNBrm10", "BTNGap10", "BTNBM10");
                 Assert.Equal("90", Definer.Text(fs, "TBXBrightness"));
                 Assert.Equal("10", Definer.Text(fs, "TBXContrast"));
                 Assert.Equal("1.1", Definer.Text(fs, "TBXGamma"));
