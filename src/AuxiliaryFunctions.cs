@@ -192,9 +192,9 @@ namespace CineFrameCatcher
             {
               indexOrg = imgData[PixelIndex];           // the RGB value;
               newPixel = (byte)(maxPixel - indexOrg);
-              // Inverted values below 5 come from source values 251..255, and they become white
-              // instead of near black, e.g. 252 gives 3 and then 255, while 250 gives 5 and stays.
-              if (newPixel < bwThreshold) newPixel = (byte)maxPixel;
+              // Inverted values below 5 come from source values 251..255 and become black, e.g. 252
+              // gives 3 and then 0, while 250 gives 5 and stays.
+              if (newPixel < bwThreshold) newPixel = 0;
             }
             else
             {
