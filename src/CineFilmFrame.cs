@@ -625,17 +625,17 @@ namespace CineFrameCatcher
                             // The hole end is searched from at least 5 rows after its start, so a
                             // shorter run cannot end it. Top 120 and bottom 260 give a centre of
                             // 190. yTopHole, ybottomHole and yHoleCenter are static and change
-                            // here. With no start found, IndexOf gives -1 and the end search
-                            // begins at row 4.
+                            // here. A missing start or end (a hole running off the strip) gives
+                            // centre 0, no hole found.
                             yTopHole = pixel.IndexOf("0");
-                            ybottomHole = pixel.IndexOf("1", yTopHole + 5);
-                            yHoleCenter = (yTopHole + ybottomHole) / 2;
+                            ybottomHole = pixel.IndexOf("1", Math.Min(yTopHole + 5, pixel.Length));
+                            yHoleCenter = (yTopHole < 0 || ybottomHole < 0) ? 0 : (yTopHole + ybottomHole) / 2;
                         }
                         else
                         {
                             yTopHole = pixel.IndexOf("1");
-                            ybottomHole = pixel.IndexOf("0", yTopHole + 5);
-                            yHoleCenter = (yTopHole + ybottomHole) / 2;
+                            ybottomHole = pixel.IndexOf("0", Math.Min(yTopHole + 5, pixel.Length));
+                            yHoleCenter = (yTopHole < 0 || ybottomHole < 0) ? 0 : (yTopHole + ybottomHole) / 2;
                         }
                         anz = yHoleCenter;
                     }
@@ -644,14 +644,14 @@ namespace CineFrameCatcher
                         if (CineFrameCatcher.imgToPos)
                         {
                             yTopHole = pixel.IndexOf("0");
-                            ybottomHole = pixel.IndexOf("1", yTopHole + 5);
-                            yHoleCenter = (yTopHole + ybottomHole) / 2;
+                            ybottomHole = pixel.IndexOf("1", Math.Min(yTopHole + 5, pixel.Length));
+                            yHoleCenter = (yTopHole < 0 || ybottomHole < 0) ? 0 : (yTopHole + ybottomHole) / 2;
                         }
                         else
                         {
                             yTopHole = pixel.IndexOf("1");
-                            ybottomHole = pixel.IndexOf("0", yTopHole + 5);
-                            yHoleCenter = (yTopHole + ybottomHole) / 2;
+                            ybottomHole = pixel.IndexOf("0", Math.Min(yTopHole + 5, pixel.Length));
+                            yHoleCenter = (yTopHole < 0 || ybottomHole < 0) ? 0 : (yTopHole + ybottomHole) / 2;
                         }
                         anz = yHoleCenter;
                     }

@@ -469,16 +469,16 @@ namespace CineFrameCatcher {
                 } else {
                     // S8 holes are found as bright runs, N8 and 16 as dark runs. Starting 5 rows
                     // past the top edge stops a short flicker from being taken as the bottom edge.
-                    // Edges at 200 and 260 give a centre of 230.
+                    // Edges at 200 and 260 give a centre of 230; a missing edge gives 0, no hole.
                     if (aFilmType == "S8") {
                         yTopHole = detectedXLine.IndexOf("1");
-                        ybottomHole = detectedXLine.IndexOf("0", yTopHole + 5);
-                        yHoleCenter = (yTopHole + ybottomHole) / 2;
+                        ybottomHole = detectedXLine.IndexOf("0", Math.Min(yTopHole + 5, detectedXLine.Length));
+                        yHoleCenter = (yTopHole < 0 || ybottomHole < 0) ? 0 : (yTopHole + ybottomHole) / 2;
                         holeYPos = yHoleCenter;
                     } else {
                         yTopHole = detectedXLine.IndexOf("0");
-                        ybottomHole = detectedXLine.IndexOf("1", yTopHole + 5);
-                        yHoleCenter = (yTopHole + ybottomHole) / 2;
+                        ybottomHole = detectedXLine.IndexOf("1", Math.Min(yTopHole + 5, detectedXLine.Length));
+                        yHoleCenter = (yTopHole < 0 || ybottomHole < 0) ? 0 : (yTopHole + ybottomHole) / 2;
                         holeYPos = yHoleCenter;
                     }
                 }

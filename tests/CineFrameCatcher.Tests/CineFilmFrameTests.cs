@@ -60,6 +60,8 @@ namespace CineFrameCatcher.Tests
         [InlineData("95", 'H', 160, 150, false, 25)]   // 9.5 mm: middle of the first bright run
         [InlineData("S8", 'V', 0, 150, false, 200)]    // centre of the hole
         [InlineData("S8", 'V', 0, 150, true, 200)]
+        [InlineData("S8", 'V', 0, 350, false, 0)]     // the hole runs off the bottom: none found
+        [InlineData("S8", 'V', 0, 397, false, 0)]     // a hole starting in the last rows: none found
         [InlineData("16", 'V', 0, 20, false, 70)]
         [InlineData("95", 'V', 0, 150, false, 50)]     // 9.5 mm: the strip in the middle of the frame
         [InlineData("S8", 'X', 0, 150, false, 0)]
