@@ -224,7 +224,7 @@ namespace CineFrameCatcher {
             char[] borderChars = new char[maxX];
 
             for (lineX = 0; lineX < maxX - 1; lineX++) {
-                pixCount = 0;
+                pixCount = 0; totalBright = 0;
                 for (lineY = 0; lineY < maxY - 1; lineY++) {
                     pixC = analysisBitmapH.GetPixel(lineX, lineY);
                     // Alpha is part of the mean, so an opaque black pixel scores (255+0+0+0)/4 =
@@ -259,7 +259,7 @@ namespace CineFrameCatcher {
             char[] borderChars = new char[maxY];
 
             for (lineY = 0; lineY < maxY; lineY++) {
-                pixCount = 0;
+                pixCount = 0; totalBright = 0;
                 for (lineX = 0; lineX < maxX; lineX++) {
                     pixC = analysisBitmapV.GetPixel(lineX, lineY);
                     pixBright = (pixC.A + pixC.R + pixC.G + pixC.B) / 4;
@@ -280,7 +280,7 @@ namespace CineFrameCatcher {
         /// the input size, which cuts off the corners that rotate out.
         /// </summary>
         public static Bitmap RotateImage(Bitmap aBitmap, int rotAngle) {
-            Bitmap rotatedBitmap = null;
+            Bitmap rotatedBitmap = aBitmap;   // angle 0 returns the bitmap unchanged
             if (aBitmap != null) {
                 if (rotAngle != 0) {
                     RotateBicubic myRotate = 
@@ -571,9 +571,10 @@ namespace CineFrameCatcher {
             linePos = (aBitmap.Height / 4);
 
             if (CineFrameCatcher.movieType=="95") {
+                // 9.5 mm is sampled down the middle column, to a quarter of the height.
                 linePixMax = aBitmap.Width / 2;
                 for (int aLineX = strOffsetX; aLineX < linePos; aLineX++) {
-                    actPixel = aBitmap.GetPixel(aLineX, linePixMax);
+                    actPixel = aBitmap.GetPixel(linePixMax, aLineX);
                     pixelBrightness = (actPixel.A + actPixel.R + actPixel.G + actPixel.B) / 4;
                     if (pixelBrightness > CineFrameCatcher.actBrightnessThreshold) {
                         noBrightPixels++;
