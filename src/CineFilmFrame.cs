@@ -904,8 +904,9 @@ namespace CineFrameCatcher
 
         /// <summary>
         /// Convert uses the current culture and throws FormatException on empty or non-numeric
-        /// text. Stored scales: brightness in hundredths (25 gives 0.25), shRadius in tenths (30
-        /// gives 3.0), shStrength in hundredths (55 gives 0.55).
+        /// text. Stored scales: brightness in hundredths (25 gives 0.25); shRadius and shStrength
+        /// as the settings window shows them ("3,0" gives 3.0, "0.55" gives 0.55), into the
+        /// radius, strengthF and threshold that FinalTest uses.
         /// </summary>
         public static void GetImageValues()
         {
@@ -925,11 +926,11 @@ namespace CineFrameCatcher
             gammaS = CineFrameCatcher.theProjParms.GetProjParmS("gammaCorr").Trim();
             gammaF = (float)Convert.ToDouble(gammaS);
             radiusS = CineFrameCatcher.theProjParms.GetProjParmS("shRadius").Trim();
-            radiusD = Convert.ToDouble(radiusS) / 10;
+            radius = (float)double.Parse(radiusS.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             strengthS = CineFrameCatcher.theProjParms.GetProjParmS("shStrength").Trim();
-            strengthF = (float)Convert.ToDouble(strengthS) / 100;
+            strengthF = (float)double.Parse(strengthS.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             thresholdS = CineFrameCatcher.theProjParms.GetProjParmS("shTreshold").Trim();
-            thresholdI = Convert.ToInt32(thresholdS);
+            threshold = Convert.ToInt32(thresholdS);
         }
 
         /// <summary>

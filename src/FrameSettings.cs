@@ -261,7 +261,7 @@ namespace CineFrameCatcher
         /// <summary>
         /// Loads every setting from the project parameters into the CineFilmFrame statics and the
         /// text boxes. Stored text is parsed with Convert, so non-numeric text throws
-        /// FormatException, and doubles are parsed in the current culture.
+        /// FormatException, and gamma is parsed in the current culture.
         /// </summary>
         public void GetImageValues()
         {
@@ -291,15 +291,15 @@ namespace CineFrameCatcher
             CineFilmFrame.gammaI = (int)Math.Round(CineFilmFrame.gammaF * 100.0);
             CineFilmFrame.radiusS = CineFrameCatcher.theProjParms.GetProjParmS("shRadius").Trim();
             TBXRadius.Text = CineFilmFrame.radiusS;
-            // Radius is stored in tenths: "30" gives 3.0.
-            CineFilmFrame.radiusD = Convert.ToDouble(CineFilmFrame.radiusS) / 10.0;
+            // Radius is stored as shown, "3.0" or "3,0" giving 3.0, into the radius FinalTest uses.
+            CineFilmFrame.radius = (float)double.Parse(CineFilmFrame.radiusS.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             CineFilmFrame.strengthS = CineFrameCatcher.theProjParms.GetProjParmS("shStrength").Trim();
             TBXStrength.Text = CineFilmFrame.strengthS;
-            // Strength is stored in hundredths: "55" gives 0.55.
-            CineFilmFrame.strengthF = (float)Convert.ToDouble(CineFilmFrame.strengthS) / 100f;
+            // Strength is stored as shown as well: "0.55" or "0,55" gives 0.55.
+            CineFilmFrame.strengthF = (float)double.Parse(CineFilmFrame.strengthS.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             CineFilmFrame.thresholdS = CineFrameCatcher.theProjParms.GetProjParmS("shTreshold").Trim();
             TBXThreshold.Text = CineFilmFrame.thresholdS;
-            CineFilmFrame.thresholdI = Convert.ToInt32(CineFilmFrame.thresholdS);
+            CineFilmFrame.threshold = Convert.ToInt32(CineFilmFrame.thresholdS);
         }
 
         /// <summary>
@@ -432,11 +432,11 @@ namespace CineFrameCatcher
 
         private void HSBStrength_Scroll(object sender, ScrollEventArgs e)
         {
-            // Value in hundredths: 155 gives strength 1.55 and the text "1,55". The designer
-            // limits it to 1 to 455.
+            // Value in hundredths: 155 gives strength 1.55 and the text "1,55", 105 gives "1,05".
+            // The designer limits it to 1 to 455.
             int newValue = e.NewValue;
             CineFilmFrame.strengthF = (float)Convert.ToDouble(newValue) / 100f;
-            CineFilmFrame.strengthS = Convert.ToString(newValue / 100).Trim() + "," + Convert.ToString(newValue % 100).Trim();
+            CineFilmFrame.strengthS = Convert.ToString(newValue / 100).Trim() + "," + (newValue % 100).ToString("00");
             TBXStrength.Text = CineFilmFrame.strengthS;
         }
 

@@ -132,9 +132,9 @@ namespace CineFrameCatcher.Tests
                 Press(fs, "BTNFinalTest");
                 Bitmap soft = (Bitmap)CineFilmFrame.fullyTestedImage.Clone();
                 Ui.Run(() => Ui.Call(fs, "HSBRadius_Scroll", null, new ScrollEventArgs(ScrollEventType.ThumbPosition, 50)));
-                Ui.Run(() => Ui.Call(fs, "HSBStrength_Scroll", null, new ScrollEventArgs(ScrollEventType.ThumbPosition, 300)));
+                Ui.Run(() => Ui.Call(fs, "HSBStrength_Scroll", null, new ScrollEventArgs(ScrollEventType.ThumbPosition, 305)));
                 Assert.Equal("5,0", Definer.Text(fs, "TBXRadius"));
-                Assert.Equal("3,0", Definer.Text(fs, "TBXStrength"));
+                Assert.Equal("3,05", Definer.Text(fs, "TBXStrength"));
                 Press(fs, "BTNFinalTest");
                 Bitmap sharp = CineFilmFrame.fullyTestedImage;
 
@@ -142,6 +142,13 @@ namespace CineFrameCatcher.Tests
                 int border = BorderEnd(soft), y = soft.Height / 4;
                 Assert.True(sharp.GetPixel(border + 1, y).R > soft.GetPixel(border + 1, y).R + 10);
                 Assert.Equal(soft.GetPixel(soft.Width * 3 / 4, y), sharp.GetPixel(soft.Width * 3 / 4, y));
+
+                // Saved, changed and loaded again, the sharpening is the saved one.
+                Press(fs, "BTNSaveValues");
+                Ui.Run(() => Ui.Call(fs, "HSBRadius_Scroll", null, new ScrollEventArgs(ScrollEventType.ThumbPosition, 10)));
+                Ui.Run(() => Ui.Call(fs, "HSBStrength_Scroll", null, new ScrollEventArgs(ScrollEventType.ThumbPosition, 1)));
+                Press(fs, "BTNGetSaved");
+                Assert.Equal(sharp.GetPixel(border + 1, y), CineFilmFrame.fullyTestedImage.GetPixel(border + 1, y));
             }
             finally { Definer.Close(fd); }
         }
