@@ -461,10 +461,10 @@ namespace CineFrameCatcher
         private void BTNResetImage_Click(object sender, EventArgs e)
         {
             SetDefaultImageValues();
-            // Replaces startBMP with the colour-change result. TriggerDraw then applies the
-            // current gamma to it in place as well.
-            startBMP = AuxiliaryFunctions.ShowColorChangeResult(startBMP, 0, 0, 0, 1f, 5, 1f);
-            CineFilmFrame.rawBitmap = TriggerDraw(startBMP, CineFrameCatcher.langValues.GetC(223));
+            GetImageValues();
+            // Shows startBMP at the default values. startBMP itself stays as grabbed, so later
+            // tests start from it and apply each correction once.
+            CineFilmFrame.rawBitmap = TriggerDraw(AuxiliaryFunctions.ShowColorChangeResult(startBMP, 0, 0, 0, 1f, 0, 1f), CineFrameCatcher.langValues.GetC(223));
         }
 
         private void BTNSharpnessTest_Click(object sender, EventArgs e)

@@ -95,6 +95,9 @@ namespace CineFrameCatcher.Tests
 
                 Press(fs, "BTNResetImage");
                 Assert.InRange(CineFilmFrame.rawBitmap.GetPixel(CineFilmFrame.rawBitmap.Width * 3 / 4, CineFilmFrame.rawBitmap.Height / 4).R - plain.R, -20, 20);
+                // The reset values are in force and the frame is not corrected twice.
+                Press(fs, "BTNFinalTest");
+                Assert.Equal(plain, Picture());
             }
             finally { Definer.Close(fd); }
         }
