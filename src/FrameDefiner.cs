@@ -887,7 +887,7 @@ public static bool FrameCatcherParmsOK()
 }
 
 /// <summary>
-/// Resets rotation and the colour, brightness and contrast values to zero and saves them. The
+/// Resets rotation, colour and contrast to zero and brightness to 100 % and saves them. The
 /// sharpening values are written back unchanged.
 /// </summary>
 private void BTNUndoChanges_Click(object sender, EventArgs e)
@@ -896,7 +896,8 @@ private void BTNUndoChanges_Click(object sender, EventArgs e)
     CineFilmFrame.GetVideoFrame(actMovieType, true, true);
 
     CineFilmFrame.rotangle = 0.0;
-    CineFrameCatcher.theProjParms.SetProjParmS("imgRot", CineFilmFrame.rotangleS);
+    CineFilmFrame.rotangleS = "0";
+    CineFrameCatcher.theProjParms.SetProjParmS("rotValue", CineFilmFrame.rotangleS);
     CineFilmFrame.deltaRedS = "0";
     CineFilmFrame.deltaRedI = 0;
     CineFrameCatcher.theProjParms.SetProjParmS("deltaRed", CineFilmFrame.deltaRedS);
@@ -906,15 +907,15 @@ private void BTNUndoChanges_Click(object sender, EventArgs e)
     CineFilmFrame.deltaBlueS = "0";
     CineFilmFrame.deltaBlueI = 0;
     CineFrameCatcher.theProjParms.SetProjParmS("deltaBlue", CineFilmFrame.deltaBlueS);
-    CineFilmFrame.brightnessS = "0";
-    CineFilmFrame.brightnessF = 0f;
-    CineFrameCatcher.theProjParms.SetProjParmS("deltaBright", CineFilmFrame.brightnessS);
+    CineFilmFrame.brightnessS = "100";
+    CineFilmFrame.brightnessF = 1f;
+    CineFrameCatcher.theProjParms.SetProjParmS("brightness", CineFilmFrame.brightnessS);
     CineFilmFrame.contrastS = "0";
     CineFilmFrame.contrastI = 0;
     CineFrameCatcher.theProjParms.SetProjParmS("deltaContr", CineFilmFrame.contrastS);
     CineFrameCatcher.theProjParms.SetProjParmS("shRadius", CineFilmFrame.radiusS);
     CineFrameCatcher.theProjParms.SetProjParmS("shStrength", CineFilmFrame.strengthS);
-    CineFrameCatcher.theProjParms.SetProjParmS("shThreshold", CineFilmFrame.thresholdS);
+    CineFrameCatcher.theProjParms.SetProjParmS("shTreshold", CineFilmFrame.thresholdS);
     CineFrameCatcher.theProjParms.SaveProjParms();
     msgText = UpdateImageBox(CineFilmFrame.rawBitmap, "M", presImgRect);
 }

@@ -256,6 +256,8 @@ namespace CineFrameCatcher.Tests
                 var fs = (FrameSettings)FrameSettings.actInstance;
                 Ui.Run(() => Ui.Field<Button>(fs, "BTNRp10").PerformClick());
                 Ui.Run(() => Ui.Field<Button>(fs, "BTNCp10").PerformClick());
+                Ui.Run(() => Ui.Field<Button>(fs, "BTNBrm10").PerformClick());
+                Ui.Run(() => Ui.Call(fs, "HSBRot_Scroll", null, new ScrollEventArgs(ScrollEventType.ThumbPosition, 25)));
                 Ui.Run(() => Ui.Field<Button>(fs, "BTNSaveValues").PerformClick());
                 Assert.NotEqual("0", Ui.Run(() => CineFrameCatcher.theProjParms.GetProjParmS("deltaRed")));
 
@@ -266,6 +268,10 @@ namespace CineFrameCatcher.Tests
                 Assert.Equal(0.0, CineFilmFrame.rotangle);
                 Assert.Equal("0", Ui.Run(() => CineFrameCatcher.theProjParms.GetProjParmS("deltaRed")));
                 Assert.Equal("0", Ui.Run(() => CineFrameCatcher.theProjParms.GetProjParmS("deltaContr")));
+                // Brightness back to the neutral 100 % and rotation to 0, under the keys loading reads.
+                Assert.Equal(1f, CineFilmFrame.brightnessF);
+                Assert.Equal("100", Ui.Run(() => CineFrameCatcher.theProjParms.GetProjParmS("brightness")));
+                Assert.Equal("0", Ui.Run(() => CineFrameCatcher.theProjParms.GetProjParmS("rotValue")));
             }
             finally { Definer.Close(fd); }
         }
