@@ -328,9 +328,10 @@ public int SetInvocationValues(string movieType)
     }
     else
     {
-        // Brightness is parsed with the current culture. Radius and strength below swap ',' for
-        // '.' and parse invariantly, so "0,55" and "0.55" both give 0.55.
-        CineFilmFrame.brightnessF = (float)Convert.ToDouble(CineFilmFrame.brightnessS);
+        // Brightness is stored as a percentage ("100" gives 1.0) and parsed with the current
+        // culture. Radius and strength below swap ',' for '.' and parse invariantly, so "0,55" and
+        // "0.55" both give 0.55.
+        CineFilmFrame.brightnessF = (float)(Convert.ToDouble(CineFilmFrame.brightnessS) / 100.0);
     }
 
     st = 272;

@@ -101,11 +101,17 @@ namespace CineFrameCatcher.Tests
         public void MarkingTheCornersWithTheMouseStoresTheFrameArea()
         {
             string threshold = Ui.Run(() => CineFrameCatcher.theProjParms.GetProjParmS("shTreshold"));
-            Ui.Run(() => CineFrameCatcher.theProjParms.SetProjParmS("shTreshold", "5"));
+            string brightness = Ui.Run(() => CineFrameCatcher.theProjParms.GetProjParmS("brightness"));
+            Ui.Run(() =>
+            {
+                CineFrameCatcher.theProjParms.SetProjParmS("shTreshold", "5");
+                CineFrameCatcher.theProjParms.SetProjParmS("brightness", "50");   // 50 %, as the settings window stores it
+            });
             FrameDefiner fd = Definer.Open();
             try
             {
                 Assert.Equal(5, CineFilmFrame.threshold);
+                Assert.Equal(0.5f, CineFilmFrame.brightnessF);
                 Size capture = CineFrameCatcher.captureSize;
                 Assert.Equal(capture, Ui.Run(() => fd.PBXFrame.Image.Size));
                 Assert.Contains(capture.Width + " x " + capture.Height, Ui.Run(() => fd.Text));
@@ -126,7 +132,11 @@ namespace CineFrameCatcher.Tests
             finally
             {
                 Definer.Close(fd);
-                Ui.Run(() => CineFrameCatcher.theProjParms.SetProjParmS("shTreshold", threshold));
+                Ui.Run(() =>
+                {
+                    CineFrameCatcher.theProjParms.SetProjParmS("shTreshold", threshold);
+                    CineFrameCatcher.theProjParms.SetProjParmS("brightness", brightness);
+                });
             }
         }
 
