@@ -1417,8 +1417,9 @@ public void ControlPositioningStart()
     pThreadIsAlive = true;
     try
     {
-        // The thread state is captured once, right after Start. ControlPositioningEnd waits for
-        // the thread only if this snapshot reads Running.
+        // The thread state is captured once, right after Start. It reads Running or, once DoLoop
+        // has reached its first sleep, WaitSleepJoin; ControlPositioningEnd waits for the thread
+        // unless it reads Stopped.
         aState = doThread.ThreadState;
     }
     catch
@@ -1453,7 +1454,7 @@ public Bitmap ControlPositioningEnd()
     Thread.Sleep(20);
     try
     {
-        if (aState == ThreadState.Running)
+        if (aState != ThreadState.Stopped)
         {
             if (doThread != null)
             {
