@@ -388,7 +388,6 @@ namespace CineFrameCatcher
         public void TerminateCatching()
         {
             theEndNo = currEndNo;
-            bwFC_RunWorkerCompleted(this, null);
             Thread.Sleep(1000);
             CineFrameCatcher.actInstance.BringToFront();       
             this.Dispose();
@@ -571,7 +570,7 @@ namespace CineFrameCatcher
                     break;
                 // Resumes from thePausePos. If remainingFrames still equals the configured count,
                 // the run continues to the original end: start 100, count 500 and a pause at 250
-                // give 350 more frames, ending at 600. Otherwise a fresh block of frameCountI
+                // resume at 251 and give 349 more frames, ending at 600. Otherwise a fresh block of frameCountI
                 // frames starts at the pause position.
                 case "148":     //  pause grabbing (second click)
                     FrameCatcher.pauseRequest = false;
@@ -749,8 +748,8 @@ namespace CineFrameCatcher
             for (zz =0; zz <9; zz++)
             {
                 k = 8-zz;
-                last10XDiff[k] = last10XDiff[k + 1];
-                sumRest2+=last10XDiff[k];
+                last10XDiff[k + 1] = last10XDiff[k];
+                sumRest2+=last10XDiff[k + 1];
             }
             lastSmoothedValue = sumRest2/9;
             last10XDiff[0] = lastXDiff;
@@ -781,11 +780,13 @@ namespace CineFrameCatcher
                 LogFile.WriteLogRecordSpace();
             }
             noFramesToProcess = Convert.ToDouble(theFrameCount);
-            if (Convert.ToInt32(CineFrameCatcher.transSpeed) > 2047)
+            stepperSpeed = Convert.ToInt32(CineFrameCatcher.transSpeed);
+            if (stepperSpeed > 2047)
             {
                 stepperSpeed = 2000;
             }
-            if (Convert.ToInt32(CineFrameCatcher.transAcceleration) > 2047)
+            acceleration = Convert.ToInt32(CineFrameCatcher.transAcceleration);
+            if (acceleration > 2047)
             {
                 acceleration = 500;
             }
@@ -1090,15 +1091,15 @@ namespace CineFrameCatcher
                         actTime = DateTime.Now;
                         CalculateEstEnd(doPos - theStartNo, theEndNo - doPos);
                         // theEndNo becomes the current position, so this frame is still captured
-                        // and saved and then the loop ends. theOrgEndNo keeps the end for
-                        // resuming.
+                        // and saved and then the loop ends; resuming starts at the next frame.
+                        // theOrgEndNo keeps the end for resuming.
                         if (FrameCatcher.pauseRequest)
                         {
-                            thePausePos = doPos;
+                            thePausePos = doPos + 1;
                             theOrgEndNo = theEndNo;
                             theEndNo = doPos;
                             currEndNo = theEndNo;
-                            BTNControlGrabbing.Text = languages.GetC(148);
+                            SetButtonText(languages.GetC(148));
                         }
                         // This is checked before the file name is built, so the current frame is
                         // not saved, and savedStartFrameI records it as the next start. e.Cancel
@@ -1109,7 +1110,7 @@ namespace CineFrameCatcher
                             //  further clean up is done in frameCatcher event handler
                             CineFrameCatcher.savedStartFrameI = doPos;
                             e.Cancel = true;
-                            BTNControlGrabbing.Text = languages.GetC(214);
+                            SetButtonText(languages.GetC(214));
                             doPos = theEndNo;
                             SetStatusLbl(languages.GetC(214));
                             CineFrameCatcher.actInstance.SetText(languages.GetM(100));
@@ -1123,7 +1124,7 @@ namespace CineFrameCatcher
                         imageName = CineFrameCatcher.projId + CineFrameCatcher.subDir + imageNoS + "." + theImgType;
                         SetImgNo(imageName);
                         imageID = theStartUrl + imageName;
-                        TheTargetDir.Text = theStartUrl;
+                        SetTargetDir(theStartUrl);
                         //  garbage collection
                         getterCount++;
                         // freqGCI must not be zero, since the modulo would throw
@@ -1219,9 +1220,9 @@ namespace CineFrameCatcher
                     }
                 }
             }
-            //  handle shutdown checking
+            //  handle shutdown checking, not after a pause or a stop
             //  it will wait again 5 secs before shut down 
-            if (shutdownSet)
+            if (shutdownSet && !FrameCatcher.pauseRequest && !e.Cancel)
             {
                 LogFile.WriteLogRecord(" Shutdown of computer requested !");
                 Process.Start("shutdown", "/s /t 5");
@@ -1238,6 +1239,19 @@ namespace CineFrameCatcher
             else
             {
                 BTNControlGrabbing.Text = aText;
+            }
+        }
+
+        public void SetTargetDir(string aText)
+        {
+            if (TheTargetDir.InvokeRequired)
+            {
+                SetTargetDir_Delegate aDelegate = new SetTargetDir_Delegate(SetTargetDir);
+                this.Invoke(aDelegate, new object[] { aText });
+            }
+            else
+            {
+                TheTargetDir.Text = aText;
             }
         }
 
@@ -2116,6 +2130,7 @@ namespace CineFrameCatcher
         #region Delegates  
         public delegate void SetLblStatusDelegate(string msgText);
         public delegate void SetButtonText_Delegate(string aText);
+        public delegate void SetTargetDir_Delegate(string aText);
         public delegate void SetLastImgNo(string lastImg);
         public delegate void SetImageNumber(string aText);
         public delegate void UpdateImgBoxDelegate(Bitmap aBitmap, Rectangle aRect);

@@ -163,6 +163,7 @@ namespace CineFrameCatcher {
                 if (aBitmap != null) {
                     if (aBitmap.Width < CineFrameCatcher.captureSize.Width) {      // Resizes to camera res (gives errors)
                         rBitmap = resizeFilter.Apply(aBitmap);
+                        aBitmap.Dispose();
                     }
                     if (flipImage == true) {
                         rBitmap.RotateFlip(RotateFlipType.RotateNoneFlipX);
@@ -175,14 +176,17 @@ namespace CineFrameCatcher {
         }
         /// <summary>
         /// The event frame belongs to the video source and is only valid inside the handler, so a
-        /// clone is kept instead.
+        /// clone is kept instead, swapped under the readers' lock and the previous one released.
         /// </summary>
         private void Video_NewFrame(object sender, NewFrameEventArgs eventArgs) {
             Bitmap bitmap = (Bitmap)eventArgs.Frame;
-            aVILock = new Object();
             try {
-                lock (aVILock) {
+                lock (aBMPLock) {
+                    Bitmap previousBitmap = actGrabbedBitmap;
                     actGrabbedBitmap = (Bitmap)bitmap.Clone();
+                    if (previousBitmap != null) {
+                        previousBitmap.Dispose();
+                    }
                 }
                 aCount1++;
             } catch (Exception) {

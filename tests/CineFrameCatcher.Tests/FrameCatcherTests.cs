@@ -69,6 +69,8 @@ namespace CineFrameCatcher.Tests
             Ui.Run(() =>
             {
                 Ui.Field<CheckBox>(Ui.Main, "CbxStepRocker").Checked = true;
+                Ui.Field<TextBox>(Ui.Main, "TbxSpeed").Text = "1500";
+                Ui.Field<TextBox>(Ui.Main, "TbxAccel").Text = "1000";
                 // As in a new project: the frame settings window has never stored its values.
                 foreach (string key in new[] { "rotValue", "brightness", "deltaContr", "gammaCorr", "shRadius", "shStrength", "shTreshold" })
                 {
@@ -79,8 +81,11 @@ namespace CineFrameCatcher.Tests
             try
             {
                 int before = int.Parse(Ui.ReadMotorState()["position"]);
+                Bitmap cameraFrame = FrameGrabber.actGrabbedBitmap;
                 Ui.Run(() => catcher.BTNControlGrabbing.PerformClick());
                 Assert.True(Ui.WaitFor(() => !Busy(catcher), 60000));
+                Assert.Throws<ArgumentException>(() => cameraFrame.Width);
+                Assert.Equal(new[] { "1500", "1000" }, new[] { Ui.ReadMotorState()["param_4"], Ui.ReadMotorState()["param_5"] });
 
                 string type = png ? "PNG" : "JPG";
                 string[] names = { "TEST0000000." + type, "TEST0000001." + type, "TEST0000002." + type };
@@ -113,6 +118,7 @@ namespace CineFrameCatcher.Tests
             FrameCatcher catcher = OpenCatcher(0, false, 200);
             try
             {
+                int before = int.Parse(Ui.ReadMotorState()["position"]);
                 File.WriteAllBytes(Path.Combine(CineFrameCatcher.subDirPath, "TEST0000041.JPG"), new byte[0]);
                 Ui.Run(() => catcher.BTNControlGrabbing.PerformClick());
                 Assert.True(Ui.WaitFor(() => Images().Length >= 3, 60000), "running");
@@ -130,10 +136,37 @@ namespace CineFrameCatcher.Tests
                 Ui.Run(() => Ui.Field<Button>(catcher, "BtnToDefiner").PerformClick());
                 Assert.True(Ui.Run(() => FrameDefiner.actInstance.Visible));
                 Assert.False(Ui.Run(() => Ui.Field<Button>(catcher, "BtnToDefiner").Enabled));
+
+                // Resuming goes on after the paused frame: each move of the film gives one new image.
+                Ui.Run(() => catcher.BTNControlGrabbing.PerformClick());
+                Assert.True(Ui.WaitFor(() => Images().Length >= names.Length + 2, 60000), "resumed");
+                Ui.Run(() => catcher.BTNControlGrabbing.PerformClick());
+                Assert.True(Ui.WaitFor(() => !Busy(catcher), 30000), "paused again");
+                int frame = CineFrameCatcher.stepsRevolutionI * CineFrameCatcher.msPerFI / CineFrameCatcher.noSprocketsI;
+                int caught = Images().Count(n => new FileInfo(Path.Combine(CineFrameCatcher.subDirPath, n)).Length > 0);
+                Assert.Equal(caught * frame, Math.Abs(int.Parse(Ui.ReadMotorState()["position"]) - before));
             }
             finally
             {
                 CloseCatcher(catcher);
+            }
+        }
+
+        /// <summary>
+        /// Horizontal stabilisation follows a steady drift of the film, averaged over ten frames.
+        /// </summary>
+        [Fact]
+        public void SmoothedDriftFollowsASteadyShift()
+        {
+            int[] kept = (int[])FrameCatcher.last10XDiff.Clone();
+            try
+            {
+                Array.Clear(FrameCatcher.last10XDiff, 0, 10);
+                Assert.Equal(Enumerable.Range(1, 10), Enumerable.Range(0, 10).Select(i => FrameCatcher.getSmoothedXDiff(10)).ToArray());
+            }
+            finally
+            {
+                Array.Copy(kept, FrameCatcher.last10XDiff, 10);
             }
         }
 
