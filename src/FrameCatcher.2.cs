@@ -119,6 +119,7 @@ namespace CineFrameCatcher
 
         //delegates
         public delegate void SetButtonText_Delegate(string aText);
+        public delegate void SetTargetDir_Delegate(string aText);
         public delegate void SetImageNumber(string aText);
         public delegate void SetLastImgNo(string lastImg);
 
@@ -403,9 +404,8 @@ namespace CineFrameCatcher
 
         public void TerminateCatching()
         {
-            // Aligns the loop end with the current end before the completion handler runs.
+            // Aligns the loop end with the current end.
             theEndNo = currEndNo;   //hasten termination of grabbing 
-            BwFC_RunWorkerCompleted(this, null);
             Thread.Sleep(1000);
             CineFrameCatcher.actInstance.BringToFront();
             Dispose();
@@ -801,12 +801,14 @@ namespace CineFrameCatcher
             noFramesToProcess = Convert.ToDouble(theFrameCount);
 
             // Configured values above 2047 fall back to 2000 for speed and 500 for acceleration.
-            if (Convert.ToInt32(CineFrameCatcher.transSpeed) > 2047)
+            stepperSpeed = Convert.ToInt32(CineFrameCatcher.transSpeed);
+            if (stepperSpeed > 2047)
             {
                 stepperSpeed = 2000;
             }
 
-            if (Convert.ToInt32(CineFrameCatcher.transAcceleration) > 2047)
+            acceleration = Convert.ToInt32(CineFrameCatcher.transAcceleration);
+            if (acceleration > 2047)
             {
                 acceleration = 500;
             }
@@ -1081,14 +1083,14 @@ namespace CineFrameCatcher
                     // 2.1) stop performed on actual position -- continue possible
                     if (pauseRequest)
                     {
-                        // Restart resumes at this same number.
-                        thePausePos = i;
+                        // Restart resumes at the next number, as this frame is still saved.
+                        thePausePos = i + 1;
                         // This must run before theEndNo is overwritten on the next line, or the
                         // original end is lost.
                         theOrgEndNo = theEndNo;
                         theEndNo = i;  //hasten termination of grabbing 
                         currEndNo = theEndNo;
-                        BtnControlGrabbing.Text = languages.GetC(148);
+                        SetButtonText(languages.GetC(148));
                     }
 
                     // 2.2) termination of the image grabbing service
@@ -1097,7 +1099,7 @@ namespace CineFrameCatcher
                         cancellationPending = true;
                         CineFrameCatcher.savedStartFrameI = i;
                         e.Cancel = true;
-                        BtnControlGrabbing.Text = languages.GetC(214);
+                        SetButtonText(languages.GetC(214));
                         i = theEndNo;   //hasten termination of grabbing 
 
                         SetStatusLbl(languages.GetC(214) );     // grabbing terminated
@@ -1119,7 +1121,7 @@ namespace CineFrameCatcher
 
                     imageID = theStartUrl + dummyS;
 
-                    TheTargetDir.Text = theStartUrl;
+                    SetTargetDir(theStartUrl);
 
 
                     // count calls for engaging GC.COLLECT
@@ -1235,9 +1237,9 @@ namespace CineFrameCatcher
 
             }
 
-            // Runs whenever DoWork returns, including after a pause or cancel. Windows shuts down
+            // Runs whenever DoWork returns, but not after a pause or cancel. Windows shuts down
             // after 5 seconds.
-            if (shutdownSet)
+            if (shutdownSet && !pauseRequest && !e.Cancel)
             {
                 LogFile.WriteLogRecord(" Shutdown of computer requested !");
 
@@ -1258,6 +1260,19 @@ namespace CineFrameCatcher
             else
             {
                 BtnControlGrabbing.Text = aText;
+            }
+        }
+
+        public void SetTargetDir(string aText)    // used as delegate for background thread
+        {
+            if (TheTargetDir.InvokeRequired)
+            {
+                SetTargetDir_Delegate aDelegate = new SetTargetDir_Delegate(SetTargetDir);
+                this.Invoke(aDelegate, new object[] { aText });
+            }
+            else
+            {
+                TheTargetDir.Text = aText;
             }
         }
 
