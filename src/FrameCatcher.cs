@@ -236,14 +236,14 @@ namespace CineFrameCatcher
         #region Public methods ***************************************************************
         /// <summary>
         /// Reloads all correction values from the project parameters. Each value must be numeric
-        /// text in the current culture; otherwise Convert throws FormatException, and the fields
-        /// read before it stay updated. Scaling: brightness 50 gives 0.5, shRadius 15 gives 1.5,
-        /// shStrength 80 gives 0.8.
+        /// text; otherwise a FormatException is thrown, and the fields read before it stay updated.
+        /// Scaling: brightness 50 gives 0.5; rotValue, shRadius and shStrength are read as the
+        /// settings window shows them ("-2,5", "3.0", "0,55"), into the fields FinalTest uses.
         /// </summary>
         public static void GetImageValues()
         {
             CineFilmFrame.rotangleS = CineFrameCatcher.theProjParms.GetProjParmS("rotValue").Trim();
-            CineFilmFrame.rotangle = Convert.ToDouble(CineFilmFrame.rotangleS);
+            CineFilmFrame.rotangle = double.Parse(CineFilmFrame.rotangleS.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             CineFilmFrame.deltaRedS = CineFrameCatcher.theProjParms.GetProjParmS("deltaRed").Trim();
             CineFilmFrame.deltaRedI = Convert.ToInt32(CineFilmFrame.deltaRedS);
             CineFilmFrame.deltaGreenS = CineFrameCatcher.theProjParms.GetProjParmS("deltaGreen").Trim();
@@ -258,11 +258,11 @@ namespace CineFrameCatcher
             CineFilmFrame.gammaS = CineFrameCatcher.theProjParms.GetProjParmS("gammaCorr").Trim();
             CineFilmFrame.gammaF = (float)Convert.ToDouble(CineFilmFrame.gammaS);
             CineFilmFrame.radiusS = CineFrameCatcher.theProjParms.GetProjParmS("shRadius").Trim();
-            CineFilmFrame.radiusD = Convert.ToDouble(CineFilmFrame.radiusS) / 10D;
+            CineFilmFrame.radius = (float)double.Parse(CineFilmFrame.radiusS.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             CineFilmFrame.strengthS = CineFrameCatcher.theProjParms.GetProjParmS("shStrength").Trim();
-            CineFilmFrame.strengthF = (float)Convert.ToDouble(CineFilmFrame.strengthS) / 100F;
+            CineFilmFrame.strengthF = (float)double.Parse(CineFilmFrame.strengthS.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             CineFilmFrame.thresholdS = CineFrameCatcher.theProjParms.GetProjParmS("shTreshold").Trim();
-            CineFilmFrame.thresholdI = Convert.ToInt32(CineFilmFrame.thresholdS);
+            CineFilmFrame.threshold = Convert.ToInt32(CineFilmFrame.thresholdS);
         }
 
         #region IDisposable and object cleaning methods

@@ -86,6 +86,8 @@ namespace CineFrameCatcher.Tests
                 Assert.True(Ui.WaitFor(() => !Busy(catcher), 60000));
                 Assert.Throws<ArgumentException>(() => cameraFrame.Width);
                 Assert.Equal(new[] { "1500", "1000" }, new[] { Ui.ReadMotorState()["param_4"], Ui.ReadMotorState()["param_5"] });
+                // The settings window's default sharpening, as shown ("3.0", "0.55"), is the one applied.
+                Assert.Equal(new[] { 3f, 0.55f }, new[] { CineFilmFrame.radius, CineFilmFrame.strengthF });
 
                 string type = png ? "PNG" : "JPG";
                 string[] names = { "TEST0000000." + type, "TEST0000001." + type, "TEST0000002." + type };
@@ -241,8 +243,8 @@ namespace CineFrameCatcher.Tests
         public void ArduinoThatDoesNotAnswerGivesTheProgramsMessage()
         {
             string link = Path.Combine(Ui.WorkDir, "silent_port");
+            string port = Ui.Run(() => CineFrameCatcher.theSerialCOMPorts.GetSelectedPortName());  // starts the program and its work folder
             Process socat = Process.Start(new ProcessStartInfo("socat", "PTY,link=" + link + ",raw,echo=0 SYSTEM:\"cat >/dev/null\"") { UseShellExecute = false });
-            string port = Ui.Run(() => CineFrameCatcher.theSerialCOMPorts.GetSelectedPortName());
             FrameCatcher catcher = null;
             try
             {
