@@ -1151,6 +1151,7 @@ namespace CineFrameCatcher
 			{
 				// The moved-frame count is shown on every status update.
 				TbxNFrames.Text = moveCount;
+				// true: the transport may be started here; false: it may not (the frame catcher moves the film).
 				if (aTransStatus)
 				{
 					BtnStopTransport.Enabled = false;
@@ -1159,7 +1160,7 @@ namespace CineFrameCatcher
 				else
 				{
 					BtnStopTransport.Enabled = false;
-					BtnStartTransport.Enabled = true;
+					BtnStartTransport.Enabled = false;
 				}
 			}
 		}

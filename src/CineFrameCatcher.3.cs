@@ -382,6 +382,7 @@ namespace CineFrameCatcher
 
         private void BwFC_DoWork(object sender, DoWorkEventArgs e)
         {
+            // The worker reads and sets the window's controls through Invoke, on the window's thread.
             bool result = false;
             bool ok = true;
 
@@ -399,7 +400,7 @@ namespace CineFrameCatcher
             if (theFrameCatcher != null)
             {
                 SetText(langValues.GetM(96));
-                moveCount = actInstance.TbxNFrames.Text;
+                moveCount = (string)this.Invoke((Func<string>)(() => actInstance.TbxNFrames.Text));
                 moveCountI = System.Convert.ToInt32(moveCount.Trim());
                 
                 return;
@@ -416,7 +417,7 @@ namespace CineFrameCatcher
             if (boardType.StartsWith("S"))
             {
                 // send move parameters via serial interface
-                moveCount = actInstance.TbxNFrames.Text;
+                moveCount = (string)this.Invoke((Func<string>)(() => actInstance.TbxNFrames.Text));
                 moveCountI = System.Convert.ToInt32(moveCount.Trim());
                 if (posType == "F")
                 {
@@ -467,10 +468,11 @@ namespace CineFrameCatcher
                         transportCanceled = false;
                     }
 
-                    // Polls until a successful query returns the same value as ansVal1. Failed
-                    // queries are simply repeated, and there is no other exit.
-                    while (waitForCompletion)
+                    // Polls until a successful query returns the same value as ansVal1 or a stop
+                    // is requested. Failed queries are simply repeated.
+                    while (waitForCompletion && !transportCanceled)
                     {
+                        Thread.Sleep(10);
                         ansText = "";
                         ok = theSerialCOMPorts.SendTMCMCommand(1, 6, 1, 0, 0, 100, out ansText);
                         if (ok)
@@ -488,7 +490,7 @@ namespace CineFrameCatcher
                     }
 
                     // Pushing the loop variable past moveCountI ends the loop, so a stop takes
-                    // effect only after the current move has completed.
+                    // effect after the current move has completed or its wait was given up.
                     if (transportCanceled)
                         moveStepsNetto = moveCountI + 10;
                 }  // moveStepsNetto - loop over count of net film strip movements
@@ -496,12 +498,12 @@ namespace CineFrameCatcher
                 // Called from the worker thread; the handler moves itself onto the UI thread
                 // through Invoke.
                 BtnStopTransport_Click(this, null);
-                BtnStartTransport.Enabled = true;
+                this.Invoke((MethodInvoker)(() => BtnStartTransport.Enabled = true));
             } // if (boardType == "STM")
 
             if (boardType.StartsWith("A"))
             {
-                moveCount = actInstance.TbxNFrames.Text;
+                moveCount = (string)this.Invoke((Func<string>)(() => actInstance.TbxNFrames.Text));
                 moveCountI = System.Convert.ToInt32(moveCount.Trim());
 
                 // Builds a full-frame command from the current settings. It is replaced below when
@@ -548,8 +550,8 @@ namespace CineFrameCatcher
 
             SetTransportStatus(false);
 
-            BtnStartTransport.Enabled = true;
-            moveCount = actInstance.TbxNFrames.Text;
+            this.Invoke((MethodInvoker)(() => BtnStartTransport.Enabled = true));
+            moveCount = (string)this.Invoke((Func<string>)(() => actInstance.TbxNFrames.Text));
             moveCountI = System.Convert.ToInt32(moveCount.Trim());
 
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -103,13 +104,49 @@ namespace CineFrameCatcher.Tests
         }
 
         [Fact]
+        public void StopEndsAMoveThatTheBoardNeverReportsDone()
+        {
+            // The board takes the first move (reply value 25) and then answers nothing more.
+            string board = Path.Combine(Ui.WorkDir, "board.sh");
+            File.WriteAllText(board, "head -c 9 >/dev/null; printf '\\002\\001\\144\\004\\000\\000\\000\\031\\204'; cat >/dev/null\n");
+            var silent = Process.Start(new ProcessStartInfo("socat", "PTY,link=/dev/ttyUSB9,raw,echo=0 EXEC:'sh " + board + "'") { UseShellExecute = false });
+            try
+            {
+                Assert.True(SpinWait.SpinUntil(() => File.Exists("/dev/ttyUSB9"), 5000));
+                ChoosePort("/dev/ttyUSB9");
+                Ui.Run(() =>
+                {
+                    Control<CheckBox>("CbxStepRocker").Checked = true;
+                    Control<TextBox>("TbxNFrames").Text = "1";
+                    Main.BtnStartTransport.PerformClick();
+                });
+                Thread.Sleep(1000);
+                Ui.Run(() => Main.BtnStopTransport.PerformClick());
+                Assert.True(Ui.WaitFor(() => !Main.BwMov.IsBusy, 5000));
+            }
+            finally
+            {
+                silent.Kill();
+                silent.WaitForExit();
+                File.Delete("/dev/ttyUSB9");  // killed, socat leaves its link
+                ChoosePort(Ui.MotorPort);
+            }
+        }
+
+        [Fact]
         public void ArduinoGetsTheMoveCommandThatTheButtonShows()
         {
             ChoosePort(Ui.MotorPort);
             int moves = ArduinoMoves;
             try
             {
+                // As in a debugger run, a control touched from the worker's thread throws.
+                Exception error = null;
+                Main.BwMov.RunWorkerCompleted += (s, e) => error = error ?? e.Error;  // stays for this run
+                System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = true;
                 Transport("Arduino", 2);
+                System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
+                Assert.Null(error);
                 Ui.Run(() => Main.BtnArduinoMC_Click(null, null));
                 var state = Ui.ReadMotorState();
                 Assert.Equal(moves + 2, int.Parse(state["arduino_moves"]));
@@ -117,6 +154,7 @@ namespace CineFrameCatcher.Tests
             }
             finally
             {
+                System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
                 Ui.Run(() => Control<CheckBox>("CbxStepRocker").Checked = true);
             }
         }
