@@ -471,7 +471,7 @@ namespace CineFrameCatcher
 				// the new folder is "3".
 				i = System.IO.Directory.GetDirectories(subDirPath).Length;
 				nextRec = System.Convert.ToString(i).Trim(' ');
-				nextRec = nextRec.Trim('0');
+				nextRec = nextRec.Trim('\0');
 				actDir = subDirPath + nextRec;
 				System.IO.Directory.CreateDirectory(actDir);
 				subDirPath = actDir;

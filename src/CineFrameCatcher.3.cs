@@ -292,6 +292,7 @@ namespace CineFrameCatcher
                             SetText(msgText);
                         }
                     }
+                    CbxSubdirs.SelectedIndex = indexFound;
                 }
                 else
                 {

@@ -137,6 +137,19 @@ namespace CineFrameCatcher.Tests
             Click("BtnNewSD");
             Assert.True(Directory.Exists(Path.Combine(frames, "1")));
             Assert.Contains("1", Ui.Run(() => Control<ComboBox>("CbxSubdirs").Items.Cast<object>().Select(o => o.ToString()).ToList()));
+
+            // With none selected, the next number is made, past 9 as well.
+            for (int n = 2; n < 10; n++) { Directory.CreateDirectory(Path.Combine(frames, n.ToString())); }
+            CineFrameCatcher.subDirPath = CineFrameCatcher.baseDir + "\\TEST\\FRAMES\\";
+            Click("BtnNewSD");
+            Assert.True(Directory.Exists(Path.Combine(frames, "10")));
+
+            // Filling the list chooses the stored subdirectory, whatever the box showed.
+            CineFrameCatcher.theProjParms.SetProjParmS("subDir", "1");
+            Ui.Run(() => { Control<ComboBox>("CbxSubdirs").Text = "0"; Ui.Call(Main, "FillSubDir", "TEST"); });
+            Assert.Equal("1", Ui.Run(() => Control<ComboBox>("CbxSubdirs").Text));
+            Assert.EndsWith("1", CineFrameCatcher.subDirPath);
+            Ui.Run(() => Control<ComboBox>("CbxSubdirs").SelectedItem = "0");
         }
 
         [Theory]
