@@ -240,6 +240,7 @@ namespace CineFrameCatcher
 				if (aBaseDir == null)
 				{
 					baseDir = @"C:" + bSl + "CFCProjects" + bSl;
+					aBaseDir = baseDir;
 				}
 				else
 				{
@@ -304,7 +305,7 @@ namespace CineFrameCatcher
 				invC = CultureInfo.InvariantCulture;
 				curDir = System.Environment.CurrentDirectory;
 
-				if (curDir.Contains("bin"))		// If we are debugging set proper path
+				if (curDir.Contains(bSl + "bin" + bSl))		// If we are debugging set proper path
 				{
 					curDir = @"F:" + bSl + "CineFrameCatcher";
 				}
@@ -416,9 +417,9 @@ namespace CineFrameCatcher
 					LogFile.WriteLogRecord(err.ToString());
 			}
 
-			// Both settings files are saved even when one of the stages above failed.
-			theINIParms.SaveINIParms();
-			theProjParms.SaveProjParms();
+			// Both settings files are saved even when one of the stages above failed, if it made them.
+			if (theINIParms != null) theINIParms.SaveINIParms();
+			if (theProjParms != null) theProjParms.SaveProjParms();
 
 		}
 
@@ -571,11 +572,12 @@ namespace CineFrameCatcher
 				enableLoggingTSMI.Enabled = false;
 				disableLoggingTSMI.Enabled = true;
 			}
-			// An empty base directory is replaced by C:\projects, and that folder is created. Only
-			// the local copy changes; the static baseDir keeps the empty value assigned above.
+			// An empty base directory is replaced by C:\projects, and that folder is created and
+			// becomes the base directory.
 			if (!(theBaseDir.Length > 0))
 			{
 				theBaseDir = "C:\\projects";
+				baseDir = theBaseDir;
 				System.IO.Directory.CreateDirectory(theBaseDir);
 				TbxMessages.Text = langValues.GetM(2) + theBaseDir + langValues.GetC(163);
 			}

@@ -39,7 +39,8 @@ namespace CineFrameCatcher.Tests
     /// </summary>
     public static class Ui
     {
-        public static readonly string WorkDir = Path.Combine(Path.GetTempPath(), "cfc-tests-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        // The name holds the letters "bin" (as /home/robin does); that makes no build folder.
+        public static readonly string WorkDir = Path.Combine(Path.GetTempPath(), "cfc-tests-robin-" + Guid.NewGuid().ToString("N").Substring(0, 8));
         public static readonly string BaseDir = Path.Combine(WorkDir, "base");
         public static readonly string FramesDir = Path.Combine(WorkDir, "camera");
         public static readonly string MotorState = Environment.GetEnvironmentVariable("CFC_MOTOR_STATE") ?? "/tmp/cfc_motor_state";
