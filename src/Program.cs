@@ -220,15 +220,13 @@ namespace CineFrameCatcher
                 VersionBarcode = wc.DownloadString(url);
 
                 // 17 is the length of "CineFrameCatcher:". For the line "CineFrameCatcher:1.4\r\n"
-                // at offset 0, the start is 17 and the '\n' is at 21, so the length is 21-17-1 =
-                // 3, giving "1.4".
+                // at offset 0, the start is 17 and the '\n' is at 21, so the text is "1.4\r".
                 keyWordStarts = VersionBarcode.IndexOf(@"CineFrameCatcher:") + 17;
                 keyWordEnds = VersionBarcode.IndexOf(NewLine, keyWordStarts);
                 if (keyWordEnds < 0) { keyWordEnds = VersionBarcode.Length; }
 
-                // The -1 drops the '\r' before '\n'. If no newline is found, it drops the last
-                // character instead.
-                verionID = VersionBarcode.Substring(keyWordStarts, keyWordEnds - keyWordStarts - 1);
+                // The '\r' before '\n' is dropped, if there is one.
+                verionID = VersionBarcode.Substring(keyWordStarts, keyWordEnds - keyWordStarts).TrimEnd('\r');
 
                 // The comparison is textual, not numeric: "1.10" sorts before "1.9".
                 if (verionID.Trim().CompareTo(CineFrameCatcher.theVersion.Trim()) > 0)

@@ -62,6 +62,9 @@ namespace CineFrameCatcher.Tests
                 File.WriteAllText(Path.Combine(folder, "Version.txt"), "CineFrameCatcher:V 2.8 - 2021-01-01\r\n");
                 Assert.True(Ui.WaitFor(() => { Click("TestForUpdatesTSMI"); return !Ui.Message.Contains("internet"); }));
                 Assert.Equal(CineFrameCatcher.langValues.GetM(20) + "V 2.8 - 2021-01-01", Ui.Message);
+                File.WriteAllText(Path.Combine(folder, "Version.txt"), "CineFrameCatcher:V 2.8 - 2021-01-02\n");
+                Click("TestForUpdatesTSMI");
+                Assert.Equal(CineFrameCatcher.langValues.GetM(20) + "V 2.8 - 2021-01-02", Ui.Message);
 
                 File.WriteAllText(Path.Combine(folder, "Version.txt"), "CineFrameCatcher:" + CineFrameCatcher.theVersion + "\r\n");
                 Click("TestForUpdatesTSMI");
