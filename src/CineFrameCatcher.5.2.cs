@@ -57,7 +57,7 @@ namespace CineFrameCatcher
         /// Text form of captureSize in the format Size.ToString() produces; keep it matching
         /// captureSize when either changes.
         /// </summary>
-        public static string actCaptureSizeS = "{Width=1280,Height=960}";
+        public static string actCaptureSizeS = "{Width=1280, Height=960}";
         public static bool transportCancelled = false;          // Transport gecancelled
         public static int relTransporNumber = 0;                // TransportNummer
         public static bool stabilizeImg = false;                // Stabilisierung Flag

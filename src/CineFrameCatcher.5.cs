@@ -50,7 +50,7 @@ namespace CineFrameCatcher
         /// </summary>
         public static System.Drawing.Size captureSize = new Size(1280, 960);
         public static System.Drawing.Rectangle captureRect = new Rectangle(0, 0, 1280, 960);
-        public static string actCaptureSizeS = "{Width=1280,Height=960}";
+        public static string actCaptureSizeS = "{Width=1280, Height=960}";
 
         public static bool transportCanceled = false;
 
