@@ -516,6 +516,7 @@ namespace CineFrameCatcher
 			} else
 			{
 				SetText (langValues.GetM(46) +  subDirPath);
+				return;
 			} // end if directory exists
 			using (System.IO.StreamWriter sw = new System.IO.StreamWriter(scriptPath + actScriptName, false))
 			{

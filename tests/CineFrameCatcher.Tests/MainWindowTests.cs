@@ -258,6 +258,11 @@ namespace CineFrameCatcher.Tests
             string text = File.ReadAllText(avs);
             Assert.StartsWith("ImageSource(\"", text);
             Assert.Contains(CineFrameCatcher.projId + "0%06d." + CineFrameCatcher.actImgType.ToUpper() + "\", start = 0, end = ", text);
+
+            CineFrameCatcher.subDirPath = CineFrameCatcher.baseDir + "\\" + CineFrameCatcher.projId + "\\FRAMES\\none";
+            Click("GenerateAVSFileForVirtualDubTSMI");
+            Assert.Equal(CineFrameCatcher.langValues.GetM(46) + CineFrameCatcher.subDirPath, Ui.Message);
+            Assert.False(File.Exists(Path.Combine(ProjectDir, "VIDEOS", " ")));
         }
 
         [Fact]
