@@ -421,11 +421,10 @@ namespace CineFrameCatcher {
             else
             {
                 subDirPath = subDirPath + bSl;
-                // The new folder is named after the count of existing subfolders. Trimming '0'
-                // chars makes a count of 0 an empty name, so s3 is the FRAMES root itself.
+                // The new folder is named after the count of existing subfolders, e.g. "0" or "10".
                 j = Directory.GetDirectories(subDirPath).Length;
                 s2 = Convert.ToString(j).Trim();
-                s2 = s2.Trim(new char[] { '0' });
+                s2 = s2.Trim(new char[] { '\0' });
                 s3 = subDirPath + s2;
                 Directory.CreateDirectory(s3);
                 subDirPath = s3;
@@ -471,13 +470,13 @@ namespace CineFrameCatcher {
                 ss = "ImageSource(" + dQ + subDirPath + bSl + projId 
                     + subDir.Trim() + "%06d." + actImgType.ToUpper()
                     + dQ + ", start = 0, end = " + sCount + ", fps = 18, use_DevIL = false)";
-                // path stays " " when the frame folder is missing. The script is then written to a
-                // file named " " in VIDEOS, holding "not specified".
                 path = projId + "_" + subDir  + ".avs";
             }
             else
             {
+                // A missing frame folder is reported, and no script is written.
                 SetText(langValues.GetM(46) + subDirPath);
+                return;
             }
 
             // The false argument overwrites any existing script of the same name.
@@ -1031,8 +1030,8 @@ namespace CineFrameCatcher {
             else
             {
                 TbxNFrames.Text = moveCount;
-                // Both branches enable Start and disable Stop. The status flag only triggers the
-                // frame count refresh.
+                // true: the transport may be started here; false: it may not (the frame catcher
+                // moves the film).
                 if (aTransStatus)
                 {
                     BtnStopTransport.Enabled = false;
@@ -1041,7 +1040,7 @@ namespace CineFrameCatcher {
                 else
                 {
                     BtnStopTransport.Enabled = false;
-                    BtnStartTransport.Enabled = true;
+                    BtnStartTransport.Enabled = false;
                 }
             }
         }
@@ -1064,6 +1063,14 @@ namespace CineFrameCatcher {
                 {
                     theProjParms.SetProjParmString(projParmString);
                 }
+            }
+            else if (projId != actPID)
+            {
+                // A project with its own INI file reads it, after the one left is saved.
+                theProjParms.SaveProjParms();
+                theProjParms = new INIProjParms();
+                theProjParms.ReadProjParms();
+                InitializeProjFields(baseDir, theProjParms, projId);
             }
             theINIParms.SetINIParmS ("projId", projId);
             subDirPath = baseDir + bSl + projId + bSl + "FRAMES" + bSl + subDir;

@@ -349,6 +349,7 @@ namespace CineFrameCatcher
                             SetText(msgText);
                         }
                     }
+                    CbxSubdirs.SelectedIndex = SubDirIndex;
                 }
                 else  // There is no Sub-Dir!
                 {
@@ -447,8 +448,18 @@ namespace CineFrameCatcher
             BtnStopTransport.Select();
 
             moveCount = actInstance.TbxNFrames.Text;
-            // A non-numeric frame count throws FormatException, and no worker is started then.
-            moveCountI = Convert.ToInt32(moveCount.Trim());
+            // A non-numeric frame count gives the wrong-count message, and no worker is started then.
+            try
+            {
+                moveCountI = Convert.ToInt32(moveCount.Trim());
+            }
+            catch (Exception)
+            {
+                SetText("Move definition: wrong count: " + moveCount);
+                BtnStartTransport.Enabled = true;
+                BtnStopTransport.Enabled = false;
+                return;
+            }
 
             SetText(langValues.GetM(99) + " " + TbxNFrames.Text.Trim());
 
@@ -517,6 +528,7 @@ namespace CineFrameCatcher
         private void BwFC_DoWork(object sender, DoWorkEventArgs e)   //  do backgroungworker work
         {
             Program.actModule = "CineFrameCatcher BwFC-DoWork";
+            // The worker reads and sets the window's controls through Invoke, on the window's thread.
 
 
             int i;
@@ -567,7 +579,7 @@ namespace CineFrameCatcher
                         noSteps = -1*turnFactor;
                     }
 
-                    moveCount = actInstance.TbxNFrames.Text;
+                    moveCount = (string)this.Invoke((Func<string>)(() => actInstance.TbxNFrames.Text));
                     moveCountI = Convert.ToInt32(moveCount.Trim());
 
                     transportCancelled = false;
@@ -587,10 +599,11 @@ namespace CineFrameCatcher
                             transportCancelled = false;
                         }
 
-                        // The loop is left only when a position reply equals ZielPos. There is no
-                        // pause between polls.
-                        while (inLoop)
+                        // The loop is left when a position reply equals ZielPos or a stop is
+                        // requested. Polls are 10 ms apart.
+                        while (inLoop && !transportCancelled)
                         {
+                            Thread.Sleep(10);
                             receiveData = "";
                             success = theSerialCOMPorts.SendTMCMCommand(1, 6, 1, 0, 0, 100, out receiveData);
                             if (success)
@@ -612,9 +625,9 @@ namespace CineFrameCatcher
                         }
 
 
-                        // transportCancelled is set on the UI thread by BtnStopTransport_Click and
-                        // read only between frames, so a stop takes effect once the current move
-                        // has reached its target. Pushing i beyond moveCountI ends the for loop.
+                        // transportCancelled is set on the UI thread by BtnStopTransport_Click, so a
+                        // stop takes effect once the current move has reached its target or its
+                        // wait was given up. Pushing i beyond moveCountI ends the for loop.
                         if (transportCancelled)
                         {
                             i = moveCountI + 10;   //  "kill" the loop      
@@ -625,12 +638,12 @@ namespace CineFrameCatcher
                     // buttons there. Invoke blocks this worker until the handler has run.
                     BtnStopTransport_Click(this, null);
 
-                    BtnStartTransport.Enabled = true;
+                    this.Invoke((MethodInvoker)(() => BtnStartTransport.Enabled = true));
                 }
 
                 if (boardType.StartsWith("A"))    //  stepper board via direct Arduino Interface
                 {
-                    moveCount = actInstance.TbxNFrames.Text;
+                    moveCount = (string)this.Invoke((Func<string>)(() => actInstance.TbxNFrames.Text));
                     moveCountI = Convert.ToInt32(moveCount.Trim());
                     // individualMoveCommand is built once, and every frame sends that same
                     // command.
@@ -665,15 +678,19 @@ namespace CineFrameCatcher
                             success = false;
                         }
                         i++;
+                        if (transportCancelled)
+                        {
+                            i = moveCountI + 10;   //  "kill" the loop
+                        }
 
                     }
                 }
 
                 SetTransportStatus(false);
-                BtnStartTransport.Enabled = true;
+                this.Invoke((MethodInvoker)(() => BtnStartTransport.Enabled = true));
             }
 
-            moveCount = actInstance.TbxNFrames.Text;
+            moveCount = (string)this.Invoke((Func<string>)(() => actInstance.TbxNFrames.Text));
             moveCountI = Convert.ToInt32(moveCount.Trim());
 
 
@@ -929,6 +946,7 @@ namespace CineFrameCatcher
             if (theFrameCatcher != null)
             {
                 theFrameCatcher.Dispose();
+                theFrameCatcher = null;
             }
 
             if (theFrameDefiner != null)

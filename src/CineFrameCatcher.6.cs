@@ -254,6 +254,7 @@ namespace CineFrameCatcher
             if (aBaseDir == null)
             {
                 baseDir = "C:" + bSl + "CFCProjects" + bSl;
+                aBaseDir = baseDir;
             }
             else
             {
@@ -306,7 +307,7 @@ namespace CineFrameCatcher
 
                 // When started from a build output folder, INI and log files are read from a fixed
                 // folder instead of the working directory.
-                if (curDir.Contains("bin"))
+                if (curDir.Contains(bSl + "bin" + bSl))
                 {
                     curDir = "F:" + bSl + "CineFrameCatcher";
                 }
@@ -430,9 +431,9 @@ namespace CineFrameCatcher
             }
 
             // Runs whether or not the try block failed, so the parameters read or changed so far
-            // are written back.
-            theINIParms.SaveINIParms();
-            theProjParms.SaveProjParms();
+            // are written back, if they were made.
+            if (theINIParms != null) theINIParms.SaveINIParms();
+            if (theProjParms != null) theProjParms.SaveProjParms();
         }
 
         //
@@ -593,14 +594,15 @@ namespace CineFrameCatcher
                 disableLoggingTSMI.Enabled = true;
             }
 
-            // An empty base directory is replaced by C:\projects, which is created if absent; only
-            // the local copy changes, so the field baseDir keeps the value set above.
+            // An empty base directory is replaced by C:\projects, which is created if absent and
+            // becomes the base directory.
             if (theBaseDir.Length > 0) // specified as invocation parameter
             {
             }
             else
             {
                 theBaseDir = @"C:\projects";
+                baseDir = theBaseDir;
                 Directory.CreateDirectory(theBaseDir);
                 TbxMessages.Text = langValues.GetM(2) + theBaseDir + langValues.GetC(163); // No base lib: create default lib
             }

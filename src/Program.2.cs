@@ -209,9 +209,9 @@ namespace CineFrameCatcher
                 {
                     nextInx = response.Length;
                 }
-                // The length drops the character before the line feed, which is the carriage
-                // return of a CRLF line. For example, "CineFrameCatcher:2.1\r\n" yields "2.1".
-                theActVersion = response.Substring(actInx, nextInx - actInx -1);
+                // The carriage return of a CRLF line is dropped. For example,
+                // "CineFrameCatcher:2.1\r\n" yields "2.1".
+                theActVersion = response.Substring(actInx, nextInx - actInx).TrimEnd('\r');
                 // Versions compare as strings under the current culture, not as numbers, so "2.10"
                 // sorts before "2.9".
                 if (theActVersion.Trim().CompareTo(CineFrameCatcher.theVersion.Trim()) > 0)
