@@ -39,8 +39,9 @@ namespace CineFrameCatcher.Tests
     /// </summary>
     public static class Ui
     {
-        // The name holds the letters "bin" (as /home/robin does); that makes no build folder.
-        public static readonly string WorkDir = Path.Combine(Path.GetTempPath(), "cfc-tests-robin-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        // The name holds the letters "bin" (as /home/robin does); that makes no build folder. It is
+        // made at once, so a test may put a link into it before the program starts.
+        public static readonly string WorkDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "cfc-tests-robin-" + Guid.NewGuid().ToString("N").Substring(0, 8))).FullName;
         public static readonly string BaseDir = Path.Combine(WorkDir, "base");
         public static readonly string FramesDir = Path.Combine(WorkDir, "camera");
         public static readonly string MotorState = Environment.GetEnvironmentVariable("CFC_MOTOR_STATE") ?? "/tmp/cfc_motor_state";
