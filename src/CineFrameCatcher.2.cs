@@ -471,7 +471,7 @@ namespace CineFrameCatcher
 				// the new folder is "3".
 				i = System.IO.Directory.GetDirectories(subDirPath).Length;
 				nextRec = System.Convert.ToString(i).Trim(' ');
-				nextRec = nextRec.Trim('0');
+				nextRec = nextRec.Trim('\0');
 				actDir = subDirPath + nextRec;
 				System.IO.Directory.CreateDirectory(actDir);
 				subDirPath = actDir;
@@ -516,6 +516,7 @@ namespace CineFrameCatcher
 			} else
 			{
 				SetText (langValues.GetM(46) +  subDirPath);
+				return;
 			} // end if directory exists
 			using (System.IO.StreamWriter sw = new System.IO.StreamWriter(scriptPath + actScriptName, false))
 			{
@@ -1151,6 +1152,7 @@ namespace CineFrameCatcher
 			{
 				// The moved-frame count is shown on every status update.
 				TbxNFrames.Text = moveCount;
+				// true: the transport may be started here; false: it may not (the frame catcher moves the film).
 				if (aTransStatus)
 				{
 					BtnStopTransport.Enabled = false;
@@ -1159,7 +1161,7 @@ namespace CineFrameCatcher
 				else
 				{
 					BtnStopTransport.Enabled = false;
-					BtnStartTransport.Enabled = true;
+					BtnStartTransport.Enabled = false;
 				}
 			}
 		}
