@@ -50,6 +50,7 @@ namespace CineFrameCatcher.Tests
         public static Func<Form, bool> OnDialog;
         public static string[] StartArguments = { BaseDir, "en", "1" };
         private static Thread uiThread;
+        private static int restarts;
         private static readonly object startLock = new object();
 
         public static CineFrameCatcher Main
@@ -88,7 +89,16 @@ namespace CineFrameCatcher.Tests
             }
             CineFrameCatcher main = CineFrameCatcher.actInstance;
             // The motor stand-in's port, as a user chooses it (the machine may list others first).
-            main.Invoke((MethodInvoker)(() => Field<ComboBox>(main, "CbxCOMPorts").SelectedItem = MotorPort));
+            // Mono at times fails in the first layout of the window's text boxes, and the window's
+            // thread ends before it gets here; the program is then started once more.
+            IAsyncResult chosen = main.BeginInvoke((MethodInvoker)(() => Field<ComboBox>(main, "CbxCOMPorts").SelectedItem = MotorPort));
+            while (!chosen.AsyncWaitHandle.WaitOne(200))
+            {
+                if (uiThread.IsAlive) { continue; }
+                if (++restarts > 2) { throw new InvalidOperationException("the program's window thread ended at start"); }
+                Start();
+                return;
+            }
             // Dialogs are looked for through BeginInvoke, which every message loop of the window's
             // thread serves (a WinForms Timer at times stopped ticking in the camera chooser).
             var answering = new Thread(() =>
