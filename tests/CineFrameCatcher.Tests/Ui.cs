@@ -85,19 +85,15 @@ namespace CineFrameCatcher.Tests
             while (!(CineFrameCatcher.actInstance != null && CineFrameCatcher.actInstance.IsHandleCreated && CineFrameCatcher.actInstance.Visible))
             {
                 if (DateTime.Now > end) { throw new TimeoutException("the main window did not open"); }
+                if (StartedAgain()) { return; }
                 Thread.Sleep(100);
             }
             CineFrameCatcher main = CineFrameCatcher.actInstance;
             // The motor stand-in's port, as a user chooses it (the machine may list others first).
-            // Mono at times fails in the first layout of the window's text boxes, and the window's
-            // thread ends before it gets here; the program is then started once more.
             IAsyncResult chosen = main.BeginInvoke((MethodInvoker)(() => Field<ComboBox>(main, "CbxCOMPorts").SelectedItem = MotorPort));
             while (!chosen.AsyncWaitHandle.WaitOne(200))
             {
-                if (uiThread.IsAlive) { continue; }
-                if (++restarts > 2) { throw new InvalidOperationException("the program's window thread ended at start"); }
-                Start();
-                return;
+                if (StartedAgain()) { return; }
             }
             // Dialogs are looked for through BeginInvoke, which every message loop of the window's
             // thread serves (a WinForms Timer at times stopped ticking in the camera chooser).
@@ -112,6 +108,18 @@ namespace CineFrameCatcher.Tests
             });
             answering.IsBackground = true;
             answering.Start();
+        }
+
+        /// <summary>
+        /// Mono at times fails in the first layout of the window's text boxes, and the window's
+        /// thread ends (a later Invoke would hang); the program is then started once more.
+        /// </summary>
+        private static bool StartedAgain()
+        {
+            if (uiThread.IsAlive) { return false; }
+            if (++restarts > 2) { throw new InvalidOperationException("the program's window thread ended at start"); }
+            Start();
+            return true;
         }
 
         /// <summary>
