@@ -4,6 +4,7 @@ namespace CineFrameCatcher
     using System.Drawing;
     using System.IO;
     using System.Linq;
+    using System.Text.RegularExpressions;
     using System.Windows.Forms;
 
     /// <summary>
@@ -169,17 +170,16 @@ namespace CineFrameCatcher
             int posP = 0;
             string text = this.GetINIParmS(key).ToLower();
 
-            // Any value containing "0-0" reads as (0,0), so "10-0" also gives (0,0), not (10,0).
-            if (text.Length == 0 || text.Contains("0-0"))
+            // Only "0-0" itself is taken as (0,0) at once; "10-0" is read as (10,0).
+            if (text.Length == 0 || text == "0-0")
             {
                 returnValue = new Point(0, 0);
             }
             else
             {
-                // Splits at the first '-', so a negative X such as "-5-3" gives an empty first
-                // part and Convert.ToInt32 throws. Unlike the rectangle reader, nothing catches
-                // it.
-                posP = text.IndexOf("-");
+                // Splits at the first '-' after the first character, so a negative X such as
+                // "-5-3" gives (-5,3). Unlike the rectangle reader, nothing catches a bad text.
+                posP = text.IndexOf("-", 1);
                 span = posP;
                 x = Convert.ToInt32(text.Substring(0, span).Trim());
                 y = Convert.ToInt32(text.Substring(span + 1).Trim());
@@ -196,10 +196,11 @@ namespace CineFrameCatcher
             int posT = 0;
             int span = 0;
 
-            // Plain substring search: key "Width" also matches inside "MaxWidth=..." when that
-            // comes first. The value runs from the next '=' to the next ';'. With no ';' after it,
-            // Substring throws.
-            posN = this.theParmString.IndexOf(key);
+            // The key counts only as a whole name, at the start or after a ';' and followed by
+            // '=', so "Width" does not match inside "MaxWidth=...". The value runs from the next
+            // '=' to the next ';'. With no ';' after it, Substring throws.
+            Match found = Regex.Match(";" + this.theParmString, ";\\s*" + Regex.Escape(key) + "\\s*=");
+            posN = found.Success ? found.Index : -1;
             if (posN < 0)
             {
                 returnValue = "";
@@ -267,9 +268,10 @@ namespace CineFrameCatcher
             string left; string right;
             string newS = "";
             int lenLeft, posN, posT;
-            // The key's position is found before the value is normalised. The same substring
+            // The key's position is found before the value is normalised. The same whole-name
             // matching as GetINIParmS applies here too.
-            int newPos = this.theParmString.IndexOf(key);
+            Match found = Regex.Match(";" + this.theParmString, ";\\s*" + Regex.Escape(key) + "\\s*=");
+            int newPos = found.Success ? found.Index : -1;
 
             try
             {

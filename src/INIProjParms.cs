@@ -4,6 +4,7 @@ namespace CineFrameCatcher
     using System.Drawing;
     using System.IO;
     using System.Linq;
+    using System.Text.RegularExpressions;
     using System.Windows.Forms;
     /// <summary>
     /// INI Project parms for configurations and settings
@@ -195,16 +196,16 @@ namespace CineFrameCatcher
             int posP = 0;
             string text = this.GetProjParmS(key).ToLower();
 
-            // The "0-0" test is a substring check, so "10-0" or "0-05" also come back as (0,0).
-            if (text.Length == 0 || text.Contains("0-0"))
+            // Only "0-0" itself is taken as (0,0) at once; "10-0" is read as (10,0).
+            if (text.Length == 0 || text == "0-0")
             {
                 returnValue = new Point(0, 0);
             }
             else
             {
-                // Splits at the first '-'. A negative X leaves an empty first part and
-                // Convert.ToInt32 throws, and nothing catches it.
-                posP = text.IndexOf("-");
+                // Splits at the first '-' after the first character, so a negative X such as
+                // "-5-3" gives (-5,3). Nothing catches a bad text.
+                posP = text.IndexOf("-", 1);
                 span = posP;
                 x = Convert.ToInt32(text.Substring(0, span).Trim());
                 y = Convert.ToInt32(text.Substring(span + 1).Trim());
@@ -226,9 +227,11 @@ namespace CineFrameCatcher
             int posT = 0;
             int span = 0;
 
-            // Matching is by substring, so a key that appears inside an earlier key or value is
-            // found first. If there is no ';' after the '=', Substring throws.
-            posN = this.theParmString.IndexOf(key);
+            // The key counts only as a whole name, at the start or after a ';' and followed by
+            // '=', so a key inside an earlier key or value is not taken. If there is no ';' after
+            // the '=', Substring throws.
+            Match found = Regex.Match(";" + this.theParmString, ";\\s*" + Regex.Escape(key) + "\\s*=");
+            posN = found.Success ? found.Index : -1;
             if (posN < 0)
             {
                 returnValue = "";
@@ -272,8 +275,8 @@ namespace CineFrameCatcher
 
             x = aPoint.X;
             y = aPoint.Y;
-            // A negative coordinate adds a second '-', which GetProjParmP cannot read back. For
-            // example (-5,3) is stored as "-5-3".
+            // A negative coordinate adds a second '-'; GetProjParmP reads (-5,3), stored as
+            // "-5-3", back by splitting after the first character.
             newS = x.ToString().Trim() + "-" + y.ToString().Trim();
             this.SetProjParmS(key, newS);
         }
@@ -300,9 +303,10 @@ namespace CineFrameCatcher
             string left; string right;
             string newS = "";
             int lenLeft, posN, posT;
-            // The position is taken before the value is normalised. An earlier key containing this
-            // one as a substring has its value overwritten instead.
-            int newPos = this.theParmString.IndexOf(key);
+            // The position is taken before the value is normalised. Only the key's whole name
+            // matches, as in GetProjParmS.
+            Match found = Regex.Match(";" + this.theParmString, ";\\s*" + Regex.Escape(key) + "\\s*=");
+            int newPos = found.Success ? found.Index : -1;
 
             try
             {

@@ -124,6 +124,7 @@ namespace CineFrameCatcher.Tests
                 var area = new Rectangle((int)Math.Round(100 * r), (int)Math.Round(50 * r), side, side);
                 Assert.Equal(area, Definer.Stored("extrRect"));
                 Assert.Equal(new Rectangle(100, 50, 400, 400), Definer.Stored("definRect"));
+                Assert.Equal(new Point(100, 50), Ui.Run(() => CineFrameCatcher.theProjParms.GetProjParmP("ulPoint")));
                 Assert.Contains("extrRect=" + area.X + "," + area.Y + "," + side + "," + side + ";", File.ReadAllText(CineFrameCatcher.iniFileProj));
                 Assert.Equal(side + "x" + side, Definer.Text(fd, "LblCalcSizeValue"));
                 Assert.Equal(area.X, Ui.Run(() => (int)fd.NUDLeftImgBorder.Value));

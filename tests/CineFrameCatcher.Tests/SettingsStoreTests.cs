@@ -31,18 +31,24 @@ namespace CineFrameCatcher.Tests
             store.SetProjParmI("frameCount", 250);
             store.SetProjParmB("stabilize", true);
             store.SetProjParmR("extrRect", new Rectangle(10, 20, 300, 200));
+            store.SetProjParmI("ulPointX", 7);   // stored before the key that its name begins with, as the definer does
             store.SetProjParmP("ulPoint", new Point(7, 8));
+            store.SetProjParmP("lrPoint", new Point(20, 0));
+            store.SetProjParmP("llPoint", new Point(-5, 3));
             store.SetProjParmS("gammaCorr", " 1.2 ");
             store.SetProjParmI("frameCount", 12);
             store.SaveProjParms();
 
             INIProjParms read = ProjectStore(file);
             read.ReadProjParms();
-            Assert.Equal("frameCount=12;stabilize=true;extrRect=10,20,300,200;ulPoint=7-8;gammaCorr=1.2;", File.ReadAllText(file));
+            Assert.Equal("frameCount=12;stabilize=true;extrRect=10,20,300,200;ulPointX=7;ulPoint=7-8;lrPoint=20-0;llPoint=-5-3;gammaCorr=1.2;", File.ReadAllText(file));
             Assert.Equal(12, read.GetProjParmI("frameCount"));
             Assert.True(read.GetProjParmB("stabilize"));
             Assert.Equal(new Rectangle(10, 20, 300, 200), read.GetProjParmR("extrRect"));
             Assert.Equal(new Point(7, 8), read.GetProjParmP("ulPoint"));
+            Assert.Equal(7, read.GetProjParmI("ulPointX"));
+            Assert.Equal(new Point(20, 0), read.GetProjParmP("lrPoint"));
+            Assert.Equal(new Point(-5, 3), read.GetProjParmP("llPoint"));
             Assert.Equal(1.2m, read.GetProjParmD("gammaCorr"));
         }
 
@@ -81,6 +87,12 @@ namespace CineFrameCatcher.Tests
             store.SetINIParmB("logging", false);
             Assert.False(store.GetINIParmB("logging"));
             Assert.Equal(0, store.GetINIParmI("count"));
+            store.SetINIParmS("baseDir", "/films/subDir");   // a folder named like a later key
+            store.SetINIParmS("subDir", "0");
+            store.SetINIParmP("winPos", new Point(-1270, 0));   // a window on a left-hand monitor
+            Assert.Equal("/films/subDir", store.GetINIParmS("baseDir"));
+            Assert.Equal("0", store.GetINIParmS("subDir"));
+            Assert.Equal(new Point(-1270, 0), store.GetINIParmP("winPos"));
         }
 
         /// <summary>
