@@ -129,8 +129,8 @@ namespace CineFrameCatcher
             // Write failures are swallowed and the record is lost.
             try
             {
-                // The stamp is the time last set by CreateLogFile or WriteLogHeader, not the time
-                // of this record.
+                // The stamp is the time of this record.
+                aTimeStamp = DateTime.Now;
                 aTextLine = aTimeStamp.ToString() + " " + aLogRecord + CRLF;
                 curPos = logWriteStream.Position;
                 lineArray = StringToByteArray(aTextLine);
@@ -199,6 +199,7 @@ namespace CineFrameCatcher
                 logWriteStream.Flush();
                 logWriteStream.Close();
                 isOpen = false;
+                return CreateLogFile(theLogFilePath);
             }
             else
             {
@@ -233,6 +234,7 @@ namespace CineFrameCatcher
             // Disposing the write stream lets the file be opened with FileShare.Read. Writes after
             // this call fail until CreateLogFile opens a new stream.
             logWriteStream.Dispose();
+            isOpen = false;
             // resopen as read-only file for reading 
             logReadStream = new FileStream(logFilePath, FileMode.Open, FileAccess.Read, FileShare.Read);
             byte[] readArray = new byte[logReadStream.Length];
@@ -245,7 +247,7 @@ namespace CineFrameCatcher
                 if (n == 0) break;
                 actIndex += n;
                 getCount -= n;
-                theContent += System.Text.Encoding.UTF8.GetString(readArray, 0, n);
+                theContent += System.Text.Encoding.UTF8.GetString(readArray, actIndex - n, n);
             }
             logReadStream.Dispose();
             return theContent;

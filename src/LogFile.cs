@@ -117,14 +117,14 @@ namespace CineFrameCatcher
         }
 
         /// <summary>
-        /// The time stamp is the one last set by CreateLogFile or WriteLogHeader. This method does
-        /// not refresh it.
+        /// Each record carries the time it is written.
         /// </summary>
         public static void WriteLogRecord(string aLogRecord)
         {
             string resp;
             try
             {
+                aTimeStamp = DateTime.Now;
                 aTextLine = aTimeStamp.ToString() + " " + aLogRecord + LogFile.CRLF;
                 curPos = logWriteStream.Position;
                 lineArray = StringToByteArray(aTextLine);
@@ -197,6 +197,7 @@ namespace CineFrameCatcher
                 logWriteStream.Flush();
                 logWriteStream.Close();
                 isOpen4Write = false;
+                return CreateLogFile(theLogFilePath);
             }
             else
             {
@@ -229,6 +230,7 @@ namespace CineFrameCatcher
             lng = logWriteStream.Length;
             logWriteStream.Close();
             logWriteStream.Dispose();
+            isOpen4Write = false;
             logReadStream = new FileStream(logFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             byte[] readbuffer = new byte[logReadStream.Length];
             int totalBytesCopied = 0;
@@ -242,7 +244,7 @@ namespace CineFrameCatcher
                     break;
                 totalBytesCopied += n;
                 ToBeReadCount -= n;
-                FileContent = FileContent + System.Text.Encoding.UTF8.GetString(readbuffer, 0, n);
+                FileContent = FileContent + System.Text.Encoding.UTF8.GetString(readbuffer, totalBytesCopied - n, n);
             }
             logReadStream.Dispose();
             return FileContent;

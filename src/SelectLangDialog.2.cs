@@ -22,7 +22,7 @@ namespace CineFrameCatcher
         private System.Windows.Forms.CheckBox cBxSpanish;
         private System.Windows.Forms.CheckBox cBxItalian;
         private System.Windows.Forms.CheckBox cBxFrench;
-        public string selectedLanguage = "";
+        public string selectedLanguage = CineFrameCatcher.selLang;
         private System.ComponentModel.IContainer components = null;
         public SelectLangDialog()
         {
@@ -79,8 +79,9 @@ namespace CineFrameCatcher
         }
         private void BtnReturn_Click(object sender, EventArgs e)
         {
-            // Stores whatever selectedLanguage holds, which is empty if neither box was clicked
-            // since the dialog opened. The constants are reset before the other windows relabel.
+            // Stores whatever selectedLanguage holds, the current selLang if neither box was
+            // clicked since the dialog opened. The constants are reset before the other windows
+            // relabel.
             CineFrameCatcher.selLang = selectedLanguage;
             CineFrameCatcher.actInstance.InitializeConstants();
             TerminateDialog();
@@ -90,8 +91,8 @@ namespace CineFrameCatcher
         {
             if (cBxEnglish.Checked)
             {
-                CineFrameCatcher.langValues.SetLanguage(selectedLanguage);
                 selectedLanguage = "EN";
+                CineFrameCatcher.langValues.SetLanguage(selectedLanguage);
                 // Clicking a checked box to clear it runs no branch, so both boxes can end up
                 // clear while selectedLanguage keeps its last value.
                 cBxGerman.Checked = false;
@@ -102,8 +103,8 @@ namespace CineFrameCatcher
         {
             if (cBxGerman.Checked)
             {
-                CineFrameCatcher.langValues.SetLanguage(selectedLanguage);
                 selectedLanguage = "DE";
+                CineFrameCatcher.langValues.SetLanguage(selectedLanguage);
                 cBxEnglish.Checked = false;
             }
         }

@@ -25,10 +25,10 @@ namespace CineFrameCatcher
         private System.Windows.Forms.CheckBox cBxItalian;
         private System.Windows.Forms.CheckBox cBxFrench;
         /// <summary>
-        /// Set only by the checkbox Click handlers. Pressing return without a click writes "" into
-        /// selLang and actLang.
+        /// Starts as the current selLang and is set by the checkbox Click handlers, so pressing
+        /// return without a click keeps the current language.
         /// </summary>
-        public string selectedLanguage = "";
+        public string selectedLanguage = CineFrameCatcher.selLang;
         /// <summary>
         /// Required designer variable.
         /// </summary>
@@ -111,8 +111,8 @@ namespace CineFrameCatcher
            // checked box leaves both boxes empty and selectedLanguage unchanged.
            if (cBxEnglish.Checked)
            {
-                CineFrameCatcher.langValues.SetLanguage(selectedLanguage);
                 selectedLanguage = "EN";
+                CineFrameCatcher.langValues.SetLanguage(selectedLanguage);
                 // Setting Checked in code does not raise Click, so the two handlers don't call
                 // each other.
                 cBxGerman.Checked = false;
@@ -123,8 +123,8 @@ namespace CineFrameCatcher
         {
             if (cBxGerman.Checked)
             {
-                CineFrameCatcher.langValues.SetLanguage(selectedLanguage);
                 selectedLanguage = "DE";
+                CineFrameCatcher.langValues.SetLanguage(selectedLanguage);
                 cBxEnglish.Checked = false;
             }
         }

@@ -31,14 +31,29 @@ namespace CineFrameCatcher.Tests
             try
             {
                 Click("SelectLanguageTSMI");
+                Ui.Run(() => Ui.Field<Button>(CineFrameCatcher.theSelLangDialog, "btnReturn").PerformClick());
+                Assert.Equal("EN", CineFrameCatcher.selLang);
+                Assert.Equal("File", Ui.Run(() => Control<ToolStripMenuItem>("FileToolStripMenuItem").Text.Replace("&", "")));
+
+                Click("SelectLanguageTSMI");
                 Assert.NotNull(CineFrameCatcher.theSelLangDialog);
                 Ui.Run(() =>
                 {
                     Ui.Call(Ui.Field<CheckBox>(CineFrameCatcher.theSelLangDialog, "cBxGerman"), "OnClick", EventArgs.Empty);
+                    Assert.Equal("Beenden", CineFrameCatcher.langValues.GetC(5));
                     Ui.Field<Button>(CineFrameCatcher.theSelLangDialog, "btnReturn").PerformClick();
                 });
                 Assert.Equal("DE", CineFrameCatcher.selLang);
                 Assert.Equal("Datei", Ui.Run(() => Control<ToolStripMenuItem>("FileToolStripMenuItem").Text.Replace("&", "")));
+
+                Click("SelectLanguageTSMI");
+                Ui.Run(() =>
+                {
+                    Ui.Call(Ui.Field<CheckBox>(CineFrameCatcher.theSelLangDialog, "cBxEnglish"), "OnClick", EventArgs.Empty);
+                    Assert.Equal("exit", CineFrameCatcher.langValues.GetC(5));
+                    Ui.Field<Button>(CineFrameCatcher.theSelLangDialog, "btnReturn").PerformClick();
+                });
+                Assert.Equal("EN", CineFrameCatcher.selLang);
             }
             finally
             {
@@ -296,13 +311,25 @@ namespace CineFrameCatcher.Tests
             Assert.Equal(size, new FileInfo(log).Length);
             Click("enableLoggingTSMI");
             Assert.True(CineFrameCatcher.loggingEnabled);
+            System.Threading.Thread.Sleep(1000);
+            DateTime before = DateTime.Now.AddTicks(-(DateTime.Now.Ticks % TimeSpan.TicksPerSecond));
             Ui.Run(() => Main.SetText("logged line"));
-            Assert.Contains("logged line", File.ReadAllText(log));
+            string line = File.ReadAllLines(log).Last(l => l.Contains("logged line"));
+            Assert.True(Ui.Run(() => DateTime.Parse(line.Substring(0, line.IndexOf(" logged line")))) >= before, line);
+            Ui.Run(() => LogFile.Reopen());
+            Ui.Run(() => Main.SetText("after reopening"));
+            Assert.Contains("after reopening", File.ReadAllText(log));
 
             Click("ShowLogfileContentTSMI");
             LogfileWindow window = Ui.Run(() => Application.OpenForms.OfType<LogfileWindow>().Last());
             Assert.Contains("logged line", Ui.Run(() => Ui.Field<TextBox>(window, "TbxLogfileContent").Text));
             Ui.Run(() => Ui.Field<Button>(window, "BtnReturn").PerformClick());
+            Ui.Run(() =>
+            {
+                LogFile.GetFileContent(log);
+                Assert.False(LogFile.LogFileStatus());
+                LogFile.CreateLogFile(log);
+            });
 
             Click("clearLogfileTSMI");
             Assert.DoesNotContain("logged line", File.ReadAllText(log));
