@@ -312,7 +312,8 @@ namespace CineFrameCatcher.Tests
             Click("enableLoggingTSMI");
             Assert.True(CineFrameCatcher.loggingEnabled);
             System.Threading.Thread.Sleep(1000);
-            DateTime before = DateTime.Now.AddTicks(-(DateTime.Now.Ticks % TimeSpan.TicksPerSecond));
+            DateTime before = DateTime.Now;
+            before = before.AddTicks(-(before.Ticks % TimeSpan.TicksPerSecond));   // the log keeps whole seconds
             Ui.Run(() => Main.SetText("logged line"));
             string line = File.ReadAllLines(log).Last(l => l.Contains("logged line"));
             Assert.True(Ui.Run(() => DateTime.Parse(line.Substring(0, line.IndexOf(" logged line")))) >= before, line);
