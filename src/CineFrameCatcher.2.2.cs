@@ -595,7 +595,6 @@ namespace CineFrameCatcher
 
       return noBaseDir;
     }
-    ////////*P61 */ end of InitializeProjFields
 
     public bool CreateTheLogFile(string aLogFilePath)
     {
