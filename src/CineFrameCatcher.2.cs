@@ -639,9 +639,9 @@ namespace CineFrameCatcher
 
 			FilterInfoCollection videoDevices = new FilterInfoCollection(FilterCategory.VideoInputDevice);
 
-			int num = videoDevices.Count;
-			String[] videoDevNames = new string[num];
-			String[] videoDevMonikers = new string[num];
+			int videoDevCount = videoDevices.Count;
+			String[] videoDevNames = new string[videoDevCount];
+			String[] videoDevMonikers = new string[videoDevCount];
 			int length;
 			int i, j;
 			string devId = "";
@@ -649,7 +649,7 @@ namespace CineFrameCatcher
 
 
 			// create definition dialog boxes
-			for (int d = 0; d < num; d++)
+			for (int d = 0; d < videoDevCount; d++)
 			{
 				videoDevNames[d] = videoDevices[d].Name;
 				videoDevMonikers[d] = videoDevices[d].MonikerString;
@@ -659,7 +659,7 @@ namespace CineFrameCatcher
 			// The film type is passed on before the device dialog is shown.
 			CineFilmFrame.SetFilmType( movieType);
 			// if video device found
-			if (num > 0)
+			if (videoDevCount > 0)
 			{
 				// A stored moniker or device id means the previous device and capture size are
 				// reused to preset the dialog.
@@ -674,7 +674,7 @@ namespace CineFrameCatcher
 				}
 				else
 				{
-					for (int d = 0; d < num; d++)
+					for (int d = 0; d < videoDevCount; d++)
 					{
 						if (videoDevMonikers[d] == devMoniker)
 						{
@@ -725,7 +725,7 @@ namespace CineFrameCatcher
 				int width = Convert.ToInt32(actCaptureSizeS.Substring(i + 1, k - i - 1));
 				int height = Convert.ToInt32(actCaptureSizeS.Substring(j + 1, actCaptureSizeS.Length - 2 - j));
 
-				for (int i1 = 0; i1 < num; i1++)
+				for (int i1 = 0; i1 < videoDevCount; i1++)
 				{
 					if (videoDevMonikers[i1] == devMoniker)
 					{
