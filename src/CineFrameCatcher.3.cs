@@ -615,7 +615,7 @@ namespace CineFrameCatcher
             string maxEs = "012";
             int maxE = 12;
             string rotSpeed = "0040";
-            int targetSpeedI = 1;
+            int noStepsI = 1;
             int specNoSteps = 2;
             double noStepsD = 1.0;
             int posLast = 0;
@@ -648,20 +648,20 @@ namespace CineFrameCatcher
                 if (cmdStep == "M") noStepsD = noStepsD * msPerFI;
                 if (noSprocketsI == 12)
                 {
-                    targetSpeedI = Convert.ToInt32(Math.Round(noStepsD));
-                    noSteps = genStrLH + Convert.ToString(targetSpeedI).Trim();
+                    noStepsI = Convert.ToInt32(Math.Round(noStepsD));
+                    noSteps = genStrLH + Convert.ToString(noStepsI).Trim();
                     posLast = noSteps.Length;
                     noSteps = noSteps.Substring(posLast - 6);
                     // noStepsSpec for frame 2 single corr steps
-                    specNoSteps = targetSpeedI + 1;
+                    specNoSteps = noStepsI + 1;
                     noStepsSpec = genStrLH + Convert.ToString(specNoSteps).Trim();
                     posLast = noStepsSpec.Length;
                     noStepsSpec = noStepsSpec.Substring(posLast - 6);
                 }
                 else
                 {
-                    targetSpeedI = Convert.ToInt32(Math.Round(noStepsD));
-                    noSteps = genStrLH + Convert.ToString(targetSpeedI).Trim();
+                    noStepsI = Convert.ToInt32(Math.Round(noStepsD));
+                    noSteps = genStrLH + Convert.ToString(noStepsI).Trim();
                     posLast = noSteps.Length;
                     noSteps = noSteps.Substring(posLast - 6);
                 }
