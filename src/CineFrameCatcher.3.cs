@@ -643,7 +643,7 @@ namespace CineFrameCatcher
                 // 200 steps per revolution and 8 sprockets give 25.0. Half steps double it to 50,
                 // and "M" multiplies it by msPerFI. A noSprocketsI of zero yields infinity, which
                 // Convert.ToInt32 rejects with an OverflowException.
-                noStepsD = (double)((double)stepsRevolutionI / (double)noSprocketsI);
+                noStepsD = (double)stepsRevolutionI / (double)noSprocketsI;
                 if (cmdStep == "H") noStepsD = noStepsD * 2;
                 if (cmdStep == "M") noStepsD = noStepsD * msPerFI;
                 if (noSprocketsI == 12)
