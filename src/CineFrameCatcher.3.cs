@@ -209,7 +209,7 @@ namespace CineFrameCatcher
                         (term[2] == true) && (term[3] == true) &&
                         (term[4] == true))
                 {
-                    string xxx = Convert.ToString(term[0]) + Convert.ToString(term[1]) + Convert.ToString(term[2])
+                    string termStatus = Convert.ToString(term[0]) + Convert.ToString(term[1]) + Convert.ToString(term[2])
                             + Convert.ToString(term[3]) + Convert.ToString(term[4]) + Convert.ToString(term[5]);
 
                     base.Dispose();
