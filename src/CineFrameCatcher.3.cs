@@ -52,7 +52,6 @@ namespace CineFrameCatcher
         {
             string[] directories;
             string[] projNames, names;
-            string projIdTest;
             int sbL, p, i, indexFound = 0;
 
             if (Directory.Exists(baseDir))
@@ -86,8 +85,7 @@ namespace CineFrameCatcher
                         i = i + 1;
                         projNames[i] = directories[l];
                         names[i] = projNames[i].Substring(p);
-                        projIdTest = projId;
-                        if (names[i] == projIdTest) indexFound = i;
+                        if (names[i] == projId) indexFound = i;
                     }
                 }
                 CbxPID.Items.Clear();
