@@ -216,17 +216,17 @@ namespace CineFrameCatcher
             string verionID = "";
             try
             {
-                string VersionBarcode = "";
-                VersionBarcode = wc.DownloadString(url);
+                string response = "";
+                response = wc.DownloadString(url);
 
                 // 17 is the length of "CineFrameCatcher:". For the line "CineFrameCatcher:1.4\r\n"
                 // at offset 0, the start is 17 and the '\n' is at 21, so the text is "1.4\r".
-                keyWordStarts = VersionBarcode.IndexOf(@"CineFrameCatcher:") + 17;
-                keyWordEnds = VersionBarcode.IndexOf(NewLine, keyWordStarts);
-                if (keyWordEnds < 0) { keyWordEnds = VersionBarcode.Length; }
+                keyWordStarts = response.IndexOf(@"CineFrameCatcher:") + 17;
+                keyWordEnds = response.IndexOf(NewLine, keyWordStarts);
+                if (keyWordEnds < 0) { keyWordEnds = response.Length; }
 
                 // The '\r' before '\n' is dropped, if there is one.
-                verionID = VersionBarcode.Substring(keyWordStarts, keyWordEnds - keyWordStarts).TrimEnd('\r');
+                verionID = response.Substring(keyWordStarts, keyWordEnds - keyWordStarts).TrimEnd('\r');
 
                 // The comparison is textual, not numeric: "1.10" sorts before "1.9".
                 if (verionID.Trim().CompareTo(CineFrameCatcher.theVersion.Trim()) > 0)
