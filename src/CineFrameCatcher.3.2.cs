@@ -253,7 +253,7 @@ namespace CineFrameCatcher {
             
             // Only one instance is created. A closed dialog keeps the field non-null, so it is not
             // shown again.
-            if ((object) theSelLangDialog == null)
+            if (theSelLangDialog == null)
             {
                 theSelLangDialog = new SelectLangDialog();
                 theSelLangDialog.Show();
@@ -263,7 +263,7 @@ namespace CineFrameCatcher {
         void AboutCineFrameCatcher()
         {
 
-            if ((object) theAboutDialog == null)
+            if (theAboutDialog == null)
             {
                 theAboutDialog = new AboutDialog (langValues);
                 theAboutDialog.Show();
@@ -298,7 +298,7 @@ namespace CineFrameCatcher {
 
             // An empty or null ID only shows a message. No folders are created and the new-ID box
             // stays enabled.
-            if ((object) aNewPID == null || aNewPID.Length == 0)
+            if (aNewPID == null || aNewPID.Length == 0)
             {
                 SetText (langValues.GetM (93));
                 aNewPID = "";
@@ -370,7 +370,7 @@ namespace CineFrameCatcher {
             int iSlash, iLetter;
             int j = 0;		// Ziffer 0 - 9
 
-            if ((object)subDirPath == null || subDirPath.Length < 1)
+            if (subDirPath == null || subDirPath.Length < 1)
             {
                 subDirPath = baseDir + bSl + projId + bSl + "FRAMES" + bSl;
             }
@@ -435,7 +435,7 @@ namespace CineFrameCatcher {
         private void GenerateAVSFile()
         {
             Program.actModule = "CineFrameCatcher GenerateAVSFile";
-            if ((object)subDirPath == null || subDirPath.Length < 1)
+            if (subDirPath == null || subDirPath.Length < 1)
             {
                 subDirPath = baseDir + bSl + projId + bSl + "FRAMES" + bSl + subDir;
             }
@@ -816,7 +816,7 @@ namespace CineFrameCatcher {
                 {
                     // The files are sorted first, so the last entry holds the highest frame
                     // number. The next frame to capture is that number + 1.
-                    s2 = filesInDir [startFrameI - 1].ToString();
+                    s2 = filesInDir [startFrameI - 1];
                     SetText(s2);
                     string s = (Convert.ToString(s2));
                     int p1 = s.LastIndexOf (bSl);
