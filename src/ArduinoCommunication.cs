@@ -27,8 +27,7 @@ namespace CineFrameCatcher
         }
         public ISerialConnection GetConnection()
         {
-            ISerialConnection conn = EnhancedSerialConnection.Find();
-            return conn;
+            return EnhancedSerialConnection.Find();
         }
         public void PerformBasicTest(IFirmataProtocol session)
         {

@@ -332,8 +332,7 @@ namespace CineFrameCatcher {
                         }
 
                         FillSubDir(aNewPID);
-                        string s1 = (langValues.GetM(56));
-                        SetText(s1);
+                        SetText(langValues.GetM(56));
                     }
                     else
                     {
@@ -492,9 +491,7 @@ namespace CineFrameCatcher {
         #region functions activation controls
         void CbxCOMPorts_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int i;
-            i = CbxCOMPorts.SelectedIndex;
-            theSerialCOMPorts.SetSelectedPort(i);
+            theSerialCOMPorts.SetSelectedPort(CbxCOMPorts.SelectedIndex);
         }
 
         void CbxForward_CheckedChanged(object sender, EventArgs e)
@@ -818,9 +815,8 @@ namespace CineFrameCatcher {
                     // number. The next frame to capture is that number + 1.
                     s2 = filesInDir [startFrameI - 1];
                     SetText(s2);
-                    string s = (Convert.ToString(s2));
-                    int p1 = s.LastIndexOf (bSl);
-                    int p2 = s.Length;
+                    int p1 = s2.LastIndexOf (bSl);
+                    int p2 = s2.Length;
                     // A valid frame file name after the last backslash is 15 characters, counting
                     // the backslash as 16. That is the projId and subDir prefix, a 6-digit number
                     // and a 4-character extension such as ".JPG", which only works for a
@@ -833,19 +829,19 @@ namespace CineFrameCatcher {
                     }
                     else
                     {
-                        int p3 = s.LastIndexOf (".");
+                        int p3 = s2.LastIndexOf (".");
                         // The frame number begins 6 characters past the backslash, meaning 5
                         // prefix characters are skipped, and ends before the '.'. For
                         // "\AB12C000041.JPG" this reads 000041, giving start frame 42.
-                        s3 = s.Substring (p1 + 6, (p3 - p1 - 6));
+                        s3 = s2.Substring (p1 + 6, (p3 - p1 - 6));
                         startFrameI = Convert.ToInt32 (s3) + 1;
                         intStartFrameI = startFrameI;
                         // The number is zero-padded to 6 digits by prefixing zeros and keeping the
                         // last 6. 42 becomes "000042".
                         startFrame = "000000" + Convert.ToString(startFrameI);
                         startFrame = startFrame.Substring(startFrame.Length-6);
-                        int q1 = s.LastIndexOf (bSl);
-                        s = projId + subDir + startFrame + "." + actImgType.ToUpper ();
+                        int q1 = s2.LastIndexOf (bSl);
+                        string s = projId + subDir + startFrame + "." + actImgType.ToUpper ();
                         startURL = subDirPath + bSl;
                         SetText("Start File = "+ startURL + bSl + s);
                         error = false;

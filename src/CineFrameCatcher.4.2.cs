@@ -22,7 +22,6 @@ namespace CineFrameCatcher
             Program.actModule = "CineFrameCatcher FillProjId";
 
             string[] subDirs, dirNames, projIds;
-            string actProjId;
             int Ld, ld;
 
             int PIDIndex = 0;
@@ -63,8 +62,7 @@ namespace CineFrameCatcher
                         ld = ld + 1;
                         dirNames[ld] = subDirs[i];
                         projIds[ld] = dirNames[ld].Substring(PIDStart);   // just the directory tail - the Project-ID
-                        actProjId = projId;
-                        if (projIds[ld] == actProjId)
+                        if (projIds[ld] == projId)
                         {
                             PIDIndex = ld;
                         }
