@@ -305,30 +305,30 @@ namespace CineFrameCatcher {
             }
             else
             {
-                string s;
+                string newPathName;
                 if (baseDir.EndsWith(bSl))
                 {
-                    s = baseDir + aNewPID;
+                    newPathName = baseDir + aNewPID;
                 }
                 else
                 {
-                    s = baseDir + bSl + aNewPID;
+                    newPathName = baseDir + bSl + aNewPID;
                 }
 
                 try
                 {
                     // For an existing project only the missing FRAMES and VIDEOS folders are
                     // added. The project parameters are reloaded only for a new project.
-                    if (Directory.Exists(s))
+                    if (Directory.Exists(newPathName))
                     {
-                        if (!Directory.Exists(s + bSl + "FRAMES"))
+                        if (!Directory.Exists(newPathName + bSl + "FRAMES"))
                         {
-                            Directory.CreateDirectory(s + bSl + "FRAMES");
+                            Directory.CreateDirectory(newPathName + bSl + "FRAMES");
                         }
 
-                        if (!Directory.Exists(s + bSl + "VIDEOS"))
+                        if (!Directory.Exists(newPathName + bSl + "VIDEOS"))
                         {
-                            Directory.CreateDirectory(s + bSl + "VIDEOS");
+                            Directory.CreateDirectory(newPathName + bSl + "VIDEOS");
                         }
 
                         FillSubDir(aNewPID);
@@ -336,13 +336,13 @@ namespace CineFrameCatcher {
                     }
                     else
                     {
-                        Directory.CreateDirectory(s);
-                        Directory.CreateDirectory(s + bSl + "FRAMES");
-                        Directory.CreateDirectory(s + bSl + "VIDEOS");
+                        Directory.CreateDirectory(newPathName);
+                        Directory.CreateDirectory(newPathName + bSl + "FRAMES");
+                        Directory.CreateDirectory(newPathName + bSl + "VIDEOS");
 
                         theProjParms = new INIProjParms();
                         theProjParms.ReadProjParms();
-                        SetText(langValues.GetM(58) + " " + s);
+                        SetText(langValues.GetM(58) + " " + newPathName);
                         FillProjId (baseDir);
 
                         FillSubDir(aNewPID);
@@ -351,7 +351,7 @@ namespace CineFrameCatcher {
                 }
                 catch (Exception)
                 {
-                    SetText(langValues.GetM(57) + " " + s);
+                    SetText(langValues.GetM(57) + " " + newPathName);
                 }
                 LBLNewPID.ForeColor = Color.LightSteelBlue;
                 TBXNewPID.Text = "";
@@ -363,9 +363,9 @@ namespace CineFrameCatcher {
         private void NewImageSubDir()
         {
             Program.actModule = "CineFrameCatcher NewImageSubDir";
-            string s1 = "0";
-            string s2 = "0";
-            string s3 = "";
+            string actSubDir = "0";
+            string nextSubDir = "0";
+            string newDirPath = "";
             int iSlash, iLetter;
             int j = 0;		// Ziffer 0 - 9
 
@@ -383,33 +383,33 @@ namespace CineFrameCatcher {
                 {
                     // Only the first character of the current subfolder name is taken. The next
                     // subfolder is the following character in alphabet, e.g. "A" becomes "B".
-                    s1 = subDirPath.Substring (iSlash + 1, 1);
-                    if (alphabet.Contains(s1))
+                    actSubDir = subDirPath.Substring (iSlash + 1, 1);
+                    if (alphabet.Contains(actSubDir))
                     {
-                        iLetter = alphabet.IndexOf(s1);
+                        iLetter = alphabet.IndexOf(actSubDir);
                         if (iLetter > -1)
                         {
-                            // Substring(iLetter + 1, 1) throws if s1 is the last character of
+                            // Substring(iLetter + 1, 1) throws if actSubDir is the last character of
                             // alphabet.
-                            s2 = alphabet.Substring(iLetter + 1, 1);
-                            s3 = subDirPath.Substring(0, iSlash + 1) + s2;
+                            nextSubDir = alphabet.Substring(iLetter + 1, 1);
+                            newDirPath = subDirPath.Substring(0, iSlash + 1) + nextSubDir;
 
                             // If the next-letter folder already exists, subDirPath stays on the
                             // current folder.
-                            if (!Directory.Exists(s3))
+                            if (!Directory.Exists(newDirPath))
                             {
-                                Directory.CreateDirectory(s3);
-                                subDirPath = s3;
+                                Directory.CreateDirectory(newDirPath);
+                                subDirPath = newDirPath;
                             }
                         }
                         else
                         {
-                            SetText(langValues.GetM(92) + s1);
+                            SetText(langValues.GetM(92) + actSubDir);
                         }
                     }
                     else
                     {
-                        SetText(langValues.GetM(92) + s1);
+                        SetText(langValues.GetM(92) + actSubDir);
                     }
                 }
                 else
@@ -422,11 +422,11 @@ namespace CineFrameCatcher {
                 subDirPath = subDirPath + bSl;
                 // The new folder is named after the count of existing subfolders, e.g. "0" or "10".
                 j = Directory.GetDirectories(subDirPath).Length;
-                s2 = Convert.ToString(j).Trim();
-                s2 = s2.Trim(new char[] { '\0' });
-                s3 = subDirPath + s2;
-                Directory.CreateDirectory(s3);
-                subDirPath = s3;
+                nextSubDir = Convert.ToString(j).Trim();
+                nextSubDir = nextSubDir.Trim(new char[] { '\0' });
+                newDirPath = subDirPath + nextSubDir;
+                Directory.CreateDirectory(newDirPath);
+                subDirPath = newDirPath;
             }
             FillSubDir(projId);
         }
@@ -443,8 +443,8 @@ namespace CineFrameCatcher {
             string[] images;
             int imgCount;
             string sCount = "0";
-            string ss = "not specified";
-            string path = " ";
+            string actScript = "not specified";
+            string actScriptName = " ";
 
             if (!Directory.Exists(avsDirPath))
             {
@@ -466,10 +466,10 @@ namespace CineFrameCatcher {
                 // ImageSource reads frames named projId + subDir + 6-digit number + upper-case
                 // extension. This matches the names FindStartFrame parses. Frame rate is fixed at
                 // 18 fps.
-                ss = "ImageSource(" + dQ + subDirPath + bSl + projId 
+                actScript = "ImageSource(" + dQ + subDirPath + bSl + projId 
                     + subDir.Trim() + "%06d." + actImgType.ToUpper()
                     + dQ + ", start = 0, end = " + sCount + ", fps = 18, use_DevIL = false)";
-                path = projId + "_" + subDir  + ".avs";
+                actScriptName = projId + "_" + subDir  + ".avs";
             }
             else
             {
@@ -479,11 +479,11 @@ namespace CineFrameCatcher {
             }
 
             // The false argument overwrites any existing script of the same name.
-            using (StreamWriter sw = new StreamWriter(avsDirPath + path, false))
+            using (StreamWriter sw = new StreamWriter(avsDirPath + actScriptName, false))
             {
-                sw.WriteLine(ss);
+                sw.WriteLine(actScript);
             }
-            SetText(dQ + ss + dQ + " in " + dQ + avsDirPath + path + dQ + langValues.GetC(163));
+            SetText(dQ + actScript + dQ + " in " + dQ + avsDirPath + actScriptName + dQ + langValues.GetC(163));
         }
 
         #endregion
@@ -786,8 +786,8 @@ namespace CineFrameCatcher {
             Program.actModule =  "CineFrameCatcher FindStartFrame";
             bool error = false;
             string[] filesInDir;
-            string s2;
-            string s3;
+            string imgFileName;
+            string actFrameNo;
             int intStartFrameI = 0;
 
             subDir = aSubDir;
@@ -813,10 +813,10 @@ namespace CineFrameCatcher {
                 {
                     // The files are sorted first, so the last entry holds the highest frame
                     // number. The next frame to capture is that number + 1.
-                    s2 = filesInDir [startFrameI - 1];
-                    SetText(s2);
-                    int p1 = s2.LastIndexOf (bSl);
-                    int p2 = s2.Length;
+                    imgFileName = filesInDir [startFrameI - 1];
+                    SetText(imgFileName);
+                    int p1 = imgFileName.LastIndexOf (bSl);
+                    int p2 = imgFileName.Length;
                     // A valid frame file name after the last backslash is 15 characters, counting
                     // the backslash as 16. That is the projId and subDir prefix, a 6-digit number
                     // and a 4-character extension such as ".JPG", which only works for a
@@ -829,21 +829,21 @@ namespace CineFrameCatcher {
                     }
                     else
                     {
-                        int p3 = s2.LastIndexOf (".");
+                        int p3 = imgFileName.LastIndexOf (".");
                         // The frame number begins 6 characters past the backslash, meaning 5
                         // prefix characters are skipped, and ends before the '.'. For
                         // "\AB12C000041.JPG" this reads 000041, giving start frame 42.
-                        s3 = s2.Substring (p1 + 6, (p3 - p1 - 6));
-                        startFrameI = Convert.ToInt32 (s3) + 1;
+                        actFrameNo = imgFileName.Substring (p1 + 6, (p3 - p1 - 6));
+                        startFrameI = Convert.ToInt32 (actFrameNo) + 1;
                         intStartFrameI = startFrameI;
                         // The number is zero-padded to 6 digits by prefixing zeros and keeping the
                         // last 6. 42 becomes "000042".
                         startFrame = "000000" + Convert.ToString(startFrameI);
                         startFrame = startFrame.Substring(startFrame.Length-6);
-                        int q1 = s2.LastIndexOf (bSl);
-                        string s = projId + subDir + startFrame + "." + actImgType.ToUpper ();
+                        int q1 = imgFileName.LastIndexOf (bSl);
+                        string actFileName = projId + subDir + startFrame + "." + actImgType.ToUpper ();
                         startURL = subDirPath + bSl;
-                        SetText("Start File = "+ startURL + bSl + s);
+                        SetText("Start File = "+ startURL + bSl + actFileName);
                         error = false;
                     }
                 }
@@ -879,14 +879,14 @@ namespace CineFrameCatcher {
 
         void TestForUpdate()
         {
-            string s = Program.TestForUpdateToolStripMenuItem();
-            if (s.Length < 1)
+            string updStatus = Program.TestForUpdateToolStripMenuItem();
+            if (updStatus.Length < 1)
             {
                 msgText = (langValues.GetM(19));
             }
             else
             {
-                msgText = (langValues.GetM(20)) + s;
+                msgText = (langValues.GetM(20)) + updStatus;
             }
             SetText (msgText);
         }

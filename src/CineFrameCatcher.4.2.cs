@@ -286,7 +286,7 @@ namespace CineFrameCatcher
         public  string FillSubDir(string projId)
         {
             Program.actModule = "CineFrameCatcher FillSubDir";
-            string Ring = " ";
+            string EMPTY_DIR_MESSAGE = " ";
 
             // Forward slashes are normalised before paths are built, so the "FRAMES" search and
             // the tail below see one separator style.
@@ -342,7 +342,7 @@ namespace CineFrameCatcher
                         {
                             // A blank placeholder keeps the number of list entries equal to the
                             // number of folders.
-                            CbxSubdirs.Items.Add(Ring);
+                            CbxSubdirs.Items.Add(EMPTY_DIR_MESSAGE);
                             msgText = langValues.GetM(9);
                             SetText(msgText);
                         }
@@ -366,7 +366,7 @@ namespace CineFrameCatcher
         private void FillComPorts()
         {
             Program.actModule = "CineFrameCatcher FillComPorts";
-            string Ring = " ";
+            string EMPTY_PORT_MESSAGE = " ";
 
             theSerialCOMPorts = new SerialCOMPorts();
 
@@ -386,7 +386,7 @@ namespace CineFrameCatcher
             {
                 // A blank entry keeps SelectedIndex = 0 valid; setting it on an empty list throws
                 // ArgumentOutOfRangeException.
-                CbxCOMPorts.Items.Add(Ring);
+                CbxCOMPorts.Items.Add(EMPTY_PORT_MESSAGE);
                 msgText = langValues.GetM(10);
                 SetText(msgText);
             }
