@@ -179,7 +179,7 @@ namespace CineFrameCatcher {
         /// clone is kept instead, swapped under the readers' lock and the previous one released.
         /// </summary>
         private void Video_NewFrame(object sender, NewFrameEventArgs eventArgs) {
-            Bitmap bitmap = (Bitmap)eventArgs.Frame;
+            Bitmap bitmap = eventArgs.Frame;
             try {
                 lock (aBMPLock) {
                     Bitmap previousBitmap = actGrabbedBitmap;
