@@ -788,7 +788,7 @@ namespace CineFrameCatcher
         {
             Program.actModule = "FrameCatcher_BWFC_DoWork 563";
 
-            string dummyS = "";
+            string imageName = "";
 
 
             if (Program.doLogging) LogFile.WriteLogRecordSpace();
@@ -942,12 +942,12 @@ namespace CineFrameCatcher
 
                 // Name of the last frame, zero-padded to six digits. theEndNo 125 gives "000124".
                 // Numbers above 999999 keep only their last six digits.
-                string ar = ("000000" + Convert.ToString(theEndNo - 1).Trim());
-                ar = ar.Substring(ar.Length - 6, 6);
+                string imageNumber = ("000000" + Convert.ToString(theEndNo - 1).Trim());
+                imageNumber = imageNumber.Substring(imageNumber.Length - 6, 6);
 
-                dummyS = CineFrameCatcher.projId + CineFrameCatcher.subDir + ar + "." + theImgType;
+                imageName = CineFrameCatcher.projId + CineFrameCatcher.subDir + imageNumber + "." + theImgType;
 
-                SetLastImg(dummyS);
+                SetLastImg(imageName);
 
                 if (Program.doLogging) LogFile.WriteLogRecord(CineFrameCatcher.langValues.GetL(42));
                 if (Program.doLogging) LogFile.WriteLogRecordSpace();
@@ -1116,10 +1116,10 @@ namespace CineFrameCatcher
                     imageNoS = "000000" + Convert.ToString(imageNoI).Trim();
                     imageNoS = imageNoS.Substring(imageNoS.Length - 6, 6);
 
-                    dummyS = CineFrameCatcher.projId + CineFrameCatcher.subDir + imageNoS + "." + theImgType;
-                    SetImgNo(dummyS);
+                    imageName = CineFrameCatcher.projId + CineFrameCatcher.subDir + imageNoS + "." + theImgType;
+                    SetImgNo(imageName);
 
-                    imageID = theStartUrl + dummyS;
+                    imageID = theStartUrl + imageName;
 
                     SetTargetDir(theStartUrl);
 
@@ -1154,7 +1154,7 @@ namespace CineFrameCatcher
                         if (VideoFrames.originalBitmap != null)
                         {
                             // save image to specified file
-                            saveComplete = VideoFrames.PrepareImage(imageID, dummyS,
+                            saveComplete = VideoFrames.PrepareImage(imageID, imageName,
                               picBoxRect, doGC);
 
                             // The film is advanced only after the image was saved. If saving fails
@@ -1196,7 +1196,7 @@ namespace CineFrameCatcher
                                         CineFrameCatcher.savedStartFrameI = Convert.ToInt32( imageNoS);
                                         // remember next frame count for restart
 
-                                        SetImgNo(dummyS);
+                                        SetImgNo(imageName);
                                         // color mapping is centralized in VideoFrames.PrepareImage(...)
                                     }
 
