@@ -754,9 +754,9 @@ namespace CineFrameCatcher
         private void CalculateEstEnd(int performedFrames, int toDoFrames)
         {
             // One tick is 100 ns, so 600000000 ticks is one minute. Example: 10 frames in 50 s
-            // give averageTicks 50000000 (5 s). remTicks is then 12, the frames per minute. With
+            // give averageTicks 50000000 (5 s). framesPerMinute is then 12. With
             // 90 frames left the end is start + 50 s + 450 s.
-            long passedTicks, averageTicks, predictedTicks, endTicks, remTicks;
+            long passedTicks, averageTicks, predictedTicks, endTicks, framesPerMinute;
             long MINUTES_IN_TICKS = 600000000;
 
             passedTicks = actTime.Ticks - startTime.Ticks;
@@ -766,7 +766,7 @@ namespace CineFrameCatcher
             if (performedFrames > 1)
             {
                 averageTicks = passedTicks / performedFrames;
-                remTicks = Math.Abs(MINUTES_IN_TICKS / averageTicks);
+                framesPerMinute = Math.Abs(MINUTES_IN_TICKS / averageTicks);
 
                 predictedTicks = averageTicks * toDoFrames;
                 endTicks = passedTicks + predictedTicks;
@@ -776,7 +776,7 @@ namespace CineFrameCatcher
                 estEndTime = startTime.Add(t);
 
                 CineFrameCatcher.actInstance.SetText(languages.GetM(44) + estEndTime.ToString()
-                    + languages.GetM(54) + Convert.ToInt32(remTicks).ToString());
+                    + languages.GetM(54) + Convert.ToInt32(framesPerMinute).ToString());
             }
         }      // end calculateEstEnd
 

@@ -704,12 +704,12 @@ namespace CineFrameCatcher
         private void CalculateEstEnd(int performedFrames, int toDoFrames)
         {
             long actDiff;
-            long framesPerCol;
+            long averageTicks;
             long restCol;
             long restO;
             // 600,000,000 ticks of 100 ns make one minute, so the quotient below is frames per
             // minute.
-            long neededMilSec = 600000000;
+            long framesPerMinute = 600000000;
             actDiff = actTime.Ticks - startTime.Ticks;
             // Needs at least two finished frames, so nothing is shown for the first two frames of
             // a run. Example: 10 frames in 20 s give 200,000,000 ticks, or 20,000,000 per frame,
@@ -717,15 +717,15 @@ namespace CineFrameCatcher
             // end is the start time plus 120 s.
             if (performedFrames > 1)
             {
-                framesPerCol = actDiff / performedFrames;
-                neededMilSec = Math.Abs(neededMilSec / framesPerCol);
+                averageTicks = actDiff / performedFrames;
+                framesPerMinute = Math.Abs(framesPerMinute / averageTicks);
 
-                restCol = framesPerCol * toDoFrames;
+                restCol = averageTicks * toDoFrames;
                 restO = actDiff + restCol;
                 TimeSpan restHour = new TimeSpan(restO);
                 estEndTime = startTime.Add(restHour);
 
-                CineFrameCatcher.actInstance.SetText(languages.GetM(44) + estEndTime.ToString() + languages.GetM(54) + Convert.ToInt32(neededMilSec).ToString());
+                CineFrameCatcher.actInstance.SetText(languages.GetM(44) + estEndTime.ToString() + languages.GetM(54) + Convert.ToInt32(framesPerMinute).ToString());
             }
         }
 
