@@ -346,44 +346,44 @@ namespace CineFrameCatcher
             // Point.IsEmpty is true for (0,0), so a click on the very top-left pixel is ignored.
             if (!aPoint.IsEmpty)
             {
-                int num;
-                int num2;
-                int num3;
-                int num4;
-                int num5;
-                int num6;
-                int num7;
+                int dx;
+                int dy;
+                int blockX;
+                int blockY;
+                int sumRed;
+                int sumGreen;
+                int sumBlue;
                 // Clamps the top-left corner of a 3×3 sample block centred on the click so that
                 // all nine pixels lie inside resizedBMP. A click at x=0 starts the block at 0, and
                 // a click on the right edge starts it at Width-3. resizedBMP must be at least 3
                 // pixels wide and high.
-                num3 = Math.Max(0, Math.Min(aPoint.X - 1, resizedBMP.Width - 3));
-                num4 = Math.Max(0, Math.Min(aPoint.Y - 1, resizedBMP.Height - 3));
-                num = 0;
-                num2 = 0;
-                num5 = 0;
-                num6 = 0;
-                num7 = 0;
-                for (num = 0; num < 3; num++)
+                blockX = Math.Max(0, Math.Min(aPoint.X - 1, resizedBMP.Width - 3));
+                blockY = Math.Max(0, Math.Min(aPoint.Y - 1, resizedBMP.Height - 3));
+                dx = 0;
+                dy = 0;
+                sumRed = 0;
+                sumGreen = 0;
+                sumBlue = 0;
+                for (dx = 0; dx < 3; dx++)
                 {
-                    for (num2 = 0; num2 < 3; num2++)
+                    for (dy = 0; dy < 3; dy++)
                     {
                         // resizedBMP has been drawn through TriggerDraw, so the sampled pixels
                         // already carry the gamma correction.
-                        Color color = resizedBMP.GetPixel(num3 + num, num4 + num2);
-                        num5 = num5 + (int)color.R;
-                        num6 = num6 + (int)color.G;
-                        num7 = num7 + (int)color.B;
+                        Color color = resizedBMP.GetPixel(blockX + dx, blockY + dy);
+                        sumRed = sumRed + (int)color.R;
+                        sumGreen = sumGreen + (int)color.G;
+                        sumBlue = sumBlue + (int)color.B;
                     }
                 }
                 // Integer mean of the nine samples. The value shown is 255 minus that mean: a mean
                 // red of 200 gives 55, and a white sample gives 0.
-                num5 /= 9;
-                num6 /= 9;
-                num7 /= 9;
-                CineFilmFrame.deltaRedI = 255 - num5;
-                CineFilmFrame.deltaGreenI = 255 - num6;
-                CineFilmFrame.deltaBlueI = 255 - num7;
+                sumRed /= 9;
+                sumGreen /= 9;
+                sumBlue /= 9;
+                CineFilmFrame.deltaRedI = 255 - sumRed;
+                CineFilmFrame.deltaGreenI = 255 - sumGreen;
+                CineFilmFrame.deltaBlueI = 255 - sumBlue;
                 TBXRedCorrVal.Text = Convert.ToString(CineFilmFrame.deltaRedI);
                 TBXGreenCorrVal.Text = Convert.ToString(CineFilmFrame.deltaGreenI);
                 TBXBlueCorrVal.Text = Convert.ToString(CineFilmFrame.deltaBlueI);
@@ -408,9 +408,9 @@ namespace CineFrameCatcher
             // Uses the absolute value because C# integer division and remainder keep the sign, so
             // -25 would give "-2,-5". With 25 the text is "2,5" and the angle is 2.5; the sign is
             // added afterwards.
-            int num = Math.Abs(newValue);
-            CineFilmFrame.rotangle = Convert.ToDouble(num) / 10.0;
-            CineFilmFrame.rotangleS = Convert.ToString(num / 10).Trim() + "," + Convert.ToString(num % 10).Trim();
+            int absValue = Math.Abs(newValue);
+            CineFilmFrame.rotangle = Convert.ToDouble(absValue) / 10.0;
+            CineFilmFrame.rotangleS = Convert.ToString(absValue / 10).Trim() + "," + Convert.ToString(absValue % 10).Trim();
             if (newValue < 0)
             {
                 CineFilmFrame.rotangle = -CineFilmFrame.rotangle;
