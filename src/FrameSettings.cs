@@ -281,7 +281,7 @@ namespace CineFrameCatcher
             TBXBrightness.Text = CineFilmFrame.brightnessS;
             CineFilmFrame.brightnessI = Convert.ToInt32(CineFilmFrame.brightnessS);
             // Brightness is stored as a percentage: "100" gives 1.0.
-            CineFilmFrame.brightnessF = (float)((double)CineFilmFrame.brightnessI / 100.0);
+            CineFilmFrame.brightnessF = (float)(CineFilmFrame.brightnessI / 100.0);
             CineFilmFrame.contrastS = CineFrameCatcher.theProjParms.GetProjParmS("deltaContr").Trim();
             TBXContrast.Text = CineFilmFrame.contrastS;
             CineFilmFrame.contrastI = Convert.ToInt32(CineFilmFrame.contrastS);
@@ -371,9 +371,9 @@ namespace CineFrameCatcher
                         // resizedBMP has been drawn through TriggerDraw, so the sampled pixels
                         // already carry the gamma correction.
                         Color color = resizedBMP.GetPixel(blockX + dx, blockY + dy);
-                        sumRed = sumRed + (int)color.R;
-                        sumGreen = sumGreen + (int)color.G;
-                        sumBlue = sumBlue + (int)color.B;
+                        sumRed = sumRed + color.R;
+                        sumGreen = sumGreen + color.G;
+                        sumBlue = sumBlue + color.B;
                     }
                 }
                 // Integer mean of the nine samples. The value shown is 255 minus that mean: a mean
@@ -552,7 +552,7 @@ namespace CineFrameCatcher
                 // ApplyInPlace rewrites the pixels of the bitmap it is given. The caller's bitmap
                 // (startBMP, resizedBMP or fullyTestedImage) therefore keeps the gamma change, and
                 // drawing the same bitmap twice applies gamma twice.
-                new GammaCorrection((double)CineFilmFrame.gammaF).ApplyInPlace(aBitmap);
+                new GammaCorrection(CineFilmFrame.gammaF).ApplyInPlace(aBitmap);
                 PBXColorVerification.SizeMode = PictureBoxSizeMode.Zoom;
                 PBXColorVerification.Image = aBitmap;
             }
@@ -743,7 +743,7 @@ namespace CineFrameCatcher
                 CineFilmFrame.brightnessI = 0f;
                 CineFilmFrame.brightnessF = 0f;
             }
-            CineFilmFrame.brightnessF = (float)((double)CineFilmFrame.brightnessI / 100.0);
+            CineFilmFrame.brightnessF = (float)(CineFilmFrame.brightnessI / 100.0);
             CineFilmFrame.brightnessS = Convert.ToString(CineFilmFrame.brightnessI).Trim();
             TBXBrightness.Text = CineFilmFrame.brightnessS;
             Validate();
@@ -761,7 +761,7 @@ namespace CineFrameCatcher
                 CineFilmFrame.brightnessI = 0f;
                 CineFilmFrame.brightnessF = 0f;
             }
-            CineFilmFrame.brightnessF = (float)((double)CineFilmFrame.brightnessI / 100.0);
+            CineFilmFrame.brightnessF = (float)(CineFilmFrame.brightnessI / 100.0);
             CineFilmFrame.brightnessS = Convert.ToString(CineFilmFrame.brightnessI).Trim();
             TBXBrightness.Text = CineFilmFrame.brightnessS;
             Validate();
@@ -779,7 +779,7 @@ namespace CineFrameCatcher
                 CineFilmFrame.brightnessI = 100f;
                 CineFilmFrame.brightnessF = 1f;
             }
-            CineFilmFrame.brightnessF = (float)((double)CineFilmFrame.brightnessI / 100.0);
+            CineFilmFrame.brightnessF = (float)(CineFilmFrame.brightnessI / 100.0);
             CineFilmFrame.brightnessS = Convert.ToString(CineFilmFrame.brightnessI).Trim();
             TBXBrightness.Text = CineFilmFrame.brightnessS;
             Validate();
@@ -797,7 +797,7 @@ namespace CineFrameCatcher
                 CineFilmFrame.brightnessI = 100f;
                 CineFilmFrame.brightnessF = 1f;
             }
-            CineFilmFrame.brightnessF = (float)((double)CineFilmFrame.brightnessI / 100.0);
+            CineFilmFrame.brightnessF = (float)(CineFilmFrame.brightnessI / 100.0);
             CineFilmFrame.brightnessS = Convert.ToString(CineFilmFrame.brightnessI).Trim();
             TBXBrightness.Text = CineFilmFrame.brightnessS;
             Validate();
@@ -867,7 +867,7 @@ namespace CineFrameCatcher
             {
                 CineFilmFrame.gammaI = 0;
             }
-            CineFilmFrame.gammaF = (float)((double)CineFilmFrame.gammaI / 100.0);
+            CineFilmFrame.gammaF = (float)(CineFilmFrame.gammaI / 100.0);
             CineFilmFrame.gammaS = ConvertToFloatString(CineFilmFrame.gammaF);
             TBXGamma.Text = CineFilmFrame.gammaS.Trim();
             Validate();
@@ -882,7 +882,7 @@ namespace CineFrameCatcher
             {
                 CineFilmFrame.gammaI = 0;
             }
-            CineFilmFrame.gammaF = (float)((double)CineFilmFrame.gammaI / 100.0);
+            CineFilmFrame.gammaF = (float)(CineFilmFrame.gammaI / 100.0);
             CineFilmFrame.gammaS = ConvertToFloatString(CineFilmFrame.gammaF);
             TBXGamma.Text = CineFilmFrame.gammaS.Trim();
             Validate();
@@ -897,7 +897,7 @@ namespace CineFrameCatcher
             {
                 CineFilmFrame.gammaI = 400;
             }
-            CineFilmFrame.gammaF = (float)((double)CineFilmFrame.gammaI / 100.0);
+            CineFilmFrame.gammaF = (float)(CineFilmFrame.gammaI / 100.0);
             CineFilmFrame.gammaS = ConvertToFloatString(CineFilmFrame.gammaF);
             TBXGamma.Text = CineFilmFrame.gammaS.Trim();
             Validate();
@@ -912,7 +912,7 @@ namespace CineFrameCatcher
             {
                 CineFilmFrame.gammaI = 400;
             }
-            CineFilmFrame.gammaF = (float)((double)CineFilmFrame.gammaI / 100.0);
+            CineFilmFrame.gammaF = (float)(CineFilmFrame.gammaI / 100.0);
             CineFilmFrame.gammaS = ConvertToFloatString(CineFilmFrame.gammaF);
             TBXGamma.Text = CineFilmFrame.gammaS.Trim();
             Validate();
