@@ -922,10 +922,8 @@ namespace CineFrameCatcher
 
         private string ConvertToFloatString(float aStringValF)
         {
-            string text;
             // Convert.ToString uses the current culture, so 1.5 appears as "1.5" or "1,5".
-            text = Convert.ToString(aStringValF);
-            return text;
+            return Convert.ToString(aStringValF);
         }
 
         private void PBXColorVerification_MouseClick(object sender, MouseEventArgs e)
