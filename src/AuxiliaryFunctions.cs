@@ -265,35 +265,35 @@ namespace CineFrameCatcher
       sourceBitmap.UnlockBits(bData);
       // 2. set threshold and contrast correction
       double contrastF = Math.Pow((100.0 + threshold) / 100.0, 2);    // necessary for calc. of new RGB pixels
+      double bluePixel = 0.0;
       double greenPixel = 0.0;
       double redPixel = 0.0;
-      double bluePixel = 0.0;
 
       Bitmap resultBitmap32;
       // Format32bppArgb bytes sit in memory as blue, green, red, alpha, so k holds blue and k + 2
-      // holds red whatever the variable names say; the alpha byte k + 3 is never touched. Stride
-      // is exactly width * 4 at 32 bpp, so the buffer has no row padding.
+      // holds red; the alpha byte k + 3 is never touched. Stride is exactly width * 4 at 32 bpp,
+      // so the buffer has no row padding.
       for (int k = 0; k + 3 < imagePixels.Length; k += 4)
       {
         // 3. change blue, green, red pixel values
-        greenPixel = (((((imagePixels[k] / 255.0) - 0.5) * contrastF) + 0.5) * 255.0);
-        redPixel = (((((imagePixels[k + 1] / 255.0) - 0.5) * contrastF) + 0.5) * 255.0);
-        bluePixel = (((((imagePixels[k + 2] / 255.0) - 0.5) * contrastF) + 0.5) * 255.0);
+        bluePixel = (((((imagePixels[k] / 255.0) - 0.5) * contrastF) + 0.5) * 255.0);
+        greenPixel = (((((imagePixels[k + 1] / 255.0) - 0.5) * contrastF) + 0.5) * 255.0);
+        redPixel = (((((imagePixels[k + 2] / 255.0) - 0.5) * contrastF) + 0.5) * 255.0);
         // 4. limit values to range 0..255
+        if (bluePixel > 255.0) bluePixel = 255.0;
+        else
+        if (bluePixel < 0.0) bluePixel = 0.0;
         if (greenPixel > 255.0) greenPixel = 255.0;
         else
         if (greenPixel < 0.0) greenPixel = 0.0;
         if (redPixel > 255.0) redPixel = 255.0;
         else
         if (redPixel < 0.0) redPixel = 0.0;
-        if (bluePixel > 255.0) bluePixel = 255.0;
-        else
-        if (bluePixel < 0.0) bluePixel = 0.0;
 
-        imagePixels[k] = (byte)(greenPixel);
+        imagePixels[k] = (byte)(bluePixel);
         // 5. write back correte RGB pixel values
-        imagePixels[k + 1] = (byte)(redPixel);
-        imagePixels[k + 2] = (byte)(bluePixel);
+        imagePixels[k + 1] = (byte)(greenPixel);
+        imagePixels[k + 2] = (byte)(redPixel);
       }
       resultBitmap32 = new Bitmap(w, h, PixelFormat.Format32bppArgb);
       System.Drawing.Imaging.BitmapData resultData = resultBitmap32.LockBits(new Rectangle(0, 0, resultBitmap32.Width, resultBitmap32.Height), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
