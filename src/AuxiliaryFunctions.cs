@@ -145,7 +145,7 @@ namespace CineFrameCatcher
       if (aBitmap == null)
       {
         ImgRetParm aParm = CineFilmFrame.GetVideoFrame(CineFrameCatcher.movieType, true, true);
-        aBitmap = (Bitmap)aParm.GetBitmap();
+        aBitmap = aParm.GetBitmap();
       }
       resizeFilter = new ResizeBicubic(newWidth, newHeight);
       changedBitmap = resizeFilter.Apply(aBitmap);
