@@ -103,7 +103,7 @@ namespace CineFrameCatcher
     public static Bitmap ShowColorChangeResult(Bitmap unchangedBMP, int deltaR, int deltaG, int deltaB, float brightnessF, int contrast, float aGamma)
     {
       var colorMatrix = new ColorMatrix();
-      Bitmap resultBitmap32 = null;
+      Bitmap resultBitmap24 = null;
       // Graphics.FromImage below needs a non-indexed format, which the 32 bpp copy ensures.
       if (unchangedBMP.PixelFormat != PixelFormat.Format32bppArgb)
       {
@@ -137,8 +137,8 @@ namespace CineFrameCatcher
 
       Graphics g = Graphics.FromImage(changedBitmap);
       g.DrawImage(img, new Rectangle(0, 0, width, height), 0, 0, width, height, GraphicsUnit.Pixel, attributes);
-      resultBitmap32 = ConvertTo24Bpp(changedBitmap);
-      return resultBitmap32;
+      resultBitmap24 = ConvertTo24Bpp(changedBitmap);
+      return resultBitmap24;
     }
     public static Bitmap ResizeBitmap(Bitmap aBitmap, int newWidth, int newHeight)
     {                                                        // change size from originalBmp to newWidth x newHeight
@@ -167,7 +167,7 @@ namespace CineFrameCatcher
       byte[] imgData = theKlkImage.ByteArray;
       int maxPixel = 255;   // the highest possible value for an RGB pixel of the Kaliko image
       int bwThreshold = 5;    // all RGB values below this will be set to black, otherwise set the maximum for white
-      int indexOrg = 0;
+      int orgPixel = 0;
       byte newPixel = 0;
 
       int ImgHeight = theKlkImage.Height;
@@ -190,8 +190,8 @@ namespace CineFrameCatcher
             ByteModulo = PixelIndex % 4;    // this pixel is R(ed), G(reen)or B(lue) if 0, 1 or 2 
             if (ByteModulo != 3)
             {
-              indexOrg = imgData[PixelIndex];           // the RGB value;
-              newPixel = (byte)(maxPixel - indexOrg);
+              orgPixel = imgData[PixelIndex];           // the RGB value;
+              newPixel = (byte)(maxPixel - orgPixel);
               // Inverted values below 5 come from source values 251..255 and become black, e.g. 252
               // gives 3 and then 0, while 250 gives 5 and stays.
               if (newPixel < bwThreshold) newPixel = 0;
