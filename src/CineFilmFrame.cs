@@ -217,9 +217,9 @@ namespace CineFrameCatcher
                     if (existColCorParms())
                     {
                         // Brightness factor 1 and contrast 0: only the colour deltas are applied.
-                        int redT = 1;
-                        int greenT = 0;
-                        changedBitmap = AuxiliaryFunctions.ShowColorChangeResult(rawBitmap, deltaRedI, deltaGreenI, deltaBlueI, redT, greenT, 1f);
+                        int brightnessT = 1;
+                        int contrastT = 0;
+                        changedBitmap = AuxiliaryFunctions.ShowColorChangeResult(rawBitmap, deltaRedI, deltaGreenI, deltaBlueI, brightnessT, contrastT, 1f);
                     }
                     else
                     {
@@ -745,8 +745,8 @@ namespace CineFrameCatcher
             byte[] byteArray = null;
             int darkVal = 40;
             int brToCheck = 0;
-            int minB = 0;
-            int maxB = 0;
+            int sumB = 0;
+            int countB = 0;
             int pCount = 0;
             int ignRemain = 0;
 
@@ -766,8 +766,8 @@ namespace CineFrameCatcher
 
             KalikoImage aKalImg = new KalikoImage(aBitmap);
             byteArray = aKalImg.ByteArray;
-            minB = 0;
-            maxB = 0;
+            sumB = 0;
+            countB = 0;
             ignRemain = 0;
 
             // Every fourth byte (index 3 modulo 4) is left out. The sum is an int: 1920 × 1080 × 3
@@ -782,11 +782,11 @@ namespace CineFrameCatcher
                 }
                 else
                 {
-                    minB += byteArray[i];
-                    maxB += 1;
+                    sumB += byteArray[i];
+                    countB += 1;
                 }
             }
-            brToCheck = minB / maxB;
+            brToCheck = sumB / countB;
 
             // A mean of 40 or below counts as dark.
             if (brToCheck > darkVal)
