@@ -196,16 +196,14 @@ namespace CineFrameCatcher
                     else
                     { rawBitmap = null;
                         fullyTestedImage = null;}
-                    ImgRetParm aImgRetParm2 = new ImgRetParm(rawBitmap, isDark);
-                    return aImgRetParm2;
+                    return new ImgRetParm(rawBitmap, isDark);
                 }
                 // A dark frame is swapped for the warning image and the positions are reset.
                 // isDark is forced to 1 so the block below is skipped.
                 if (isDark != 0)
                 {
                     theParent.SetText(CineFrameCatcher.langValues.GetM(85));
-                    Bitmap aBitmap = global::CineFrameCatcher.Properties.Resources.NoImageWarning;
-                    rawBitmap = aBitmap;
+                    rawBitmap = global::CineFrameCatcher.Properties.Resources.NoImageWarning;
                     CineFrameCatcher.actInstance.SetLabelStabil(aMsg + " false");
                     xLeftBorderStart = 0;
                     xLeftBorder = 0;
