@@ -1225,11 +1225,11 @@ private void ChangeImgWidth(int imgWidthI)
 
 private void Cbx4to3_CheckedChanged(object sender, System.EventArgs e)
 {
-    int newHeight = 0;
+    int newWidth = 0;
     if (Cbx4to3.Checked)
     {
-        newHeight = (extrImgHeightI * 4) / 3;
-        ChangeImgWidth(newHeight);
+        newWidth = (extrImgHeightI * 4) / 3;
+        ChangeImgWidth(newWidth);
     }
 }
 
