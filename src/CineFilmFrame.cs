@@ -670,8 +670,8 @@ namespace CineFrameCatcher
             int i = 0;
             int arrI = 0;
             int holeCount = 0;
-            string sStart = "";
-            string sArray = "";
+            string actChar = "";
+            string lastChar = "";
 
             bool[] lightVal = new bool[4];
             bool bFalse = false;
@@ -679,22 +679,22 @@ namespace CineFrameCatcher
 
             int holePos = 0;
             int strL = aCompareLine.Length;
-            sArray = aCompareLine.Substring(0, 1);
+            lastChar = aCompareLine.Substring(0, 1);
             for (i = 1; i < strL; i++)
             {
-                sStart = aCompareLine.Substring(i, 1);
+                actChar = aCompareLine.Substring(i, 1);
                 // A change is recorded at the first index of the new run: "0011100" gives
                 // positions 2 and 5.
-                if (sStart != sArray)
+                if (actChar != lastChar)
                 {
                     if (arrI < holeYPositions.Length)
                     {
                         holeYPositions[arrI] = i;
-                        if (sStart == "1") { lightVal[arrI] = bTrue; } else { lightVal[arrI] = bFalse; }
+                        if (actChar == "1") { lightVal[arrI] = bTrue; } else { lightVal[arrI] = bFalse; }
                     }
                     holeCount++; arrI++;
                 }
-                sArray = sStart;
+                lastChar = actChar;
             }
 
             switch (holeCount)
