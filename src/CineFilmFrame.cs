@@ -751,15 +751,15 @@ namespace CineFrameCatcher
             int wToSearch = aBitmap.Width / 4;
             int hToSearch = aBitmap.Height / 4;
             Color c = Color.White;
-            int ayI = 0;
-            int axI = 0;
-            int aaI = 0;
+            int brMid = 0;
+            int brBefore = 0;
+            int brAfter = 0;
             int arrI = 0;
-            int ailS = 255;
-            int ahlS = 0;
+            int brPrevSample = 255;
+            int brSample = 0;
             int selX = 0;
             int selY = 0;
-            int colMid = 0;
+            int brSum = 0;
             int i;
 
             KalikoImage aKalImg = new KalikoImage(aBitmap);
@@ -803,30 +803,30 @@ namespace CineFrameCatcher
             if (CineFrameCatcher.movieType == "95")
             {
                 selX = aBitmap.Width / 2;
-                ailS = 255;
+                brPrevSample = 255;
                 pCount = 0;
                 for (i = 3; i < hToSearch; i++)
                 {
                     c = aBitmap.GetPixel(selX, i);
-                    ayI = (c.R + c.G + c.B) / 3;
+                    brMid = (c.R + c.G + c.B) / 3;
                     c = aBitmap.GetPixel(selX - 1, i);
-                    axI = (c.R + c.G + c.B) / 3;
+                    brBefore = (c.R + c.G + c.B) / 3;
                     c = aBitmap.GetPixel(selX + 1, i);
-                    aaI = (c.R + c.G + c.B) / 3;
-                    ahlS = (ayI + axI + aaI) / 3;
-                    colMid = colMid + ahlS;
+                    brAfter = (c.R + c.G + c.B) / 3;
+                    brSample = (brMid + brBefore + brAfter) / 3;
+                    brSum = brSum + brSample;
                     pCount = pCount + 1;
                     // A jump of more than 15 between samples ends the walk by pushing i past the
                     // limit. Because the previous value starts at 255, a first sample below 240
                     // already stops it.
-                    if (Math.Abs(ahlS - ailS) > 15)
+                    if (Math.Abs(brSample - brPrevSample) > 15)
                     {
                         i = hToSearch + 5;
                     }
-                    ailS = ahlS;
+                    brPrevSample = brSample;
                     // The threshold is the running mean minus 10: samples 250, 248 and 246 give
                     // 238.
-                    brightThreshhold = colMid / pCount - 10;
+                    brightThreshhold = brSum / pCount - 10;
                 }
             }
             else
@@ -839,25 +839,25 @@ namespace CineFrameCatcher
                 {
                     selY = 10;
                 }
-                ailS = 255;
+                brPrevSample = 255;
                 pCount = 0;
                 for (i = 3; i < wToSearch; i++)
                 {
                     c = aBitmap.GetPixel(i, selY);
-                    ayI = (c.R + c.G + c.B) / 3;
+                    brMid = (c.R + c.G + c.B) / 3;
                     c = aBitmap.GetPixel(i, selY - 1);
-                    axI = (c.R + c.G + c.B) / 3;
+                    brBefore = (c.R + c.G + c.B) / 3;
                     c = aBitmap.GetPixel(i, selY + 1);
-                    aaI = (c.R + c.G + c.B) / 3;
-                    ahlS = (ayI + axI + aaI) / 3;
-                    colMid = colMid + ahlS;
+                    brAfter = (c.R + c.G + c.B) / 3;
+                    brSample = (brMid + brBefore + brAfter) / 3;
+                    brSum = brSum + brSample;
                     pCount = pCount + 1;
-                    if (Math.Abs(ahlS - ailS) > 15)
+                    if (Math.Abs(brSample - brPrevSample) > 15)
                     {
                         i = wToSearch + 5;
                     }
-                    ailS = ahlS;
-                    brightThreshhold = colMid / pCount - 10;
+                    brPrevSample = brSample;
+                    brightThreshhold = brSum / pCount - 10;
                 }
             }
             ImgRetParm aImgRetParm = new ImgRetParm(aBitmap, isDark);
