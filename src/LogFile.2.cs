@@ -39,7 +39,7 @@ namespace CineFrameCatcher
             bool theResult = true;
             theLogFilePath = aLogFilePath;
             FileHeader = langValues.GetL(0);
-            string theReult = langValues.GetC(83);
+            string HeaderEND = langValues.GetC(83);
             try
             {
                 // Append mode creates a missing file and starts writing at its end.
@@ -49,7 +49,7 @@ namespace CineFrameCatcher
                 {
                     theResult = true;
                     aTimeStamp = DateTime.Now; 
-                    aTextLine = aTimeStamp.ToString() + " -  File: " + aLogFilePath + theReult + CRLF;
+                    aTextLine = aTimeStamp.ToString() + " -  File: " + aLogFilePath + HeaderEND + CRLF;
                     isOpen = true;
                     lineArray = StringToByteArray(aTextLine);
                     // actPos is 0 unless it is set elsewhere, so this Seek keeps the position at

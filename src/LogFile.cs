@@ -76,7 +76,7 @@ namespace CineFrameCatcher
             }
             catch (Exception excptn)
             {
-                string x1 = excptn.ToString();
+                string errorMsg = excptn.ToString();
                 aRetVal = false;
             }
             return aRetVal;
