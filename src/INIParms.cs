@@ -267,7 +267,7 @@ namespace CineFrameCatcher
         {
             string left; string right;
             string newS = "";
-            int lenLeft, posN, posT;
+            int posN, posT;
             // The key's position is found before the value is normalised. The same whole-name
             // matching as GetINIParmS applies here too.
             Match found = Regex.Match(";" + this.theParmString, ";\\s*" + Regex.Escape(key) + "\\s*=");
@@ -299,7 +299,6 @@ namespace CineFrameCatcher
                 if (aValue != null)
                 {
                     newS = key + "=" + aValue.Trim() + ";";
-                    lenLeft = newS.Length;
                     this.theParmString = this.theParmString + newS;
                 }
                 else
@@ -314,7 +313,6 @@ namespace CineFrameCatcher
                 posT = this.theParmString.IndexOf("=", newPos);
                 posN = this.theParmString.IndexOf(";", posT);
                 newS = aValue.Trim();
-                lenLeft = newS.Length;
                 left = this.theParmString.Substring(0, posT + 1);
                 right = this.theParmString.Substring(posN);
                 this.theParmString = left + newS + right;

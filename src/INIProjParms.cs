@@ -302,7 +302,7 @@ namespace CineFrameCatcher
         {
             string left; string right;
             string newS = "";
-            int lenLeft, posN, posT;
+            int posN, posT;
             // The position is taken before the value is normalised. Only the key's whole name
             // matches, as in GetProjParmS.
             Match found = Regex.Match(";" + this.theParmString, ";\\s*" + Regex.Escape(key) + "\\s*=");
@@ -332,7 +332,6 @@ namespace CineFrameCatcher
                 if (aValue != null)
                 {
                     newS = key + "=" + aValue.Trim() + ";";
-                    lenLeft = newS.Length;
                     this.theParmString = this.theParmString + newS;
                 }
                 else
@@ -347,7 +346,6 @@ namespace CineFrameCatcher
                 posT = this.theParmString.IndexOf("=", newPos);
                 posN = this.theParmString.IndexOf(";", posT);
                 newS = aValue.Trim();
-                lenLeft = newS.Length;
                 left = this.theParmString.Substring(0, posT + 1);
                 right = this.theParmString.Substring(posN);
                 this.theParmString = left + newS + right;
