@@ -270,7 +270,7 @@ namespace CineFrameCatcher
             bool success = false;
             Program.actModule = "CineFrameCatcher 2800";
 
-            theVideoGrabber = new VideoGrabber(actVideoCaptureDevice,flipImg);
+            theVideoGrabber = new FrameGrabber(actVideoCaptureDevice,flipImg);
 
             // new either yields an instance or throws, so this returns true unless the constructor
             // throws.

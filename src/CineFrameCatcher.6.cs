@@ -30,7 +30,7 @@ namespace CineFrameCatcher
         public static int actSepLineX = 710;
         public static bool imageAdjusted = false;
 
-        public static VideoGrabber theVideoGrabber;
+        public static FrameGrabber theVideoGrabber;
         public static FrameCatcher theFrameCatcher;
         public static HelpWindow theHelpWindow;
         public static string helpURL;

@@ -121,13 +121,13 @@ namespace CineFrameCatcher {
         /// for the left hole border and the hole centre.
         /// </summary>
         public static int GetVideoFrame(string filmType, bool doDarkTesting) {
-            // Created on first use. The constructor stores itself in VideoGrabber.actInstance,
+            // Created on first use. The constructor stores itself in FrameGrabber.actInstance,
             // which the next line depends on.
-            if (VideoGrabber.actInstance == null) {
-                CineFrameCatcher.theVideoGrabber = new VideoGrabber(CineFrameCatcher.actVideoCaptureDevice, CineFrameCatcher.flipImg);
+            if (FrameGrabber.actInstance == null) {
+                CineFrameCatcher.theVideoGrabber = new FrameGrabber(CineFrameCatcher.actVideoCaptureDevice, CineFrameCatcher.flipImg);
             }
             success = 1;
-            originalBitmap = VideoGrabber.actInstance.GetGrabbedFrame();
+            originalBitmap = FrameGrabber.actInstance.GetGrabbedFrame();
             if (originalBitmap != null) {
                 success = 0;
                 if (doDarkTesting) {
@@ -361,7 +361,7 @@ namespace CineFrameCatcher {
                 brightnessFilter = new BrightnessCorrection(colCorrBr);
                 contrastFilter = new ContrastCorrection(colCorrCr);
                 Program.actModule = "VideoFrame 265 mapS=" + newDeltaSat.ToString();
-                if (originalBitmap == null) { originalBitmap = VideoGrabber.actGrabbedBitmap; }
+                if (originalBitmap == null) { originalBitmap = FrameGrabber.actGrabbedBitmap; }
                 if (originalColorBMP == null) { originalColorBMP = originalBitmap; }
                 // Always starts from originalColorBMP, so repeated calls replace earlier
                 // corrections instead of compounding them.
