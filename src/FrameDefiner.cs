@@ -1372,7 +1372,7 @@ private void SetInitialValues(string aMovieType, Size theCapturedImageSize)
             }
         }
         NUDWidthModification.Value = 0;
-        LblCalcSizeValue.Text = Convert.ToString(imgWidthS + "x" + imgHeightS);
+        LblCalcSizeValue.Text = imgWidthS + "x" + imgHeightS;
     }
     brightThreshS = CineFrameCatcher.theProjParms.GetProjParmS("brightThresh").Trim();
     // An empty stored threshold defaults to 220 and is written back to the project.
