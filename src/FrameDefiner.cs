@@ -126,7 +126,7 @@ public FrameDefiner(Size picBoxSize, string movieType, Point locPoint)
     Location = locPoint;
     actMovieType = movieType;
     aPicBoxSize = picBoxSize;
-    int looper = 0, maxLooper = 104;
+    int looper = 0, invocationSt = 104;
     CineFilmFrame.isDark = 0;
 
     InitializeComponent();
@@ -192,7 +192,7 @@ public FrameDefiner(Size picBoxSize, string movieType, Point locPoint)
                 // no width or height.
                 CineFrameCatcher.theProjParms.SetProjParmI("imageWidth", CineFilmFrame.rawBitmap.Width);
                 CineFrameCatcher.theProjParms.SetProjParmI("imageHeight", CineFilmFrame.rawBitmap.Height);
-                maxLooper = SetInvocationValues(CineFrameCatcher.movieType);
+                invocationSt = SetInvocationValues(CineFrameCatcher.movieType);
                 cornerTLset = false;
                 cornerBRset = false;
                 CineFilmFrame.SetDefinitionBoxSize(aPicBoxSize, CineFrameCatcher.captureSize);
