@@ -956,8 +956,7 @@ private void NUDTopImgBorder_ValueChanged(object sender, EventArgs e)
 {
     try
     {
-        decimal imgTLYD = NUDTopImgBorder.Value;
-        extrImgTLYI = Convert.ToInt32(imgTLYD);
+        extrImgTLYI = Convert.ToInt32(NUDTopImgBorder.Value);
         ChangeTopImgBorder(extrImgTLXI, extrImgTLYI);
         CineFrameCatcher.theProjParms.SetProjParmI("ulPointY", extrImgTLYI);
     }
@@ -1870,8 +1869,7 @@ private void PBxFrame_MouseClick(object sender, MouseEventArgs e)
     }
     catch (Exception ex1)
     {
-        string outPutMat = "FD 1899 ex=" + ex1;
-        Console.WriteLine(outPutMat);
+        Console.WriteLine("FD 1899 ex=" + ex1);
     }
 
     // Grabbing is offered only when both corners have been placed. Otherwise a message names the
