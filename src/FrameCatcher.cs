@@ -144,8 +144,7 @@ namespace CineFrameCatcher
 
             var newXY = CineFrameCatcher.actInstance.Location;
             // Places this form 5 px to the right of the main window.
-            Point newPoint = new Point((newXY.X + CineFrameCatcher.actInstance.Width+5),newXY.Y);
-            this.Location = newPoint;
+            this.Location = new Point((newXY.X + CineFrameCatcher.actInstance.Width+5),newXY.Y);
             this.BringToFront();
             if (aStartUrl.Length == 0)
             {
