@@ -562,7 +562,7 @@ namespace CineFrameCatcher
       freqGCI = Convert.ToInt32(freqGCS.Trim());
       TbxGCFreq.Text = freqGCS;
       projParms.SetProjParmS("freqGC", freqGCS);
-      if( loggingEnabled ) LogFile.WriteLogRecordCont((langValues.GetL(38) + freqGCS).ToString());
+      if( loggingEnabled ) LogFile.WriteLogRecordCont(langValues.GetL(38) + freqGCS);
 
       objInError = "FillTargetResolutions";
       FillTargetResolutions();
