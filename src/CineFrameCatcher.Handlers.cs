@@ -372,8 +372,7 @@ namespace CineFrameCatcher
 						if (System.IO.Directory.Exists(newPathName + bSl + "VIDEOS") == false) System.IO.Directory.CreateDirectory(newPathName + bSl + "VIDEOS");
 
 						FillSubDir(aNewPID);
-						String actText = langValues.GetM(56);
-						SetText(actText);
+						SetText(langValues.GetM(56));
 					}
 					else
 					{
@@ -529,10 +528,9 @@ namespace CineFrameCatcher
 
 		private void CbxCOMPorts_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			int aSelComPort = CbxCOMPorts.SelectedIndex;
 			// The index is passed on as-is and must match the order in which the port list was
 			// filled.
-			theSerialCOMPorts.SetSelectedPort(aSelComPort);
+			theSerialCOMPorts.SetSelectedPort(CbxCOMPorts.SelectedIndex);
 			// The port name is trimmed before it is stored, so it matches the name used when
 			// opening the port.
 			comPort = (string) CbxCOMPorts.SelectedItem;
