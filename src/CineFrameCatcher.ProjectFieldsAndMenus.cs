@@ -84,8 +84,8 @@ namespace CineFrameCatcher
         {
           subDir = "0";
           projParms.SetProjParmS("subDir", subDir );
-          // FillSubDir's result is stored, but subDir itself stays "0" and is written back on line
-          // 84. The store ends up holding "0", not newSD.
+          // FillSubDir's result is stored here, but the store is overwritten with subDir after
+          // the existence check below.
           string newSD = FillSubDir(aProjId);
           projParms.SetProjParmS("subDir", newSD);
         }
