@@ -417,7 +417,7 @@ namespace CineFrameCatcher
 		private void NewImageSubDir()
 		{
 			string subDir = "0";
-			string nextRec = "0";
+			string nextSubDir = "0";
 			string actDir = "";
 			int l;
 			int ux;
@@ -445,8 +445,8 @@ namespace CineFrameCatcher
 						ux = alphabet.IndexOf(subDir);
 						if (ux > -1) {
 							// get the next alphabet element
-							nextRec = alphabet.Substring(ux + 1, 1);
-							actDir = subDirPath.Substring(0, l + 1) + nextRec;
+							nextSubDir = alphabet.Substring(ux + 1, 1);
+							actDir = subDirPath.Substring(0, l + 1) + nextSubDir;
 
 							// An existing next-letter directory is not recreated, and subDirPath
 							// then stays on the current one.
@@ -469,9 +469,9 @@ namespace CineFrameCatcher
 				// The count of existing subdirectories becomes the new name, e.g. with 3 present
 				// the new folder is "3".
 				i = System.IO.Directory.GetDirectories(subDirPath).Length;
-				nextRec = System.Convert.ToString(i).Trim(' ');
-				nextRec = nextRec.Trim('\0');
-				actDir = subDirPath + nextRec;
+				nextSubDir = System.Convert.ToString(i).Trim(' ');
+				nextSubDir = nextSubDir.Trim('\0');
+				actDir = subDirPath + nextSubDir;
 				System.IO.Directory.CreateDirectory(actDir);
 				subDirPath = actDir;
 			}
