@@ -51,7 +51,7 @@ namespace CineFrameCatcher
         private void FillProjId(string baseDir)
         {
             string[] directories;
-            string[] projNames, names;
+            string[] dirNames, names;
             int sbL, p, i, indexFound = 0;
 
             if (Directory.Exists(baseDir))
@@ -73,7 +73,7 @@ namespace CineFrameCatcher
                         i = i + 1;
                 }
 
-                projNames = new string[i];
+                dirNames = new string[i];
                 names = new string[i];
                 i = -1; indexFound = -1;
                 for (int l = 0; l < sbL; l++)
@@ -83,13 +83,13 @@ namespace CineFrameCatcher
                     if ((directories[l].Length - p) == 4)
                     {
                         i = i + 1;
-                        projNames[i] = directories[l];
-                        names[i] = projNames[i].Substring(p);
+                        dirNames[i] = directories[l];
+                        names[i] = dirNames[i].Substring(p);
                         if (names[i] == projId) indexFound = i;
                     }
                 }
                 CbxPID.Items.Clear();
-                int nsbL = projNames.Length;
+                int nsbL = dirNames.Length;
                 if (nsbL > 0)
                 {
                     for (int l = 0; l < nsbL; l++)
