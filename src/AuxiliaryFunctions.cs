@@ -141,7 +141,7 @@ namespace CineFrameCatcher
       return resultBitmap24;
     }
     public static Bitmap ResizeBitmap(Bitmap aBitmap, int newWidth, int newHeight)
-    {                                                        // change size from originalBmp to newWidth x newHeight
+    {                                                        // change size from aBitmap to newWidth x newHeight
       if (aBitmap == null)
       {
         ImgRetParm aParm = CineFilmFrame.GetVideoFrame(CineFrameCatcher.movieType, true, true);
