@@ -144,8 +144,7 @@ namespace CineFrameCatcher
     {                                                        // change size from aBitmap to newWidth x newHeight
       if (aBitmap == null)
       {
-        ImgRetParm aParm = CineFilmFrame.GetVideoFrame(CineFrameCatcher.movieType, true, true);
-        aBitmap = aParm.GetBitmap();
+        aBitmap = CineFilmFrame.GetVideoFrame(CineFrameCatcher.movieType, true, true).GetBitmap();
       }
       resizeFilter = new ResizeBicubic(newWidth, newHeight);
       changedBitmap = resizeFilter.Apply(aBitmap);
