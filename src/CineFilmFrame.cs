@@ -505,7 +505,7 @@ namespace CineFrameCatcher
             int posY2 = 0;
 
             string filmType = aFilmType;
-            string pixel;
+            string pixelLine;
             Accord.Imaging.Filters.Crop cFilter = null;
 
             if (areaDir == 'H')
@@ -531,7 +531,7 @@ namespace CineFrameCatcher
                 Rectangle aCropRect = new Rectangle(c1, posY1, w, h);
                 cFilter = new Accord.Imaging.Filters.Crop(aCropRect);
                 aCropImage1 = cFilter.Apply(aBitmap);
-                pixel = CineFilmFrame.GetPixelX(aCropImage1);
+                pixelLine = CineFilmFrame.GetPixelX(aCropImage1);
 
                 if (filmType == "95")
                 {
@@ -539,17 +539,17 @@ namespace CineFrameCatcher
                     {
                         // For 95 the result is the midpoint between the first edge and the next
                         // opposite edge: edges at 40 and 200 give 120. A missing edge counts as 0.
-                        c1 = pixel.IndexOf("0", 0);
+                        c1 = pixelLine.IndexOf("0", 0);
                         if (c1 < 0) { c1 = 0; }
-                        c2 = pixel.IndexOf("1", c1);
+                        c2 = pixelLine.IndexOf("1", c1);
                         if (c2 < 0) { c2 = 0; }
                         anz = (c1 + c2) / 2;
                     }
                     else
                     {
-                        c1 = pixel.IndexOf("1", 0);
+                        c1 = pixelLine.IndexOf("1", 0);
                         if (c1 < 0) { c1 = 0; }
-                        c2 = pixel.IndexOf("0", c1);
+                        c2 = pixelLine.IndexOf("0", c1);
                         if (c2 < 0) { c2 = 0; }
                         anz = (c1 + c2) / 2;
                     }
@@ -560,17 +560,17 @@ namespace CineFrameCatcher
                     {
                         // For other gauges the result is the column where the first run of the
                         // searched polarity ends.
-                        c1 = pixel.IndexOf("0", 0);
+                        c1 = pixelLine.IndexOf("0", 0);
                         if (c1 < 0) { c1 = 0; }
-                        c2 = pixel.IndexOf("1", c1);
+                        c2 = pixelLine.IndexOf("1", c1);
                         if (c2 < 0) { c2 = 0; }
                         anz = c2;
                     }
                     else
                     {
-                        c1 = pixel.IndexOf("1", 0);
+                        c1 = pixelLine.IndexOf("1", 0);
                         if (c1 < 0) { c1 = 0; }
-                        c2 = pixel.IndexOf("0", c1);
+                        c2 = pixelLine.IndexOf("0", c1);
                         if (c2 < 0) { c2 = 0; }
                         anz = c2;
                     }
@@ -606,12 +606,12 @@ namespace CineFrameCatcher
                 Rectangle aCropRect = new Rectangle(c1, posY1, w, h);
                 cFilter = new Accord.Imaging.Filters.Crop(aCropRect);
                 aCropImage2 = cFilter.Apply(aBitmap);
-                pixel = CineFilmFrame.GetPixelY(aCropImage2);
+                pixelLine = CineFilmFrame.GetPixelY(aCropImage2);
 
                 if (filmType == "95")
                 {
                     // Also stored in the static yImageCenter.
-                    yImageCenter = CineFilmFrame.EvaluateImageCenterY(pixel);
+                    yImageCenter = CineFilmFrame.EvaluateImageCenterY(pixelLine);
                     anz = yImageCenter;
                 }
                 else
@@ -625,14 +625,14 @@ namespace CineFrameCatcher
                             // 190. yTopHole, ybottomHole and yHoleCenter are static and change
                             // here. A missing start or end (a hole running off the strip) gives
                             // centre 0, no hole found.
-                            yTopHole = pixel.IndexOf("0");
-                            ybottomHole = pixel.IndexOf("1", Math.Min(yTopHole + 5, pixel.Length));
+                            yTopHole = pixelLine.IndexOf("0");
+                            ybottomHole = pixelLine.IndexOf("1", Math.Min(yTopHole + 5, pixelLine.Length));
                             yHoleCenter = (yTopHole < 0 || ybottomHole < 0) ? 0 : (yTopHole + ybottomHole) / 2;
                         }
                         else
                         {
-                            yTopHole = pixel.IndexOf("1");
-                            ybottomHole = pixel.IndexOf("0", Math.Min(yTopHole + 5, pixel.Length));
+                            yTopHole = pixelLine.IndexOf("1");
+                            ybottomHole = pixelLine.IndexOf("0", Math.Min(yTopHole + 5, pixelLine.Length));
                             yHoleCenter = (yTopHole < 0 || ybottomHole < 0) ? 0 : (yTopHole + ybottomHole) / 2;
                         }
                         anz = yHoleCenter;
@@ -641,14 +641,14 @@ namespace CineFrameCatcher
                     {
                         if (CineFrameCatcher.imgToPos)
                         {
-                            yTopHole = pixel.IndexOf("0");
-                            ybottomHole = pixel.IndexOf("1", Math.Min(yTopHole + 5, pixel.Length));
+                            yTopHole = pixelLine.IndexOf("0");
+                            ybottomHole = pixelLine.IndexOf("1", Math.Min(yTopHole + 5, pixelLine.Length));
                             yHoleCenter = (yTopHole < 0 || ybottomHole < 0) ? 0 : (yTopHole + ybottomHole) / 2;
                         }
                         else
                         {
-                            yTopHole = pixel.IndexOf("1");
-                            ybottomHole = pixel.IndexOf("0", Math.Min(yTopHole + 5, pixel.Length));
+                            yTopHole = pixelLine.IndexOf("1");
+                            ybottomHole = pixelLine.IndexOf("0", Math.Min(yTopHole + 5, pixelLine.Length));
                             yHoleCenter = (yTopHole < 0 || ybottomHole < 0) ? 0 : (yTopHole + ybottomHole) / 2;
                         }
                         anz = yHoleCenter;
