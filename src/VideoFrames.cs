@@ -135,8 +135,7 @@ namespace CineFrameCatcher {
                 }
                 if (success < 0) {
                     theParent.SetText(CineFrameCatcher.langValues.GetM(85));
-                    Bitmap noImgBMP = global::CineFrameCatcher.Properties.Resources.NoImageWarning;
-                    originalBitmap = noImgBMP;
+                    originalBitmap = global::CineFrameCatcher.Properties.Resources.NoImageWarning;
                     xLeftBorder = 0; yHoleCenter = 0;
                 } else {
                     if (filmType == "95") {
