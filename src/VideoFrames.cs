@@ -567,13 +567,13 @@ namespace CineFrameCatcher {
             noOfPix = aBitmap.Width / 100;
             noBrightPixels = 0;
             strInc = aBitmap.Width / 4;
-            linePos = (aBitmap.Height / 4);
+            linePixMax = (aBitmap.Height / 4);
 
             if (CineFrameCatcher.movieType=="95") {
                 // 9.5 mm is sampled down the middle column, to a quarter of the height.
-                linePixMax = aBitmap.Width / 2;
-                for (int aLineX = strOffsetX; aLineX < linePos; aLineX++) {
-                    actPixel = aBitmap.GetPixel(linePixMax, aLineX);
+                linePos = aBitmap.Width / 2;
+                for (int aLineY = strOffsetX; aLineY < linePixMax; aLineY++) {
+                    actPixel = aBitmap.GetPixel(linePos, aLineY);
                     pixelBrightness = (actPixel.A + actPixel.R + actPixel.G + actPixel.B) / 4;
                     if (pixelBrightness > CineFrameCatcher.actBrightnessThreshold) {
                         noBrightPixels++;
@@ -586,9 +586,9 @@ namespace CineFrameCatcher {
                 }
             } else {
                 if (CineFrameCatcher.movieType == "S8") {
-                    linePixMax = aBitmap.Height / 2;
+                    linePos = aBitmap.Height / 2;
                     for (int aLineX = strOffsetX; aLineX < strInc; aLineX++) {
-                        actPixel = aBitmap.GetPixel(aLineX, linePixMax);
+                        actPixel = aBitmap.GetPixel(aLineX, linePos);
                         pixelBrightness = (actPixel.A + actPixel.R + actPixel.G + actPixel.B) / 4;
                         if (pixelBrightness > CineFrameCatcher.actBrightnessThreshold) {
                             noBrightPixels++;
@@ -603,9 +603,9 @@ namespace CineFrameCatcher {
                     }
                 } else {
                     // N8 and 16 are sampled on row 10, near the top edge.
-                    linePixMax = strOffsetY;
+                    linePos = strOffsetY;
                     for (int aLineX = strOffsetX; aLineX < strInc; aLineX++) {
-                        actPixel = aBitmap.GetPixel(aLineX, linePixMax);
+                        actPixel = aBitmap.GetPixel(aLineX, linePos);
                         pixelBrightness = (actPixel.A + actPixel.R + actPixel.G + actPixel.B) / 4;
                         if (pixelBrightness > CineFrameCatcher.actBrightnessThreshold) {
                             noBrightPixels++;
