@@ -385,10 +385,10 @@ namespace CineFrameCatcher {
         public static int EvaluateHoleParameters(Bitmap aBitmap, string aFilmType, char areaDir, int searchYPos) {
             // Evaluates left border and Y position of sprocket hole center in relation to the
             // horizontal of the image taking into account the film type to be scanned
-            int holeYPos = 0;                                 // return value
+            int holePos = 0;                                 // return value
             int strippWidth = 0, strippHeight = 0,             // width/height of the strip in which borders are searched
                 x1 = 0, y1 = 0, x2 = 0, y2 = 0;
-            String detectedXLine = aFilmType;
+            String detectedLine = aFilmType;
             Crop srcCrop = null;
             if (areaDir == 'H') {
                 switch (aFilmType) {
@@ -417,22 +417,22 @@ namespace CineFrameCatcher {
                 Rectangle holeXRect = new Rectangle(x1, y1, strippWidth, strippHeight);
                 srcCrop = new Crop(holeXRect);
                 analysisBitmapH = srcCrop.Apply(aBitmap);
-                detectedXLine = GetPixelX();
+                detectedLine = GetPixelX();
                 // For 9.5 mm the result is the middle of the first dark run: "111000011" gives
                 // (3+7)/2 = 5. For other types it is the first dark column after the first bright
                 // run: "0011100" gives 5.
                 if (aFilmType == "95") {
-                    x1 = detectedXLine.IndexOf("0",0);
+                    x1 = detectedLine.IndexOf("0",0);
                     if (x1 < 0) { x1 = 0; }
-                    x2 = detectedXLine.IndexOf("1",x1);
+                    x2 = detectedLine.IndexOf("1",x1);
                     if (x2 < 0) { x2 = 0; }
-                    holeYPos = (x1 + x2) / 2;
+                    holePos = (x1 + x2) / 2;
                 } else {
-                    x1 = detectedXLine.IndexOf("1", 0);
+                    x1 = detectedLine.IndexOf("1", 0);
                     if (x1 < 0) { x1 = 0; }
-                    x2 = detectedXLine.IndexOf("0", x1);
+                    x2 = detectedLine.IndexOf("0", x1);
                     if (x2 < 0) { x2 = 0; }
-                    holeYPos = x2;
+                    holePos = x2;
                 }
                 Console.WriteLine("483 endX "+ aFilmType + " = "+ x2.ToString());
             }
@@ -461,28 +461,28 @@ namespace CineFrameCatcher {
                 Rectangle holeYRect = new Rectangle(x1, y1, strippWidth, strippHeight); // rectangle for scanning area
                 srcCrop = new Crop(holeYRect);
                 analysisBitmapV = srcCrop.Apply(aBitmap);
-                detectedXLine = GetPixelY();
+                detectedLine = GetPixelY();
                 if (aFilmType == "95") {
-                    yImageCenter = EvaluateImageCenterY(detectedXLine);
-                    holeYPos = yImageCenter;
+                    yImageCenter = EvaluateImageCenterY(detectedLine);
+                    holePos = yImageCenter;
                 } else {
                     // S8 holes are found as bright runs, N8 and 16 as dark runs. Starting 5 rows
                     // past the top edge stops a short flicker from being taken as the bottom edge.
                     // Edges at 200 and 260 give a centre of 230; a missing edge gives 0, no hole.
                     if (aFilmType == "S8") {
-                        yTopHole = detectedXLine.IndexOf("1");
-                        ybottomHole = detectedXLine.IndexOf("0", Math.Min(yTopHole + 5, detectedXLine.Length));
+                        yTopHole = detectedLine.IndexOf("1");
+                        ybottomHole = detectedLine.IndexOf("0", Math.Min(yTopHole + 5, detectedLine.Length));
                         yHoleCenter = (yTopHole < 0 || ybottomHole < 0) ? 0 : (yTopHole + ybottomHole) / 2;
-                        holeYPos = yHoleCenter;
+                        holePos = yHoleCenter;
                     } else {
-                        yTopHole = detectedXLine.IndexOf("0");
-                        ybottomHole = detectedXLine.IndexOf("1", Math.Min(yTopHole + 5, detectedXLine.Length));
+                        yTopHole = detectedLine.IndexOf("0");
+                        ybottomHole = detectedLine.IndexOf("1", Math.Min(yTopHole + 5, detectedLine.Length));
                         yHoleCenter = (yTopHole < 0 || ybottomHole < 0) ? 0 : (yTopHole + ybottomHole) / 2;
-                        holeYPos = yHoleCenter;
+                        holePos = yHoleCenter;
                     }
                 }
             }
-            return holeYPos;
+            return holePos;
         }
         /// <summary>
         /// Records the rows where the classification changes. Each entry is true for a change to
