@@ -142,8 +142,8 @@ namespace CineFrameCatcher {
         public void BtnFindStartFrame_Click(object sender, EventArgs e)
         {
             Program.actModule =  "CineFrameCatcher BtnFindStartFrame_Click";
-            string s;
-            int i;
+            string val;
+            int retVal;
 
             SetText(" ");
             subDir = CbxSubdirs.Text;
@@ -158,14 +158,14 @@ namespace CineFrameCatcher {
                 subDir = "0";
                 SetText (langValues.GetM(98));
             }
-            i = FindStartFrame(subDir);
+            retVal = FindStartFrame(subDir);
 
             // The handler is detached while the text is set programmatically, so
             // TbxStartFrameNo_TextChanged does not run for this update.
             TbxStartFrameNo.TextChanged -= new System.EventHandler(this.TbxStartFrameNo_TextChanged);
-            s = Convert.ToString(i);
-            theProjParms.SetProjParmS("startFrame", s);
-            TbxStartFrameNo.Text = s.Trim();
+            val = Convert.ToString(retVal);
+            theProjParms.SetProjParmS("startFrame", val);
+            TbxStartFrameNo.Text = val.Trim();
             TbxStartFrameNo.TextChanged += new System.EventHandler(this.TbxStartFrameNo_TextChanged);
         }
 
@@ -224,8 +224,8 @@ namespace CineFrameCatcher {
 
         void CbxSubdirs_SelectedIndexChanged(Object sender, EventArgs e)
         {
-            int i;
-            i = CbxSubdirs.SelectedIndex;
+            int actIndex;
+            actIndex = CbxSubdirs.SelectedIndex;
             changeSubDir(CbxSubdirs.Text);
         }
 
@@ -788,7 +788,7 @@ namespace CineFrameCatcher {
             string[] filesInDir;
             string imgFileName;
             string actFrameNo;
-            int intStartFrameI = 0;
+            int retVal = 0;
 
             subDir = aSubDir;
             subDirPath = baseDir + bSl + projId + bSl + "FRAMES" + bSl + subDir;
@@ -835,7 +835,7 @@ namespace CineFrameCatcher {
                         // "\AB12C000041.JPG" this reads 000041, giving start frame 42.
                         actFrameNo = imgFileName.Substring (p1 + 6, (p3 - p1 - 6));
                         startFrameI = Convert.ToInt32 (actFrameNo) + 1;
-                        intStartFrameI = startFrameI;
+                        retVal = startFrameI;
                         // The number is zero-padded to 6 digits by prefixing zeros and keeping the
                         // last 6. 42 becomes "000042".
                         startFrame = "000000" + Convert.ToString(startFrameI);
@@ -850,7 +850,7 @@ namespace CineFrameCatcher {
 
                 if (error)
                 {
-                    intStartFrameI = 0;
+                    retVal = 0;
                     startFrameI = 0;
                     startFrame = "000000" + Convert.ToString(startFrameI);
                     startFrame = startFrame.Substring(startFrame.Length-6);
@@ -869,12 +869,12 @@ namespace CineFrameCatcher {
             {
                 msgText = (langValues.GetM(21).Trim()) + " = " + subDirPath;
                 SetText(msgText);
-                intStartFrameI = 0;
+                retVal = 0;
             }
             
             // The return is 0 for a missing folder, an empty folder or an unparsable name.
             // Otherwise it is the next frame number.
-            return intStartFrameI;
+            return retVal;
         }
 
         void TestForUpdate()
