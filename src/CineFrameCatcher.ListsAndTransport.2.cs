@@ -247,7 +247,7 @@ namespace CineFrameCatcher
 
                 if (closeOK[0] && closeOK[1] && closeOK[2] && closeOK[3] && closeOK[4])
                 {
-                    string str = Convert.ToString(closeOK[0]) + Convert.ToString(closeOK[1]) + Convert.ToString(closeOK[2]) + Convert.ToString(closeOK[3]) + Convert.ToString(closeOK[4]) + Convert.ToString(closeOK[5]);
+                    string termStatus = Convert.ToString(closeOK[0]) + Convert.ToString(closeOK[1]) + Convert.ToString(closeOK[2]) + Convert.ToString(closeOK[3]) + Convert.ToString(closeOK[4]) + Convert.ToString(closeOK[5]);
                     base.Dispose();
 
                 }
