@@ -125,7 +125,7 @@ namespace CineFrameCatcher
         }
         public static void WriteLogRecord(string aLogRecord)
         {
-            string e;
+            string resp;
             // Write failures are swallowed and the record is lost.
             try
             {
@@ -139,7 +139,7 @@ namespace CineFrameCatcher
             }
             catch (Exception ex)
             {
-                e = ex.ToString();
+                resp = ex.ToString();
             }
         }
         /// <summary>
