@@ -674,7 +674,7 @@ namespace CineFrameCatcher {
             #endregion
 
             form.StartPosition = FormStartPosition.CenterParent;
-            msgText = (langValues.GetM(82)) + dQ + langValues.GetC(172) + dQ + langValues.GetM(83);
+            msgText = langValues.GetM(82) + dQ + langValues.GetC(172) + dQ + langValues.GetM(83);
             msgText = msgText.Replace("&c", "");
             SetText (msgText);
             DialogResult result = DialogResult.None;
@@ -867,7 +867,7 @@ namespace CineFrameCatcher {
             }
             else
             {
-                msgText = (langValues.GetM(21).Trim()) + " = " + subDirPath;
+                msgText = langValues.GetM(21).Trim() + " = " + subDirPath;
                 SetText(msgText);
                 retVal = 0;
             }
@@ -882,11 +882,11 @@ namespace CineFrameCatcher {
             string updStatus = Program.TestForUpdateToolStripMenuItem();
             if (updStatus.Length < 1)
             {
-                msgText = (langValues.GetM(19));
+                msgText = langValues.GetM(19);
             }
             else
             {
-                msgText = (langValues.GetM(20)) + updStatus;
+                msgText = langValues.GetM(20) + updStatus;
             }
             SetText (msgText);
         }
