@@ -820,7 +820,7 @@ namespace CineFrameCatcher {
                     // A valid frame file name after the last backslash is 15 characters, counting
                     // the backslash as 16. That is the projId and subDir prefix, a 6-digit number
                     // and a 4-character extension such as ".JPG", which only works for a
-                    // 4-character prefix. Any other length is reported and the start frame falls
+                    // 4-character projId. Any other length is reported and the start frame falls
                     // back to 0.
                     if ((p2 - p1) != 16)
                     {

@@ -119,7 +119,7 @@ namespace CineFrameCatcher
         public static int[,] kernel = { {-2, -1, 0}, {-1, 1, 1}, {0, 1, 2} };
         /// <summary>
         /// The kernel is not a Gaussian despite the field name: its weights sum to 1
-        /// (−2−1−1+1+1+1+1+2), so overall brightness is kept while the diagonal offsets give an
+        /// (−2−1−1+1+1+1+2), so overall brightness is kept while the diagonal offsets give an
         /// emboss-like edge emphasis. The filter is built once from kernel at type initialisation,
         /// so later changes to kernel do not reach it.
         /// </summary>
