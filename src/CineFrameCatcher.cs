@@ -256,17 +256,6 @@ namespace CineFrameCatcher
 				}
 				this.Location = new Point(10, 10);
 
-				// Any value containing a 0 or a 1 is accepted as given, so "10" also passes.
-				// Everything else becomes "0" and switches logging off.
-				if (isTest.Contains("0") || isTest.Contains("1"))
-				{
-				}
-				else
-				{
-					isTest = "0";
-					this.TbxMessages.Text = "Invalid test parameter set to 0 = no test run";
-					Program.doLogging = false;
-				}
 				if (selLang == null)
 				{
 					selLang = "EN";
@@ -291,6 +280,17 @@ namespace CineFrameCatcher
 				InitializeComponent();
 				this.LBLNewPID.Visible = false;
 				this.TBXNewPID.Visible = false;
+				// Any value containing a 0 or a 1 is accepted as given, so "10" also passes.
+				// Everything else becomes "0" and switches logging off.
+				if (isTest.Contains("0") || isTest.Contains("1"))
+				{
+				}
+				else
+				{
+					isTest = "0";
+					this.TbxMessages.Text = "Invalid test parameter set to 0 = no test run";
+					Program.doLogging = false;
+				}
 
 			}
 			catch (Exception err)
