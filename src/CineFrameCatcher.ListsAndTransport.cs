@@ -464,7 +464,6 @@ namespace CineFrameCatcher
                     {
                         ansVal1 = theSerialCOMPorts.GetAnswerValue();
                         waitForCompletion = true;
-                        transportCanceled = false;
                     }
 
                     // Polls until a successful query returns the same value as ansVal1 or a stop
