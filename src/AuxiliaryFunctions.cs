@@ -26,10 +26,8 @@ namespace CineFrameCatcher
       if (aBitmap == null)
       {
         theBitmap = null;
-        CineFilmFrame.GetVideoFrame(CineFrameCatcher.movieType, true, true);
-        // theBitmap is read back after GetVideoFrame, so the Kaliko image and the 24 bpp copy come
-        // from whatever that call left there; theBitmap ends up null again.
-        Bitmap saveBitmap = theBitmap;
+        // The Kaliko image and the 24 bpp copy come from a frame grabbed anew; theBitmap stays null.
+        Bitmap saveBitmap = CineFilmFrame.GetVideoFrame(CineFrameCatcher.movieType, true, true).GetBitmap();
         theKlkImage = new KalikoImage(saveBitmap);
         rgb24Bitmap = ConvertTo24Bpp(saveBitmap);
         theBitmap = aBitmap;

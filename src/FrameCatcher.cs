@@ -930,6 +930,13 @@ namespace CineFrameCatcher
                     aParmI = CineFilmFrame.GetVideoFrame(CineFrameCatcher.movieType, true, true);
                     int aDarkVal = aParmI.GetDarkVal();
                     aRotBitmap = aParmI.GetBitmap();
+                    imageNoI = doPos;
+                    // Uses the same six-digit padding. It is parsed back with Convert.ToInt32
+                    // below, so 000042 gives 42.
+                    imageNoS = "000000" + Convert.ToString(imageNoI).Trim();
+                    imageNoS = imageNoS.Substring(imageNoS.Length - 6, 6);
+                    imageName = CineFrameCatcher.projId + CineFrameCatcher.subDir + imageNoS + "." + theImgType;
+                    imageID = theStartUrl + imageName;
                     //  Exchange frame detected
                     if (CineFilmFrame.isDark != 0)
                     {
@@ -1100,7 +1107,7 @@ namespace CineFrameCatcher
                             currEndNo = theEndNo;
                             SetButtonText(languages.GetC(148));
                         }
-                        // This is checked before the file name is built, so the current frame is
+                        // This is checked before the frame is prepared, so the current frame is
                         // not saved, and savedStartFrameI records it as the next start. e.Cancel
                         // makes RunWorkerCompleted see Cancelled.
                         if (bwFC.CancellationPending)
@@ -1115,14 +1122,7 @@ namespace CineFrameCatcher
                             CineFrameCatcher.actInstance.SetText(languages.GetM(100));
                             break;
                         }
-                        imageNoI = doPos;
-                        // Uses the same six-digit padding. It is parsed back with Convert.ToInt32
-                        // below, so 000042 gives 42.
-                        imageNoS = "000000" + Convert.ToString(imageNoI).Trim();
-                        imageNoS = imageNoS.Substring(imageNoS.Length - 6, 6);
-                        imageName = CineFrameCatcher.projId + CineFrameCatcher.subDir + imageNoS + "." + theImgType;
                         SetImgNo(imageName);
-                        imageID = theStartUrl + imageName;
                         SetTargetDir(theStartUrl);
                         //  garbage collection
                         getterCount++;

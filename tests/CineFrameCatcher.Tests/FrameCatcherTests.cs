@@ -61,6 +61,37 @@ namespace CineFrameCatcher.Tests
             return Directory.GetFiles(CineFrameCatcher.subDirPath).Select(Path.GetFileName).OrderBy(n => n).ToArray();
         }
 
+        /// <summary>Puts dark frames (all grey 8) or the film frames in front of the camera.</summary>
+        private static void CameraFrames(bool dark)
+        {
+            string made = Directory.CreateDirectory(Path.Combine(Ui.WorkDir, "made")).FullName;
+            Ui.MakeCameraFrames(made);
+            foreach (string file in Directory.GetFiles(made))
+            {
+                if (dark)
+                {
+                    using (var bmp = new Bitmap(640, 480))
+                    using (var g = Graphics.FromImage(bmp))
+                    {
+                        g.Clear(Color.FromArgb(8, 8, 8));
+                        bmp.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+                    }
+                }
+                // Replaced in one step: the camera may be reading the file.
+                File.Replace(file, Path.Combine(Ui.FramesDir, Path.GetFileName(file)), null);
+            }
+        }
+
+        /// <summary>The warning picture is plain grey; a film frame is reddish.</summary>
+        private static bool Gray(string name)
+        {
+            using (var image = new Bitmap(new MemoryStream(File.ReadAllBytes(Path.Combine(CineFrameCatcher.subDirPath, name)))))
+            {
+                Color c = image.GetPixel(image.Width / 2, image.Height / 2);
+                return Math.Abs(c.R - c.B) < 10;
+            }
+        }
+
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
@@ -124,12 +155,21 @@ namespace CineFrameCatcher.Tests
                 File.WriteAllBytes(Path.Combine(CineFrameCatcher.subDirPath, "TEST0000041.JPG"), new byte[0]);
                 Ui.Run(() => catcher.BTNControlGrabbing.PerformClick());
                 Assert.True(Ui.WaitFor(() => Images().Length >= 3, 60000), "running");
+                // A dark camera frame (leader or splice) is saved as the warning picture under its
+                // own number, and the run goes on.
+                CameraFrames(true);
+                Assert.True(Ui.WaitFor(() => CineFilmFrame.isDark == 1, 30000), "dark");
+                CameraFrames(false);
+                Assert.True(Ui.WaitFor(() => CineFilmFrame.isDark == 0, 30000), "light again");
                 Ui.Run(() => catcher.BTNControlGrabbing.PerformClick());
                 Assert.True(Ui.WaitFor(() => !Busy(catcher), 30000), "paused");
 
                 string[] names = Images();
-                Assert.InRange(names.Length, 3, 12);
+                Assert.InRange(names.Length, 4, 20);
                 Assert.Equal(Enumerable.Range(41, names.Length).Select(n => "TEST0" + n.ToString("D6") + ".JPG"), names);
+                Assert.Contains(names.Skip(1), n => Gray(n));
+                Assert.False(Gray(names[names.Length - 1]));
+                Assert.DoesNotContain(CineFrameCatcher.langValues.GetC(164), Ui.Message);
                 Assert.Equal(CineFrameCatcher.langValues.GetC(150), Definer.Text(catcher, "lblStatus"));
                 Assert.Equal(CineFrameCatcher.langValues.GetC(148), catcher.BTNControlGrabbing.Text);
 
